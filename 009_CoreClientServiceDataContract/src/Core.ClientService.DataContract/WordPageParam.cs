@@ -1,0 +1,14 @@
+using System;
+
+namespace Core.ClientService.DataContract
+{
+    [Serializable]
+    public class WordPageParam
+    {
+        public string FileName { get; set; }
+        public override string ToString()
+        {
+            return $"{nameof(FileName)}:{FileName}";
+        }
+    }
+}

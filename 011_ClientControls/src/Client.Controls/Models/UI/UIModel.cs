@@ -1,0 +1,11 @@
+using Client.Common.ViewModel;
+
+namespace Client.Controls.Base
+{
+    public class UIModel : ViewModelBase
+    {
+
+    }
+
+
+}

@@ -1,0 +1,26 @@
+using System.Windows;
+using System.Windows.Controls;
+using Client.Service.StaticService;
+namespace Client.Controls.View.IconControls {
+    /// <summary>
+    /// PatentLogo.xaml 的交互逻辑
+    /// </summary>
+    public partial class PatentLogo : Grid {
+        public PatentLogo() {
+            this.InitializeComponent();
+        }
+
+        private void TextBlock_Loaded(object sender, RoutedEventArgs e) {
+            FrameworkElement grid = sender as FrameworkElement;
+            if (CacheService.Current.ViewProcess != CurrentViewProcess.Lance) {
+                grid.Visibility = Visibility.Collapsed;
+                return;
+            } else {
+                grid.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+
+        private void title_Loaded(object sender, RoutedEventArgs e) {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using Client.Service.StaticService;
+namespace Client.Controls.View.IconControls {
+    /// <summary>
+    /// SmallCollegeFlagshipLogo.xaml 的交互逻辑
+    /// </summary>
+    public partial class SmallCollegeFlagshipLogo : Border {
+        public SmallCollegeFlagshipLogo() {
+            this.InitializeComponent();
+        }
+        private void TextBlock_Loaded(object sender, RoutedEventArgs e) {
+            FrameworkElement grid = sender as FrameworkElement;
+            if (CacheService.Current.ViewProcess != CurrentViewProcess.NorleRexHyperTopic) {
+                grid.Visibility = Visibility.Collapsed;
+                return;
+            } else {
+                grid.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+    }
+}
