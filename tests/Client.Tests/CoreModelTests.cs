@@ -1,0 +1,191 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using Core.Model;
+using Core.Model.Bll.Report;
+using Xunit;
+
+namespace Client.Tests
+{
+    public class CoreModelTests
+    {
+        // jobs
+
+        [Fact]
+        public void LanguageHelper_MapsLanguageTypeToCultureAndBackWithParentFallback()
+        {
+            Assert.Equal("zh-Hans", LanguageHelper.GetCultureInfo(LanguageType.zs).Name);
+            Assert.Equal(LanguageType.zt, LanguageHelper.GetLanguageType(CultureInfo.GetCultureInfo("zh-Hant")));
+            Assert.Equal(LanguageType.en, LanguageHelper.GetLanguageType(new CultureInfo("en-GB")));
+            Assert.Equal(LanguageType.zs, LanguageHelper.GetLanguageType(new CultureInfo("zh-CN")));
+        }
+
+        [Fact]
+        public void LanguageTypeExtension_ToDisplayStr_UsesFlagCodes()
+        {
+            Assert.Equal("cn", LanguageType.zs.ToDisplayStr());
+            Assert.Equal("tw", LanguageType.zt.ToDisplayStr());
+            Assert.Equal("en", LanguageType.en.ToDisplayStr());
+        }
+
+        [Fact]
+        public void TranslateEngineTypeExtension_MapsNameToCodeAndBack()
+        {
+            Assert.Equal("004", nameof(TranslateEngineType.Google).ToEngineTypeCodeFromName());
+            Assert.Equal(nameof(TranslateEngineType.AtmanMedical), "007A".ToEngineTypeFromCode());
+            Assert.True("010B".TryGetEngineType(out var engineType));
+            Assert.Equal(TranslateEngineType.NewTranxInternationalProject, engineType.ToTranslateEngineType());
+        }
+
+        [Fact]
+        public async Task Progress_ProgCounterProgFuncAndStepCombineIntoOverallPercent()
+        {
+            var counter = new ProgCounter(new double?[] { 20, null, null });
+            Assert.Equal(40, counter.Convert(1, 50));
+
+            double reported = -1;
+            var progFunc = new ProgFunc(p => { reported = p; return Task.CompletedTask; });
+            var first = progFunc.CreateProgCallback(30);
+            var second = progFunc.CreateProgCallback(70);
+            await first(100);
+            Assert.Equal(30, reported);
+            await second(50);
+            Assert.Equal(65, reported);
+
+            var step = Prog.Get_TS_PdfConvertStep();
+            var info = step[TS_PdfConvertStep.PdfConvertStep][PdfConvertStep.Convert].Set(100);
+            Assert.Equal(50, info.Percent);
+            Assert.Equal(nameof(TS_PdfConvertStep.PdfConvertStep), info.Child.Name);
+            Assert.Equal(nameof(PdfConvertStep.Convert), info.GetLeaf().Name);
+        }
+
+        [Fact]
+        public void AesHelper_EncryptDecryptRoundTrip()
+        {
+            var edc = AesHelper.EncryptString("翻译 secret");
+            Assert.NotEqual(AesHelper.GetBytes("翻译 secret"), edc.Content);
+            Assert.Equal("翻译 secret", AesHelper.GetString(AesHelper.Decrypt(edc)));
+        }
+
+        [Fact]
+        public void ValidationHelper_ChecksPhoneEmailAndUserName()
+        {
+            Assert.True(ValidationHelper.IsPhone("+86 (010) 1234-5678"));
+            Assert.False(ValidationHelper.IsPhone("010-CALL-NOW"));
+            Assert.True(ValidationHelper.IsEmail("li.ming@example.com.cn"));
+            Assert.False(ValidationHelper.IsEmail("li.ming@example"));
+            Assert.True(ValidationHelper.IsUserName("liming_01"));
+            Assert.False(ValidationHelper.IsUserName("1liming"));
+        }
+
+        // rules and error paths
+
+        [Fact]
+        public void LanguageHelper_EveryLanguageTypeRoundTripsAndUnknownCulturesAreRefused()
+        {
+            foreach (LanguageType lang in Enum.GetValues(typeof(LanguageType)))
+            {
+                if (lang == LanguageType.undefined) continue;
+                Assert.Equal(lang, LanguageHelper.GetLanguageType(LanguageHelper.GetCultureInfo(lang)));
+            }
+
+            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => LanguageHelper.GetCultureInfo(LanguageType.undefined));
+            Assert.Null(LanguageHelper.GetLanguageTypeValue(new CultureInfo("sw-KE")));
+        }
+
+        [Fact]
+        public void ToDisplayStr_UndefinedKeepsItsNameAndUnknownValueThrows()
+        {
+            Assert.Equal("undefined", LanguageType.undefined.ToDisplayStr());
+            Assert.Throws<ArgumentOutOfRangeException>(() => ((LanguageType)1).ToDisplayStr());
+        }
+
+        [Fact]
+        public void TranslateEngineType_CodesAreUniqueAndUnknownsFallBack()
+        {
+            foreach (var name in Enum.GetNames(typeof(TranslateEngineType)))
+            {
+                var code = name.ToEngineTypeCodeFromName();
+                if (code != null) Assert.Equal(name, code.ToEngineTypeFromCode());
+            }
+
+            Assert.False("999".TryGetEngineType(out var engineType));
+            Assert.Null(engineType);
+            Assert.Null("999".ToEngineTypeFromCode());
+            Assert.Equal(TranslateEngineType.Undefined, "".ToTranslateEngineType());
+            Assert.Throws<ArgumentException>(() => "NoSuchEngine".ToTranslateEngineType());
+        }
+
+        [Fact]
+        public async Task Step_ServerProgressIsRelayedIntoClientStepAndCallbackGetsIt()
+        {
+            var server = Prog.Get_TS_PdfConvertStep();
+            var serverInfo = server[TS_PdfConvertStep.PdfConvertStep][PdfConvertStep.Convert].Set(100);
+
+            var client = Prog.Get_CS_PdfConvertStep();
+            StepInfo<CS_PdfConvertStep> received = null;
+            Func<StepInfo<CS_PdfConvertStep>, Task> cb = si => { received = si; return Task.CompletedTask; };
+            var result = await cb.SetAsync(client, 0, serverInfo);
+
+            Assert.Same(result, received);
+            Assert.Equal(42.5, result.Percent);
+            Assert.Equal(CS_PdfConvertStep.TS_PdfConvertStep, result.Child.Name);
+
+            var last = await cb.SetAsync(client, CS_PdfConvertStep.Finish, 100);
+            Assert.Equal(100, last.Percent);
+
+            Func<StepInfo<CS_PdfConvertStep>, Task> none = null;
+            Assert.Equal(90, (await none.SetAsync(client, CS_PdfConvertStep.ToClient)).Percent);
+        }
+
+        [Fact]
+        public void ProgCounter_SplitsEvenlyAndCapsAtHundred()
+        {
+            var counter = ProgCounter.CreateProgCounter(4);
+            Assert.Equal(75, counter.Convert(2, 100));
+            Assert.Equal(100, counter.Convert(3, 150));
+        }
+
+        [Fact]
+        public void AesHelper_GivenKeyAndIvDecryptWithSameKey()
+        {
+            var iv = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+            var key = Enumerable.Range(1, 32).Select(i => (byte)(i * 3)).ToArray();
+            var encrypted = AesHelper.EncryptString("密码", iv, key);
+            var copy = new EnDeCryptData(encrypted.Content, iv, key);
+            Assert.Equal("密码", AesHelper.GetString(AesHelper.Decrypt(copy)));
+        }
+
+        [Fact]
+        public void ValidationHelper_PhoneExtensionsEmailIpAndShortUserNames()
+        {
+            Assert.True(ValidationHelper.IsPhone("138 0000 0000 ext. 12"));
+            Assert.True(ValidationHelper.IsPhone("1380000 x12"));
+            Assert.False(ValidationHelper.IsPhone("ext. 12"));
+            Assert.False(ValidationHelper.IsPhone(null));
+            Assert.True(ValidationHelper.IsEmail("admin@[192.168.0.1]"));
+            Assert.False(ValidationHelper.IsEmail(null));
+            Assert.False(ValidationHelper.IsUserName("abc"));
+            Assert.False(ValidationHelper.IsUserName("ab cd"));
+        }
+
+        [Fact]
+        public void Reports_DescribeLanguageDirectionFromResources()
+        {
+            var detail = new FileTranslateDetailResult { SrcLanguage = LanguageType.zs, TgtLanguage = LanguageType.en };
+            Assert.Equal("Simplified Chinese->English", detail.LangDirecDesc);
+            Assert.Equal("无", new FileTranslateDetailResult { SrcLanguage = LanguageType.undefined }.LangDirecDesc);
+        }
+
+        [Fact]
+        public void RoleConst_RolesAreTheRoleNamesOnly()
+        {
+            Assert.Equal(10, RoleConst.Roles.Length);
+            Assert.Contains(RoleConst.AdminRoleName, RoleConst.Roles);
+            Assert.DoesNotContain(RoleConst.AdminRoleId, RoleConst.Roles);
+            Assert.Equal(new[] { RoleConst.CompanyAdminRoleName }, RoleConst.GetUserRoles(UserType.Manager));
+            Assert.Empty(RoleConst.GetUserRoles(UserType.Guest));
+        }
+    }
+}
