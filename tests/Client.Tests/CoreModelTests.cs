@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using Core.ClientService.DataContract;
 using Core.Model;
 using Core.Model.Bll.Report;
 using Xunit;
@@ -77,6 +78,13 @@ namespace Client.Tests
             Assert.False(ValidationHelper.IsEmail("li.ming@example"));
             Assert.True(ValidationHelper.IsUserName("liming_01"));
             Assert.False(ValidationHelper.IsUserName("1liming"));
+        }
+
+        [Fact]
+        public void FileValidate_AcceptsTranslatableFilesAndRefusesOthers()
+        {
+            Assert.True(FileValidate.ValidateFileForTranslate("report.docx"));
+            Assert.False(FileValidate.ValidateFileForTranslate("notes.md"));
         }
 
         // rules and error paths
@@ -186,6 +194,19 @@ namespace Client.Tests
             Assert.DoesNotContain(RoleConst.AdminRoleId, RoleConst.Roles);
             Assert.Equal(new[] { RoleConst.CompanyAdminRoleName }, RoleConst.GetUserRoles(UserType.Manager));
             Assert.Empty(RoleConst.GetUserRoles(UserType.Guest));
+        }
+
+        [Fact]
+        public void FileValidate_IgnoresCaseAndEachJobHasItsOwnList()
+        {
+            Assert.True(FileValidate.ValidateFileForTranslate("SCAN.JPG"));
+            Assert.False(FileValidate.ValidateFileForTranslate("README"));
+            Assert.True(FileValidate.ValidateFileForPdfConvert("scan.tiff"));
+            Assert.False(FileValidate.ValidateFileForPdfConvert("report.docx"));
+            Assert.True(FileValidate.ValidateFileForImportMemoryLib("terms.tmx"));
+            Assert.False(FileValidate.ValidateFileForImportMemoryLib("terms.txt"));
+            Assert.False(FileValidate.ValidateFileForPdf("a.pdf.zip"));
+            Assert.True(FileValidate.ValidateFileForZip("a.pdf.zip"));
         }
     }
 }
