@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Ink;
+namespace Client.Basic;
 
 public partial class LangUnit : DependencyObject
 {

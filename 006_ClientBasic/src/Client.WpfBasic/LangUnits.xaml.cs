@@ -1,5 +1,5 @@
 using System.Windows;
-namespace TranslateSolution.WpfBasic
+namespace Client.Basic
 {
     public partial class LangUnit : DependencyObject
     {

@@ -1,4 +1,5 @@
 using System.Windows;
+namespace Client.Basic;
 
 /// <summary>
 /// The LangUnit class.

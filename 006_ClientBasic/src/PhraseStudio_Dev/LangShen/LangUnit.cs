@@ -1,4 +1,5 @@
 using System.Windows;
+namespace Client.Basic;
 
 public partial class LangUnit : DependencyObject
 {
