@@ -1,5 +1,6 @@
 // Stand-in for the Blend SDK's triggers and actions (System.Windows.Interactivity): TriggerBase, EventTriggerBase, EventTrigger, TriggerAction, TriggerAction<T>.
 using System.Reflection;
+using System.Windows.Markup;
 using System.Windows.Media.Animation;
 
 namespace System.Windows.Interactivity
@@ -78,6 +79,7 @@ namespace System.Windows.Interactivity
         protected new T AssociatedObject => (T)base.AssociatedObject;
     }
 
+    [ContentProperty("Actions")]
     public abstract class TriggerBase : Animatable, IAttachedObject
     {
         private static readonly DependencyPropertyKey ActionsPropertyKey =
