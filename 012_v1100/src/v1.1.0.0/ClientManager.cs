@@ -12,7 +12,7 @@ namespace Lib.Update.Client
     using Lib.Transfer;
     using Lib.Wcf.Client;
 
-    public static class ClientManager
+    public partial class ClientManager
     {
         private static string _tempFolder;
         private static string _tag; // 标记（版本）
