@@ -50,6 +50,14 @@ namespace Lib.Base
     public static partial class ClientServiceExtensions
     {
         /// <summary>
+        /// 进度百分比（0-100）
+        /// </summary>
+        public static double GetProgressPercent(this long currSize, long totalSize)
+        {
+            return totalSize <= 0 ? 100 : Math.Min(100, currSize * 100d / totalSize);
+        }
+
+        /// <summary>
         /// path已存在时依次加上 (1)、(2)... 直到找到不存在的文件名
         /// </summary>
         public static string GetNotExistFilePath(this string path)

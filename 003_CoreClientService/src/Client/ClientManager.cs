@@ -16,6 +16,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using File = System.IO.File;
 
 namespace Core.ClientService.Client
 {
@@ -269,8 +270,7 @@ KxKTxcYkDgjN9xjH9g6Fi/NYATkICYQ+d1+P9N28Os3MKo+vouYC/GvS
 
         static async Task<int> PreTranslateFileAsync(TranslateParam param, Func<StepInfo<CS_PreTranslateStep>, Task> cb = null, CancellationToken token = default(CancellationToken))
         {
-            var r = await Proxy.PreTranslateFileAsync(param.FileLibId);
-            var srcPath = r.SrcPath;
+            var srcPath = param.SrcFullPath;
             using (var src = File.Open(srcPath, FileMode.Open,
                         FileAccess.Read, FileShare.ReadWrite))
             {
@@ -1053,7 +1053,7 @@ KxKTxcYkDgjN9xjH9g6Fi/NYATkICYQ+d1+P9N28Os3MKo+vouYC/GvS
         }
         #endregion
         #region ShareTranslate
-        public static async Task ShareTranslateTextsAsync(string txtFilePath, string email, LanguageType? srcLang, LanguageType? tgtLang)
+        public static async Task ShareTranslateTextsAsync(string txtFilePath, string email, LanguageType? srcLang = null, LanguageType? tgtLang = null)
         {
 
             using (var stream = File.Open(txtFilePath, FileMode.Open,

@@ -641,7 +641,8 @@ namespace Core.Model
     public enum CS_PreTranslateStep
     {
         ToLocal,
-        Split
+        Split,
+        上传 = ToLocal, 翻译准备 = Split, 翻译 = Split
     }
 
     /// <summary>
@@ -651,7 +652,8 @@ namespace Core.Model
     public enum CS_MergeFileStep
     {
         MergeFile,
-        ToClient
+        ToClient,
+        下载 = ToClient, 解压开始 = ToClient, 解压结束 = ToClient
     }
 
     /// <summary>
@@ -671,7 +673,8 @@ namespace Core.Model
         TS_TranslateStep,
         ToLocal,
         ToClient,
-        Finish
+        Finish,
+        上传 = TS_TranslateStep, 翻译准备 = TS_TranslateStep, 翻译 = TS_TranslateStep, 下载 = ToLocal, 解压开始 = ToClient, 解压结束 = Finish
     }
 
     [System.Serializable]
@@ -680,7 +683,8 @@ namespace Core.Model
         CS_PreTranslateStep,
         CS_TranslateSteps,
         CS_MergeFileStep,
-        Finish
+        Finish,
+        预处理阶段 = CS_PreTranslateStep, Translate = CS_TranslateSteps, 合并文件 = CS_MergeFileStep, 完成 = Finish
     }
 
     [System.Serializable]
@@ -689,7 +693,10 @@ namespace Core.Model
         TS_PdfConvertStep,
         FtpToLocal,
         ToClient,
-        Finish
+        Finish,
+        上传 = TS_PdfConvertStep, PDF转Doc = TS_PdfConvertStep, 文件转PDF = TS_PdfConvertStep, PDF转图片PDF = TS_PdfConvertStep, 提取Pdf页面 = TS_PdfConvertStep,
+        Pdf旋转 = TS_PdfConvertStep, 拆分Pdf = TS_PdfConvertStep, 合并Pdf = TS_PdfConvertStep, 合并Word = TS_PdfConvertStep, 拆分Word = TS_PdfConvertStep,
+        分析页数 = TS_PdfConvertStep, 添加密码 = TS_PdfConvertStep, 去除密码 = TS_PdfConvertStep, 比较 = TS_PdfConvertStep, 下载 = ToClient
     }
 
     [System.Serializable]
@@ -932,6 +939,7 @@ namespace Core.Model
         /// </summary>
         [Description("外贸电商版")]
         ForeignTradeEB = 120,
+        Law = 130, Bilingual = 140, Annual_Report = 150, Univeral = 160,
     }
 
     /// <summary>
@@ -1093,6 +1101,7 @@ namespace Core.Model
         /// 对照翻译翻译原文在前
         /// </summary>
         CrossPageAndDestinationFirst = 1 << 6,
+        Pair = 1 << 7, Ai = 1 << 8,
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace Core.Model
     {
         public static List<T> ToEnumList<T>() where T : Enum
         {
-            return Enum.GetValues(typeof(T)).Cast<T>().ToList();
+            return Enum.GetValues(typeof(T)).Cast<T>().Distinct().ToList();
         }
 
         public static T ToEnumFromName<T>(string name) where T : Enum

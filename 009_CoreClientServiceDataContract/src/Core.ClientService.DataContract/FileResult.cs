@@ -7,6 +7,7 @@ namespace Core.ClientService.DataContract
     public class FileResult
     {
         public string TgtFileName { get; set; }
+        public string FileName { get => TgtFileName; set => TgtFileName = value; }
         [field: NonSerialized] 
         public Stream Stream { get; set; }
     }

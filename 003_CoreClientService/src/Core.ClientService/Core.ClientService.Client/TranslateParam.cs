@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Core.ClientService.DataContract;
 using Core.Model;
 
 namespace Core.ClientService.Client
@@ -66,5 +68,25 @@ namespace Core.ClientService.Client
         /// 前面几页，适用于PDF
         /// </summary>
         public int? PreviousPages { get; set; }
+        public LanguageType SrcLang => SrcLanguageType;
+        public LanguageType TgtLang => TgtLanguageType;
+        /// <summary>
+        /// 翻译选项
+        /// </summary>
+        public PreTranslateFileParam Option => new PreTranslateFileParam
+        {
+            FileName = SrcFullPath, TgtFileTypeForPdfOrImage = TgtFileTypeForPdfOrImage, BilingualType = BilingualType, RunMode = RunMode,
+            IsDetectSrcLanguage = IsDetectSrcLanguage, PreviousPages = PreviousPages, TranslateMode = TranslateMode, TranslateEngineType = EngineType,
+            SrcLanguageType = SrcLanguageType, TgtLanguageType = TgtLanguageType, SplitPages = SplitPages
+        };
+        public string TrtConfig { get; set; }
+        /// <summary>
+        /// 切分后的源文件完整路径
+        /// </summary>
+        public List<string> SrcSplitFullPathList { get; set; }
+        /// <summary>
+        /// 服务端文件Id
+        /// </summary>
+        public ulong FileId { get; set; }
     }
 }

@@ -6,10 +6,16 @@ namespace Core.Model
 {
     [Serializable]
     [KnownType(typeof(StepInfo))]
-    public class StepInfo<T> : StepInfo where T : Enum
+    public class StepInfo<T> : StepInfo, IDisposable where T : Enum
     {
         public StepInfo()
         {
+        }
+
+        public StepInfo(T step, double percent)
+        {
+            Name = step.ToString();
+            Percent = percent;
         }
 
         public StepInfo(StepInfo step)
@@ -20,10 +26,16 @@ namespace Core.Model
             Child = step.Child == null ? null : new StepInfoT<T>(step.Child);
         }
 
+        public T Step => InnerHelper.ToEnumFromName<T>(Name);
+
         public new StepInfoT<T> Child
         {
             get => base.Child == null ? null : new StepInfoT<T>(base.Child);
             set => base.Child = value;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

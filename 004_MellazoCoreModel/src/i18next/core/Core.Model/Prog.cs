@@ -91,7 +91,30 @@ public static class Prog
         return step;
     }
 
+    public static Step<CS_PreTranslateStep> Get_CS_PreTranslateStep(int splitCount)
+    {
+        var step = new Step<CS_PreTranslateStep>(50, 50);
+        for (var i = 0; i < splitCount; i++)
+        {
+            step[Core.Model.CS_PreTranslateStep.Split].Add(i.ToString(), null);
+        }
+
+        return step;
+    }
+
     #region 任务进度扩展方法
+
+    public static async Task<StepInfo<CS_PreTranslateStep>> SetAsync(this System.Func<StepInfo<CS_PreTranslateStep>, Task> func, Step<CS_PreTranslateStep> step, int index, double percent)
+    {
+        var split = step[Core.Model.CS_PreTranslateStep.Split];
+        split[index].Set(percent);
+        var si = split.Set(split.Percent).To<CS_PreTranslateStep>();
+
+        if (func == null) return si;
+
+        await func(si);
+        return si;
+    }
 
     public static async Task<StepInfo<CS_MergeTranslateStep>> SetAsync(this System.Func<StepInfo<CS_MergeTranslateStep>, Task> func, Step<CS_MergeTranslateStep> step, int index, StepInfo stepInfo)
     {
@@ -107,7 +130,7 @@ public static class Prog
     {
         var step = GetStep<T>();
 
-        return await func.SetAsync(step, stepEnum, stepInfo);
+        return stepInfo == null ? await func.SetAsync(step, stepEnum) : await func.SetAsync(step, stepEnum, stepInfo);
     }
 
     public static async Task<StepInfo<T>> SetAsync<T>(this System.Func<StepInfo<T>, Task> func, T stepEnum, double percent) where T : System.Enum

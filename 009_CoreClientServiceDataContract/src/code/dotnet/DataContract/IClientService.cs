@@ -113,7 +113,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.EngineTypeNotSupportTranslateException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> TranslateFileAsync(int index, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task TranslateFileAsync(ulong fileId, Core.Model.LanguageType srcLang, Core.Model.LanguageType tgtLang, PreTranslateFileParam option, string engineType, string trtConfig);
 
         [FaultException(typeof(Core.Model.UserNotLoginedException), 400, 0)]
         [FaultException(typeof(Core.Model.UserLoginedOnOtherPlaceException), 400, 0)]
@@ -160,7 +160,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> ToPdfAsync(ToPdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task ToPdfAsync(ulong fileId);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -174,7 +174,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> PdfToImagePdfAsync(ToPdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task PdfToImagePdfAsync(ulong fileId);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -188,7 +188,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> ExtractPdfPagesAsync(ExtractPdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task ExtractPdfPagesAsync(ulong fileId, List<int> pageNumList);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -202,7 +202,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> PdfRotateAsync(PdfRotateParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task PdfRotateAsync(ulong fileId, List<Core.Model.PdfConvert.PdfPageRotate> rotateList);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -216,7 +216,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> SplitPdfAsync(SplitPdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task SplitPdfAsync(ulong fileId, List<int> pageNumList);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -230,7 +230,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> MergePdfAsync(MergePdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task MergePdfAsync(List<string> srcFullPathList);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -244,7 +244,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> MergeWordAsync(MergeWordParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task MergeWordAsync(List<string> srcFullPathList);
 
         [FaultException(typeof(TaskCanceledException), 400, 0)]
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
@@ -259,7 +259,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> SplitWordAsync(SplitWordParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task SplitWordAsync(ulong fileId, List<int> pageNumList);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -273,7 +273,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<int> GetWordPageCountAsync(WordPageParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task GetWordPageCountAsync(ulong fileId);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -287,7 +287,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> EncryptPdfAsync(EncryptPdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task EncryptPdfAsync(ulong fileId, string openPwd, string modifyPwd);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -301,7 +301,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> DecryptPdfAsync(DecryptPdfParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task DecryptPdfAsync(ulong fileId, string openPwd, string modifyPwd);
 
         [FaultException(typeof(Core.Model.FileTypeIsNotSupportedException), 400, 0)]
         [FaultException(typeof(Core.Model.NotSupportOcrException), 400, 0)]
@@ -315,7 +315,7 @@ namespace Core.ClientService.DataContract
         [FaultException(typeof(Core.Model.PdfOperateException), 400, 0)]
         [FaultException(typeof(Core.Model.DataCenterRequestException), 400, 0)]
         [SecurityApiKey("sid")]
-        Task<FileResult> CompareAsync(CompareParam param, Stream stream, Func<Core.Model.StepInfo, Task> cb, CancellationToken token);
+        Task CompareAsync(ulong fileId, int sensitivity, string type);
 
         [FaultException(typeof(Core.Model.UserNotLoginedException), 400, 0)]
         [FaultException(typeof(Core.Model.UserLoginedOnOtherPlaceException), 400, 0)]
@@ -496,6 +496,36 @@ namespace Core.ClientService.DataContract
 
         [SecurityApiKey("sid")]
         Task<Core.Model.LanguageType> GetTranslateTextsLangAsync(string text);
+
+        [SecurityApiKey("sid")]
+        Task<UploadFileResult> UploadTranslateFileAsync(Stream stream, Func<double, Task> cb, CancellationToken token);
+
+        [SecurityApiKey("sid")]
+        Task<PollingTranslateStepResult> PollingTranslateStepAsync(ulong fileId, Func<double, Task> prepareCb, Func<double, Task> translateCb, CancellationToken token);
+
+        [SecurityApiKey("sid")]
+        Task<FileResult> DownloadTranslateFileAsync(DownloadTranslateFileParam param, Func<double, Task> cb, CancellationToken token);
+
+        [SecurityApiKey("sid")]
+        Task<PreTranslateFileResult> TranslateMemoryFileForTempAsync(TranslateMemoryFileParam param);
+
+        [SecurityApiKey("sid")]
+        Task<PollingTranslateStepResult> PollingTranslateStepForMemoryAsync(ulong fileId, Func<double, Task> prepareCb, Func<double, Task> translateCb, CancellationToken token);
+
+        [SecurityApiKey("sid")]
+        Task<UploadFileResult> UploadPdfFileAsync(Stream stream, Func<double, Task> cb, CancellationToken token);
+
+        [SecurityApiKey("sid")]
+        Task PdfFileToDocAsync(ulong fileId, Core.Model.LanguageType lang, Core.Model.PdfConvertType pdfConvertType, Core.Model.PdfConvertMode pdfConvertMode, Core.Model.PdfFixSettings pdfFixSettings, int blockSize);
+
+        /// <summary>
+        /// 轮询Pdf操作进度，结果为StepInfo&lt;PdfConvertStep&gt;，GetWordPageCountAsync时为页数int
+        /// </summary>
+        [SecurityApiKey("sid")]
+        Task<object> PollingPdfStepAsync(ulong fileId, Func<double, Task> prepareCb, Func<double, Task> cb, CancellationToken token);
+
+        [SecurityApiKey("sid")]
+        Task<FileResult> DownloadPdfFileAsync(DownloadPdfFileParam param, Func<double, Task> cb, CancellationToken token);
         //自由译通用接口 end
     }
 }
