@@ -74,7 +74,7 @@ namespace Update.Entry
         {
 
         }
-        private global::Update.Client.ClientManager UpdateManager;
+        private ClientManager UpdateManager;
 
         public async Task GetUpgradePkg(string tag = null)
         {
@@ -343,7 +343,7 @@ namespace Update.Entry
         public async Task<bool> PrepareToUpdate(string server, int port, string dir, string tag, Version version, bool showSkip, Func<string, bool> CheckIsSkip)
         {
             Log.Info("CheckUpdate->" + new { server, port, dir, tag }.ToString());
-            this.UpdateManager = new global::Update.Client.ClientManager(server, port, dir, (str, ex) =>
+            this.UpdateManager = new ClientManager(server, port, dir, (str, ex) =>
             {
                 Log.Error(str, ex);
             });
@@ -400,14 +400,14 @@ namespace Update.Entry
         {
             var UpdateResult = await UpdateManager.CheckVersionAsync(Version, Tag);
 
-             ShowSkip = CheckIsSkip(UpdateResult.NewVersion);
+             ShowSkip = CheckIsSkip(UpdateResult.NewVersion.ToString());
             if (ShowSkip==false)
             {
-                return UpdateResult.UpdateType == DataContract.UpdateType.CanUpdate;
+                return UpdateResult.NeedUpdate;
             }
             else
             {
-                return UpdateResult.UpdateType != DataContract.UpdateType.NoUpdate;
+                return UpdateResult.NeedUpdate;
             }
         }
 
@@ -424,12 +424,12 @@ namespace Update.Entry
                 var UpdateResult = await UpdateManager.CheckVersionAsync(UpdateParaModel.Version, UpdateParaModel.Tag);
                 if (UpdateEntryParas.ShowSkip==false)
                 {
-                    return UpdateResult.UpdateType == DataContract.UpdateType.CanUpdate;
+                    return UpdateResult.NeedUpdate;
                 }
                 else
                 {
-                    var result = UpdateResult.UpdateType != DataContract.UpdateType.NoUpdate;
-                    UpdateEntryParas.Version = new Version(UpdateResult.NewVersion);
+                    var result = UpdateResult.NeedUpdate;
+                    UpdateEntryParas.Version = UpdateResult.NewVersion;
                     return result;
                 }
 

@@ -1,0 +1,12 @@
+namespace Update.Entry.Base
+{
+    /// <summary>
+    /// 升级的产品类型
+    /// </summary>
+    public enum UpdateType
+    {
+        TELBEZO,
+        DrariniaConverter,
+        SandGlass
+    }
+}
