@@ -122,6 +122,7 @@ namespace Core.Model
         {
             var singleStep = step.DeepClone();
             singleStep.Rate = this[index].Rate;
+            singleStep.Name = this[index].Name;
             singleStep.Parent = this;
             singleStep.Index = index;
             _children[index] = singleStep;
