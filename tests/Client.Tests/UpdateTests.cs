@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using Lib.Update.Client;
+using Lib.Update.DataContract;
+using Lib.Wcf.Service;
+using Update.Entry;
+using Update.Entry.Base;
+using Xunit;
+
+namespace Client.Tests
+{
+    public class UpdateTests : IDisposable
+    {
+        private const string Tag = "TELBEZO";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "UpdateTests" + Guid.NewGuid().ToString("N"));
+        private readonly ServiceHost<IUpdateService> _host;
+
+        public UpdateTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "data", Tag, "1.0.0.0"));
+            var newest = Path.Combine(_root, "data", Tag, "1.2.0.0");
+            Directory.CreateDirectory(Path.Combine(newest, "Update"));
+            File.WriteAllText(Path.Combine(newest, "readme.txt"), "1.2");
+            File.WriteAllBytes(Path.Combine(newest, "Update", "tool.bin"), new byte[300000]);
+            _host = new ServiceHost<IUpdateService>(new UpdateServer.UpdateService(Path.Combine(_root, "data")), "127.0.0.1", 0);
+            _host.Open();
+        }
+
+        public void Dispose()
+        {
+            _host.Close();
+            Directory.Delete(_root, true);
+        }
+
+        // jobs
+
+        [Fact]
+        public async Task CheckVersion_OlderVersionNeedsUpdate_SameVersionDoesNot()
+        {
+            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_root, "tmp"), Tag);
+
+            var older = await ClientManager.Proxy.CheckVersionAsync(new Version(1, 0, 0, 0), Tag);
+            var same = await ClientManager.Proxy.CheckVersionAsync(new Version(1, 2, 0, 0), Tag);
+
+            Assert.True(older.NeedUpdate);
+            Assert.Equal(new Version(1, 2, 0, 0), older.NewVersion);
+            Assert.False(same.NeedUpdate);
+        }
+
+        [Fact]
+        public async Task Download_ReportsProgressAndReturnsFolderWithTheZipsFiles()
+        {
+            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_root, "tmp"), Tag);
+            var percents = new List<double>();
+
+            var folder = await ClientManager.DownloadAsync(p => percents.Add(p));
+
+            Assert.Equal("1.2", File.ReadAllText(Path.Combine(folder, "readme.txt")));
+            Assert.Equal(300000, new FileInfo(Path.Combine(folder, "Update", "tool.bin")).Length);
+            Assert.False(File.Exists(Path.Combine(_root, "tmp", Tag, "Download.zip")));
+            Assert.NotEmpty(percents);
+            Assert.Equal(100d, percents[percents.Count - 1], 3);
+        }
+
+        [Fact]
+        public async Task UpdateEntry_NoUpdateNeeded_EndsInNoUpdateToMenuAction()
+        {
+            var noUpdate = false;
+            Exception error = null;
+            var entry = new UpdateEntry(new UpdateEntryParas
+            {
+                Server = "127.0.0.1",
+                Port = _host.Port,
+                Tag = Tag,
+                Version = new Version(1, 2, 0, 0),
+                UpdateName = "UpdateTests",
+                Type = UpdateType.TELBEZO,
+                IsFromMenu = true,
+                NoUpdateToMenuAction = () => noUpdate = true,
+                ErrorAction = ex => error = ex
+            });
+            entry.CheckIsSkip = v => false;
+
+            await entry.Update();
+
+            Assert.Null(error);
+            Assert.True(noUpdate);
+        }
+
+        // branches and error paths
+
+        [Fact]
+        public async Task Download_Again_ReplacesThePreviousFolder()
+        {
+            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_root, "tmp"), Tag);
+            var first = await ClientManager.DownloadAsync(p => { });
+            File.WriteAllText(Path.Combine(first, "stale.txt"), "old");
+
+            var second = await ClientManager.DownloadAsync(p => { });
+
+            Assert.Equal(first, second);
+            Assert.False(File.Exists(Path.Combine(second, "stale.txt")));
+            Assert.True(File.Exists(Path.Combine(second, "readme.txt")));
+        }
+
+        [Fact]
+        public async Task UpdateEntry_ServerUnreachable_EndsInErrorAction()
+        {
+            var port = _host.Port;
+            _host.Close();
+            var noUpdate = false;
+            Exception error = null;
+            var entry = new UpdateEntry(new UpdateEntryParas
+            {
+                Server = "127.0.0.1",
+                Port = port,
+                Tag = Tag,
+                Version = new Version(1, 0, 0, 0),
+                UpdateName = "UpdateTests",
+                Type = UpdateType.TELBEZO,
+                NoUpdateToMenuAction = () => noUpdate = true,
+                ErrorAction = ex => error = ex
+            });
+            entry.CheckIsSkip = v => false;
+
+            await entry.Update();
+
+            Assert.NotNull(error);
+            Assert.False(noUpdate);
+        }
+    }
+}
