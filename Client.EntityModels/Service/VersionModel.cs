@@ -5,6 +5,7 @@ namespace Client.EntityModels.Login
     public class VersionModel
     {
         public string UILanguage { get; set; }
+        public bool EnabledAni { get; set; } = true;
         public Dictionary<string, int> DVersionToGuids { get; set; } = new Dictionary<string, int>();
     }
 

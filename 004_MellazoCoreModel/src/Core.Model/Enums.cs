@@ -450,7 +450,8 @@ namespace Core.Model
         Pptx = 40,
         Odt = 50,
         Image = 60,
-        Html = 70
+        Html = 70,
+        WORD = Docx, PDF = Pdf, EXCEL = Xlsx, PPT = Pptx, TXT = Txt, ODT = Odt, IMAGE = Image, HTML = Html,
     }
 
     /// <summary>
@@ -940,6 +941,7 @@ namespace Core.Model
         [Description("外贸电商版")]
         ForeignTradeEB = 120,
         Law = 130, Bilingual = 140, Annual_Report = 150, Univeral = 160,
+        Bai = 90, ja = 170, ko = 180, th = 190,
     }
 
     /// <summary>
