@@ -1,4 +1,4 @@
-using Client.Basic.LanguageManager;
+using static Client.Basic.LanguageManager;
 using System.ComponentModel.DataAnnotations;
 using System.Text.RegularExpressions;
 
