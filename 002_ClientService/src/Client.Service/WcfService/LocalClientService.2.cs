@@ -21,7 +21,6 @@ using Core.ClientService.Model;
 using Client.Common;
 using Client.Service.StaticService;
 using Client.Common.ViewModel;
-using Client.Service.Log;
 using Client.EntityModels.Color;
 using Client.Common.Localization;
 using System.Windows;

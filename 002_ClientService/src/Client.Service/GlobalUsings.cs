@@ -1,0 +1,1 @@
+global using TranslateMode = Client.Service.StaticService.TranslateMode;

@@ -1,0 +1,52 @@
+namespace Client.Service.StaticService
+{
+    public enum CurrentViewProcess
+    {
+        StartLogo,
+        Basic,
+        BeforeLogin,
+        Wait,
+        LoginSuccessed,
+        NoActivation,
+        DownLoading,
+        FloatWindow,
+        LMWindow,
+        Client,
+        General,
+        Lance,
+        Report,
+        Finance,
+        Contract,
+        BioMedicine,
+        College,
+        ProjectHyperTopic,
+        ForeignTradeEBHyperTopic,
+        NorleRexHyperTopic
+    }
+
+    public enum TranslateMode
+    {
+        Normal,
+        Exact,
+        OCR,
+        Online,
+        Default,
+        MT,
+        TM,
+        Fast,
+        Professional,
+        HighPrecision,
+        PreTranslate,
+        CorrectTreanslate,
+        BackTranslate,
+        normalmode = Normal,
+        exactmode = Exact,
+        ocrmode = OCR
+    }
+
+    public enum IconType
+    {
+        Orange,
+        Ico
+    }
+}
