@@ -9,7 +9,7 @@ using System.Collections;
 
 namespace Client.Common.Base
 {
-    public class STSDBHelper:IDisposable
+    public partial class STSDBHelper:IDisposable
     {
         private static STSDBHelper instance = null;
         public static string FILE_NAME = "DATA\\LOCALDATA.YX";
