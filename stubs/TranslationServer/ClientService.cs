@@ -169,7 +169,7 @@ namespace TranslationServer
         public Task<IList<DomainTypeItem>> GetDomainTypesListAsync(string lang = null)
         {
             Current(false);
-            return Task.FromResult<IList<DomainTypeItem>>(Enum.GetValues(typeof(DomainType)).Cast<DomainType>().Select(ToItem).ToList());
+            return Task.FromResult<IList<DomainTypeItem>>(Enum.GetValues(typeof(DomainType)).Cast<DomainType>().Distinct().Select(ToItem).ToList());
         }
 
         public Task<IList<DomainTypeItem>> GetUserDomainTypesAsync()

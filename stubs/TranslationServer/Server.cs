@@ -17,7 +17,6 @@ namespace TranslationServer
     {
         public List<Account> Accounts { get; set; } = new List<Account>();
         public List<Domain> Domains { get; set; } = new List<Domain>();
-        public string FileLibDir { get; set; } = "files";
     }
 
     public class Account
@@ -100,8 +99,6 @@ namespace TranslationServer
             Settings = JsonConvert.DeserializeObject<Settings>(System.IO.File.ReadAllText(settingsPath));
             DataDir = dataDir;
             Directory.CreateDirectory(DataDir);
-            FileLibDir = Path.Combine(DataDir, Settings.FileLibDir);
-            Directory.CreateDirectory(FileLibDir);
             foreach (var a in Settings.Accounts)
             {
                 MemoryLibs[a.UserName] = a.MemoryLibs.Select(l => new MemoryLibData
@@ -118,7 +115,6 @@ namespace TranslationServer
 
         public Settings Settings { get; }
         public string DataDir { get; }
-        public string FileLibDir { get; }
         public ConcurrentDictionary<Guid, Session> Sessions { get; } = new ConcurrentDictionary<Guid, Session>();
         public ConcurrentDictionary<string, List<MemoryLibData>> MemoryLibs { get; } = new ConcurrentDictionary<string, List<MemoryLibData>>();
         public List<FileLib> FileLibs { get; } = new List<FileLib>();
@@ -134,29 +130,10 @@ namespace TranslationServer
             return Settings.Accounts.FirstOrDefault(a => string.Equals(a.UserName, userName, StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>
-        /// The file libraries of an account: every file in its folder under FileLibDir, kept with the items of its last translation.
-        /// </summary>
         public List<FileLib> GetFileLibs(string owner)
         {
             lock (FileLibs)
             {
-                var dir = Path.Combine(FileLibDir, owner);
-                Directory.CreateDirectory(dir);
-                foreach (var path in Directory.GetFiles(dir).Where(p => FileLibs.All(f => f.SrcPath != p)))
-                {
-                    FileLibs.Add(new FileLib
-                    {
-                        Owner = owner,
-                        SrcPath = path,
-                        Info = new Core.ClientService.Model.File
-                        {
-                            Id = NewId(), Name = Path.GetFileName(path), FileType = Translator.GetFileType(path),
-                            SrcLanguageType = LanguageType.undefined, TgtLanguageType = LanguageType.undefined,
-                            CreateTime = System.IO.File.GetCreationTime(path)
-                        }
-                    });
-                }
                 FileLibs.RemoveAll(f => !System.IO.File.Exists(f.SrcPath));
                 return FileLibs.Where(f => f.Owner == owner).ToList();
             }
