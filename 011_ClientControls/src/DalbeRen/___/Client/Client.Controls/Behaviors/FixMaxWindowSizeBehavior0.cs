@@ -69,7 +69,7 @@ namespace Client.Controls.Behaviors
         {
             unsafe
             {
-                var minMaxInfo = (MINMAXINFO*)lParam.ToPointer();//获取最大化数据
+                var minMaxInfo = (MINMAXINFO*)lParam;//获取最大化数据
 
                 
                 nint monitor = MonitorFromWindow(hwndPtr, MONITOR_DEFAULTTONEAREST);//获取显示器
