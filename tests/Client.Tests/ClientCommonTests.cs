@@ -105,6 +105,20 @@ namespace Client.Tests
             Assert.Null(STSHelper.FindRecord("ConfigJson", (string k, string v) => k == "ConfigJson"));
             Assert.Empty(STSHelper.GetProcessDBNames("domainA"));
         }
+
+        [Fact]
+        public void UnreadableDataBaseRaisesSTSDBExceptionUntilCleared()
+        {
+            STSHelper.DataBase = Path.Combine(folder, "broken.dbl");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(STSHelper.DataBase, "{ not a database");
+
+            Assert.Throws<STSDBException>(() => STSHelper.GetTableNames());
+
+            STSHelper.ClearSTSDB("domainA");
+            STSHelper.SetRow("ConfigJson", "ConfigJson", "{}");
+            Assert.Equal("{}", STSHelper.FindRecord("ConfigJson", (string k, string v) => k == "ConfigJson"));
+        }
     }
 
     public class PasswordModel

@@ -34,8 +34,16 @@ namespace Client.Common.Base
                 if (db == null || dbFile != _DataBase)
                 {
                     CloseDataBase();
-                    STSDBHelper.FILE_NAME = dbFile = _DataBase;
-                    STSDBHelper.Instance = db = new STSDBHelper();
+                    STSDBHelper.FILE_NAME = _DataBase;
+                    try
+                    {
+                        STSDBHelper.Instance = db = new STSDBHelper();
+                    }
+                    catch (Exception ex)
+                    {
+                        throw new STSDBException(ex.Message, ex);
+                    }
+                    dbFile = _DataBase;
                 }
                 return operation(db);
             }
