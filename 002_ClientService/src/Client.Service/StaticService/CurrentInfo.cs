@@ -3,7 +3,6 @@ using Client.MapModels;
 using Core.ClientService.Model;
 using Core.Model;
 using System.Collections.Generic;
-using System.Windows.Media;
 
 namespace Client.Service.StaticService
 {
@@ -36,9 +35,9 @@ namespace Client.Service.StaticService
         public string CustomSubMenus { get; set; }
         public string[] CustomAllMenus { get; set; }
         public List<string> CustomFiles { get; set; } = new List<string>();
-        public ImageSource IIcon { get; set; }
-        public ImageSource IIconM { get; set; }
-        public ImageSource IIconA { get; set; }
+        public object IIcon { get; set; }
+        public object IIconM { get; set; }
+        public object IIconA { get; set; }
         public IconType IconType { get; set; }
         public List<FlagInfoVModel> Flags { get; set; }
         public List<FlagInfoVModel> AllFlags { get; set; }

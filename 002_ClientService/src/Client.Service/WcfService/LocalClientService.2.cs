@@ -2,16 +2,11 @@ using Lib.Log;
 using Core.Model;
 using Client.Basic;
 using Client.MapModels;
-using Client.VModels;
 using Prism.Events;
 using Core.ClientService.Client;
 using Core.ClientService.DataContract;
-using Client.EntityModels.Document;
-using Client.EntityModels.History;
 using Client.EntityModels.Login;
-using Client.EntityModels.MemoryLib;
 using Client.EntityModels.Menu;
-using Client.EntityModels.Setting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,13 +16,7 @@ using Core.ClientService.Model;
 using Client.Common;
 using Client.Service.StaticService;
 using Client.Common.ViewModel;
-using Client.EntityModels.Color;
-using Client.Common.Localization;
 using System.Windows;
-using Client.Common.Converter;
-using Client.Common.Helper;
-using Client.Common.Models;
-using Client.Common.EFModels;
 
 namespace Client.Service.WcfService
 {

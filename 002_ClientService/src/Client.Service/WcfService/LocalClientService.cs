@@ -10,12 +10,9 @@ using Client.Service.StaticService;
 using Client.EntityModels.Menu;
 using Core.Model;
 using System.Reflection;
-using Client.Common.LanguageTools;
 using Client.Basic;
 using Client.Common.ViewModel;
 using Lib.Log;
-using Client.Common.Lang.Lib;
-using Client.Service.StaticService.Basic;
 
 namespace Client.Service.WcfService
 {

@@ -1,12 +1,10 @@
 using Client.Basic;
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.Helpers;
 using Client.Common.ViewModel;
 using Client.EntityModels.Menu;
 using Client.MapModels;
 using Client.Service.StaticService;
-using Client.VModels;
 using Core.ClientService.Model;
 using Core.Model;
 using Lib.Log;

@@ -1,11 +1,8 @@
 using Client.Common.Base;
-using Client.Common.Utils;
 using Client.Common.ViewModel;
 using Client.EntityModels.Login;
 using Client.MapModels;
-using Client.MapModels.Base;
 using Client.Service.StaticService;
-using Core.ClientService.DataContract.Login.Response;
 using Core.Model;
 using Lib.Log;
 using Prism.Events;
