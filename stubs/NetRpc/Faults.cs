@@ -8,8 +8,6 @@ namespace NetRpc
         public FaultException(string message, Exception detail) : base(message, detail)
         {
         }
-
-        public Exception DetailException => InnerException;
     }
 
     public class FaultException<T> : FaultException where T : Exception
