@@ -1,4 +1,4 @@
-// Stand-in for the Blend SDK's MouseDragElementBehavior (Microsoft.Expression.Interactivity.Layout): drags the element with the left mouse button.
+// Stand-in for the Blend SDK's MouseDragElementBehavior (Microsoft.Expression.Interactivity.Layout): drags the element with the left mouse button; X/Y place it in its window.
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interactivity;
@@ -11,6 +11,30 @@ namespace Microsoft.Expression.Interactivity.Layout
         private readonly TranslateTransform translate = new TranslateTransform();
         private Point start;
         private bool dragging;
+
+        public event MouseEventHandler DragBegun;
+
+        public event MouseEventHandler Dragging;
+
+        public event MouseEventHandler DragFinished;
+
+        public double X
+        {
+            get { return Position().X; }
+            set { translate.X += value - Position().X; }
+        }
+
+        public double Y
+        {
+            get { return Position().Y; }
+            set { translate.Y += value - Position().Y; }
+        }
+
+        private Point Position()
+        {
+            var root = AssociatedObject == null ? null : Window.GetWindow(AssociatedObject);
+            return root == null ? new Point(translate.X, translate.Y) : AssociatedObject.TranslatePoint(new Point(0, 0), root);
+        }
 
         protected override void OnAttached()
         {
@@ -34,6 +58,10 @@ namespace Microsoft.Expression.Interactivity.Layout
             var position = e.GetPosition(null);
             start = new Point(position.X - translate.X, position.Y - translate.Y);
             dragging = AssociatedObject.CaptureMouse();
+            if (dragging)
+            {
+                DragBegun?.Invoke(this, e);
+            }
         }
 
         private void OnMouseMove(object sender, MouseEventArgs e)
@@ -43,13 +71,19 @@ namespace Microsoft.Expression.Interactivity.Layout
                 var position = e.GetPosition(null);
                 translate.X = position.X - start.X;
                 translate.Y = position.Y - start.Y;
+                Dragging?.Invoke(this, e);
             }
         }
 
         private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            var wasDragging = dragging;
             dragging = false;
             AssociatedObject.ReleaseMouseCapture();
+            if (wasDragging)
+            {
+                DragFinished?.Invoke(this, e);
+            }
         }
     }
 }
