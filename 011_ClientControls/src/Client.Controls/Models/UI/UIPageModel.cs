@@ -113,7 +113,7 @@ namespace Client.Controls.Base
 
     }
 
-    public class UICornerModel : UIModel
+    public partial class UICornerModel : UIModel
     {
 
     }

@@ -22,7 +22,7 @@ namespace Client.Controls.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Enum.Parse(typeof(MenuStartLocation), parameter.ToString());
+            return Enum.Parse(typeof(LocationEnum), parameter.ToString());
         }
     }
 

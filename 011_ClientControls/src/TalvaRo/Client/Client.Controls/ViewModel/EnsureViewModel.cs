@@ -5,7 +5,7 @@ using System;
 
 namespace Client.Controls.ViewModel
 {
-    public class EnsureViewModel : ViewModelBase, IInteractionRequestAware
+    public partial class EnsureViewModel : ViewModelBase, IInteractionRequestAware
     {
         private RelayCommand _okCommand;
         private EnsureNotification _notification;
