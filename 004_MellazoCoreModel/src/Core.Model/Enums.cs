@@ -385,6 +385,7 @@ namespace Core.Model
         /// Ocr模型
         /// </summary>
         Ocr,
+        PreTranslate, CorrectTreanslate, BackTranslate,
     }
 
     public enum PdfConvertMode
@@ -942,6 +943,7 @@ namespace Core.Model
         ForeignTradeEB = 120,
         Law = 130, Bilingual = 140, Annual_Report = 150, Univeral = 160,
         Bai = 90, ja = 170, ko = 180, th = 190,
+        内置域 = 200,
     }
 
     /// <summary>
@@ -1104,6 +1106,7 @@ namespace Core.Model
         /// </summary>
         CrossPageAndDestinationFirst = 1 << 6,
         Pair = 1 << 7, Ai = 1 << 8,
+        CrossRowAndSourceFirst = CrossSentenceAndSourceFirst, CrossRowAndDestinationFirst = CrossSentenceAndDestinationFirst,
     }
 
     /// <summary>
