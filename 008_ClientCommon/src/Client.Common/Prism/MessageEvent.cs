@@ -49,13 +49,6 @@ namespace Client.Common.Prism
         public string Message { get; set; }
     }
 
-    public enum MessageType
-    {
-        Normal,
-        Confirm,
-        OkCancel,
-    }
-
     public static class MessageEventExtessions
     {
         public static SubscriptionToken Subscribe(this MessageEvent messageEvent, string messageName, Action<MessageEventArg> action, bool keepSubscriberReferenceAlive = false)
