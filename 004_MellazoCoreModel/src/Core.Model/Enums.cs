@@ -386,6 +386,7 @@ namespace Core.Model
         /// </summary>
         Ocr,
         PreTranslate, CorrectTreanslate, BackTranslate,
+        Fast = OptimizeSpeed, Professional = OptimizeQuality, HighPrecision = BackTranslate + 1,
     }
 
     public enum PdfConvertMode
@@ -453,6 +454,7 @@ namespace Core.Model
         Image = 60,
         Html = 70,
         WORD = Docx, PDF = Pdf, EXCEL = Xlsx, PPT = Pptx, TXT = Txt, ODT = Odt, IMAGE = Image, HTML = Html,
+        Word2007 = Docx, Excel2007 = Xlsx, PPT2007 = Pptx, OpenOffice = Odt, Images = Image,
     }
 
     /// <summary>
@@ -464,7 +466,8 @@ namespace Core.Model
         Docx = 1,
         Pptx = 2,
         Xlsx = 3,
-        Image = 4
+        Image = 4,
+        No = Auto, NotConfiged = Auto,
     }
 
     /// <summary>
@@ -723,7 +726,8 @@ namespace Core.Model
     {
         Default,
         Debug,
-        AdminDebug
+        AdminDebug,
+        Normal = Default,
     }
 
     /// <summary>
@@ -944,6 +948,7 @@ namespace Core.Model
         Law = 130, Bilingual = 140, Annual_Report = 150, Univeral = 160,
         Bai = 90, ja = 170, ko = 180, th = 190,
         内置域 = 200,
+        Pro = 210, VIP = 220, Customize = 230, Translator = 240, Proofreader = 250,
     }
 
     /// <summary>
@@ -1107,6 +1112,7 @@ namespace Core.Model
         CrossPageAndDestinationFirst = 1 << 6,
         Pair = 1 << 7, Ai = 1 << 8,
         CrossRowAndSourceFirst = CrossSentenceAndSourceFirst, CrossRowAndDestinationFirst = CrossSentenceAndDestinationFirst,
+        TransRestore = None, SourceText = None, PageByPage = CrossPageAndSourceFirst, BeforeAfter = CrossParagraphAndSourceFirst, NextLine = CrossSentenceAndSourceFirst, NonNextLine = CrossSentenceAndDestinationFirst, RightLeft = Pair, StrikethroughOriginal = 1 << 9,
     }
 
     /// <summary>
