@@ -10,7 +10,7 @@ namespace Client.Common.Base
     /// 本地数据存储：当前数据库（DataBase）经 STSDBHelper 读写；
     /// 按名（SetNewString 登记的进程库）或按路径打开的其他数据库（ByNewDB）用完即关
     /// </summary>
-    public class STSHelper
+    public partial class STSHelper
     {
         private static readonly object objlock = new object();
         private static readonly Dictionary<string, string> NewDataBases = new Dictionary<string, string>();

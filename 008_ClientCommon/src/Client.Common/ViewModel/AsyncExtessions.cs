@@ -9,7 +9,7 @@ namespace Client.Common.ViewModel
     /// <summary>
     /// 视图模型发起的请求：记录日志，失败时提示与异常同名的语言项（StringError_异常名）
     /// </summary>
-    public static class AsyncExtessions
+    public static partial class AsyncExtessions
     {
         public static async Task ExecuteRequestAsync(this ViewModelBase viewModel, Task request, string name, Action callBack = null, bool isShowMessage = true, bool isLog = false)
         {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Client.Common.ViewModel
 {
-    public class ViewModelBase : BindableBase
+    public partial class ViewModelBase : BindableBase
     {
         public List<SubscriptionToken> SubscriptionTokens = new List<SubscriptionToken>();
 
