@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Client.Common.Base;
+using Client.EntityModels.Login;
+using Client.EntityModels.Menu;
+using Client.MapModels;
+using Client.Service.StaticService;
+using Client.Service.WcfService;
+using Core.ClientService.Client;
+using Core.ClientService.DataContract;
+using Core.Model;
+using Xunit;
+using TranslateMode = Client.Service.StaticService.TranslateMode;
+
+// STSHelper, CacheService and ClientManager are static: the classes that use them must not run at the same time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// LocalClientService as the view models call it, over a store in a temporary folder.
+    /// </summary>
+    public class ClientServiceTests : IDisposable
+    {
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "ClientServiceTests_" + Guid.NewGuid().ToString("N"));
+        readonly string _original = STSHelper.DataBase;
+        readonly LocalClientService _service;
+
+        public ClientServiceTests()
+        {
+            Directory.CreateDirectory(_dir);
+            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
+            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "Alice" }, Version = "3.0.0.0" };
+            _service = new LocalClientService();
+        }
+
+        public void Dispose()
+        {
+            STSHelper.DataBase = _original;
+            CacheService.Current = new CurrentInfo();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        static UserConfiguration NewConfig(string userName, bool recentLogin)
+        {
+            return new UserConfiguration { UserName = userName, RecentLogin = recentLogin, SoureLangCode = "en", TargetLangCode = "zs", DomainType = "Normal" };
+        }
+
+        [Fact]
+        public void UserConfigurations_OfTwoUsers_AreSavedAndReadBack()
+        {
+            _service.SaveExtend(NewConfig("alice", true));
+            _service.SaveExtend(NewConfig("bob", false));
+
+            var recent = _service.GetUserConfiguration((y, k) => k.RecentLogin);
+            Assert.Equal("alice", recent.UserName);
+            Assert.Equal(new[] { "alice", "bob" }, _service.GetAllUserConfigurations().Select(T => T.UserName).OrderBy(T => T));
+            Assert.Single(_service.GetAllUserConfigurations((y, k) => y == "bob"));
+            Assert.Null(_service.GetUserConfiguration((y, k) => y == "carol"));
+            Assert.Equal("3.0.0.0", _service.GetExtendInfo(recent.ExtendInfo, "Version").ToString());
+
+            _service.SaveTranslateMode(recent, TranslateMode.Exact);
+
+            var saved = _service.GetUserConfiguration((y, k) => y == "alice");
+            Assert.Equal(TranslateMode.Exact, (TranslateMode)Enum.Parse(typeof(TranslateMode), _service.GetExtendInfo(saved.ExtendInfo, "TranslateMode").ToString()));
+            Assert.Equal(TranslateMode.Exact, CacheService.Current.TranslateMode);
+            var bob = _service.GetUserConfiguration((y, k) => y == "bob");
+            Assert.Equal(TranslateMode.Normal, (TranslateMode)Enum.Parse(typeof(TranslateMode), _service.GetExtendInfo(bob.ExtendInfo, "TranslateMode").ToString()));
+            var configJson = JsonHelper.DeserializeJsonToList<UserConfiguration>(_service.GetConfigJson().loginConfig);
+            Assert.Equal(2, configJson.Count);
+        }
+
+        [Fact]
+        public async Task UserLanguages_SavedForOneUser_AndDefaultsForAnother()
+        {
+            var flags = new[] { "en", "fr", "de" }.Select(T => new FlagInfo { LangCode = T, IsSourceLang = T == "en", IsTargetLang = T == "de" }).ToList();
+
+            Assert.True(await _service.SaveUserFlags(flags));
+
+            var saved = await _service.GetUserLanguages();
+            Assert.Equal(new[] { "en", "fr", "de" }, saved.Select(T => T.LangCode));
+            Assert.Equal(new[] { "en", "fr", "de" }, CacheService.Current.Flags.Select(T => T.LangCode));
+            Assert.True(CacheService.Current.Flags.Single(T => T.LangCode == "de").IsTargetLang);
+
+            CacheService.Current.User = new UserInfoVModel { UserName = "Bob" };
+            var defaults = await _service.GetUserLanguages();
+            Assert.Equal(12, defaults.Count);
+            Assert.Equal("zs", defaults.Single(T => T.IsSourceLang).LangCode);
+            Assert.Equal("en", defaults.Single(T => T.IsTargetLang).LangCode);
+            Assert.DoesNotContain(defaults, T => new[] { "undefined", "ug", "bo", "ii", "mn", "el", "be", "ur" }.Contains(T.LangCode));
+            Assert.Equal(defaults.Select(T => T.LangCode), (await _service.GetUserLanguages()).Select(T => T.LangCode));
+        }
+
+        [Fact]
+        public void LocalEvents_AreRecordedThenMarkedSuccessedFailedOrCanceled()
+        {
+            var started = _service.RecordLocalEvent(LocalClientService.Translate, @"C:\a.docx");
+            Assert.Equal(1, started.Index);
+            Assert.Equal(LocalClientService.Translating, _service.FindData<long, LocalEventModel>(LocalClientService.Table_OpenTranslatedFiles, (y, k) => y == 1).Tag);
+
+            _service.SuccessedLocalEvent(@"C:\a_zs.docx", @"C:\a.docx", LocalClientService.Translate);
+            var done = _service.FindData<long, LocalEventModel>(LocalClientService.Table_OpenTranslatedFiles, (y, k) => y == 1);
+            Assert.Equal(LocalClientService.Successed, done.Tag);
+            Assert.Equal(@"C:\a_zs.docx", JsonHelper.DeserializeAnonymousType(done.Info, new { Source = "", Target = "" }).Target);
+
+            _service.RecordLocalEvent(LocalClientService.Translate, @"C:\b.docx");
+            _service.CancelOrFailedLocalEvent(LocalClientService.Failed, LocalClientService.Translate, new Exception("engine down"));
+            var failed = _service.FindData<long, LocalEventModel>(LocalClientService.Table_OpenTranslatedFiles, (y, k) => y == 2);
+            Assert.Equal(LocalClientService.Failed, failed.Tag);
+            Assert.Equal("engine down", failed.ErrorInfo);
+
+            _service.RecordLocalEvent(LocalClientService.Export, @"C:\c.docx");
+            _service.CancelOrFailedLocalEvent(LocalClientService.Canceled, LocalClientService.Export);
+            Assert.Equal(LocalClientService.Canceled, _service.FindData<long, LocalEventModel>(LocalClientService.Table_OpenTranslatedFiles, (y, k) => y == 3).Tag);
+            Assert.Equal(3, _service.DataCount<long, LocalEventModel>(LocalClientService.Table_OpenTranslatedFiles, (y, k) => k.UserName == "Alice"));
+        }
+
+        [Fact]
+        public void Additional_AndDicStrs_AreKeptPerUser()
+        {
+            _service.SetAdditional("IsAutoLogin", "True");
+            _service.SetAdditional("IsShowExportPath", "False");
+            _service.SetAdditional("IsAutoLogin", "False");
+            LocalClientService.SetDicStrsTableData("TranslatePath", @"C:\Files");
+
+            Assert.Equal("False", _service.GetAdditional("alice", "IsAutoLogin"));
+            Assert.Equal("False", _service.GetAdditional("Alice", "IsShowExportPath"));
+            Assert.Equal("IsAutoLogin:False,IsShowExportPath:False", _service.GetAdditional("Alice"));
+            Assert.Null(_service.GetAdditional("Alice", "Missing"));
+            Assert.False(_service.GetIsAutoLogin("Alice"));
+            Assert.Equal(@"C:\Files", LocalClientService.GetDicStrsTableData("TranslatePath"));
+            Assert.Null(LocalClientService.GetDicStrsTableData("ExportPath"));
+
+            CacheService.Current.User = new UserInfoVModel { UserName = "Bob" };
+            Assert.Null(_service.GetAdditional("Bob", "IsAutoLogin"));
+            Assert.False(_service.GetIsAutoLogin("Bob"));
+            Assert.Null(LocalClientService.GetDicStrsTableData("TranslatePath"));
+            Assert.Empty(LocalClientService.GetAllDicStrsTableData());
+        }
+
+        [Fact]
+        public void MenusModels2Strings_WritesTopMenusWithTheirItems()
+        {
+            var menus = new List<MenuInfo>
+            {
+                new MenuInfo { Tag = "texttranslate" },
+                new MenuInfo { Tag = "translatemode", Items = new List<MenuInfo> { new MenuInfo { Tag = "exactmode" }, new MenuInfo { Tag = "normalmode" } } },
+                new MenuInfo { Tag = "hide", Items = new List<MenuInfo>() },
+            };
+
+            Assert.Equal(new[] { "texttranslate", "translatemode,exactmode,normalmode", "hide" }, _service.MenusModels2Strings(menus));
+        }
+
+        [Fact]
+        public void DataTable_WrappersAddFindUpdatePageAndDelete()
+        {
+            const string table = "Table_Tests";
+            for (long i = 1; i <= 5; i++)
+            {
+                _service.AddData(table, i, new LocalEventModel { Index = i, Time = "2024-01-0" + i, UserName = i % 2 == 0 ? "Bob" : "Alice" });
+            }
+            _service.AddData(table, 1L, new LocalEventModel { Index = 1, Time = "ignored" });
+            _service.SetData(table, 2L, new LocalEventModel { Index = 2, Time = "2024-01-02", UserName = "Carol" });
+            Assert.True(_service.UpdateData(table, 3L, new LocalEventModel { Index = 3, Time = "2024-01-03", UserName = "Carol" }));
+
+            Assert.Equal("2024-01-01", _service.FindData<long, LocalEventModel>(table, (y, k) => y == 1).Time);
+            Assert.Equal(new long[] { 2, 3 }, _service.FindDatas<long, LocalEventModel>(table, (y, k) => k.UserName == "Carol").Select(T => T.Index).OrderBy(T => T));
+            Assert.Equal(5, _service.DataCount<long, LocalEventModel>(table));
+            Assert.Equal(new long[] { 5, 4, 3, 2, 1 }, _service.FindDatasDesc<long, LocalEventModel, string>(table, null, T => T.Time).Select(T => T.Index));
+            Assert.Equal(new long[] { 3, 4 }, _service.FindRecordsPageAsc<long, LocalEventModel, string>(table, 1, 2, null, T => T.Time).Select(T => T.Index));
+            Assert.Equal(new long[] { 3, 2 }, _service.FindRecordsPageDesc<long, LocalEventModel, string>(table, 1, 2, null, T => T.Time).Select(T => T.Index));
+            Assert.Equal(new long[] { 5 }, _service.FindRecordsPage<long, LocalEventModel, string>(table, 2, 2, null, T => T.Time).Select(T => T.Index));
+
+            Assert.True(_service.DeleteData<long, LocalEventModel>(table, 1));
+            Assert.True(_service.DeleteDatas<long, LocalEventModel>(table, new long[] { 2, 3 }));
+            Assert.Equal(new long[] { 4, 5 }, _service.FindDatas<long, LocalEventModel>(table).Select(T => T.Index).OrderBy(T => T));
+        }
+
+        [Fact]
+        public void TelbezoColorFile_IsBuiltAndLoadedBack()
+        {
+            var file = Path.Combine(_dir, "mine.telbezo");
+            var brushes = new List<BrushModel> { new BrushModel { Name = "ESMainColor", Value = "#FF336699" }, new BrushModel { Name = "ESBackColor", Value = "#FFFFFFFF" } };
+
+            Assert.True(_service.BuildTelbezoColorFile(file, brushes));
+            var loaded = _service.LoadTelbezoColorFile(file);
+
+            Assert.Equal(brushes.Select(T => T.Name + T.Value), loaded.Select(T => T.Name + T.Value));
+            Assert.False(_service.BuildTelbezoColorFile(Path.Combine(_dir, "missing", "x.telbezo"), brushes));
+            File.WriteAllText(file, "not json");
+            Assert.Null(_service.LoadTelbezoColorFile(file));
+        }
+
+        [Fact]
+        public async Task CustomColors_AreSavedListedReadAndDeleted()
+        {
+            var brushes = new List<BrushModel> { new BrushModel { Name = "ESMainColor", Value = "#FF112233" } };
+
+            Assert.Null(_service.GetCustomColorNamesToString("alice", "Normal"));
+            Assert.True(await _service.SetCustomColors("alice", "Normal", "Mine", brushes));
+            Assert.True(await _service.SetCustomColors("alice", "Normal", "Other", brushes));
+
+            Assert.Equal(new[] { "Mine", "Other" }, _service.GetCustomColorNamesToString("alice", "Normal").OrderBy(T => T));
+            Assert.Equal("#FF112233", _service.GetCustomBrushes("alice", "Normal", "Mine").Single().Value);
+            Assert.Null(_service.GetCustomColorNamesToString("alice", "Sketch"));
+            Assert.True(_service.DeleteColorBrushes("alice", "Normal", "Mine"));
+            Assert.False(_service.DeleteColorBrushes("alice", "Normal", "Mine"));
+            Assert.Equal(new[] { "Other" }, _service.GetCustomColorNamesToString("alice", "Normal"));
+        }
+
+        [Fact]
+        public async Task DomainVersion_IsKeptPerUserAndDomainType()
+        {
+            Assert.Equal(0, await _service.GetUserDomainVersion("alice", "Normal"));
+
+            var info = await _service.GetAppointUserExtendInfos("alice");
+            info.DVersionToGuids["Normal"] = 7;
+            Assert.True(await _service.UpdateAppointUserDomainVersions("alice", info));
+
+            Assert.Equal(7, await _service.GetUserDomainVersion("alice", "Normal"));
+            Assert.Equal(0, await _service.GetUserDomainVersion("alice", "Patent"));
+            Assert.Equal(0, await _service.GetUserDomainVersion("bob", "Normal"));
+        }
+    }
+
+    /// <summary>
+    /// LocalClientService's language jobs that ask the stand-in translation server.
+    /// </summary>
+    public class ClientServiceServerTests : IDisposable
+    {
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "ClientServiceServerTests_" + Guid.NewGuid().ToString("N"));
+        readonly string _original = STSHelper.DataBase;
+        readonly TranslationServer.Server _server;
+        readonly LocalClientService _service;
+
+        public ClientServiceServerTests()
+        {
+            Directory.CreateDirectory(_dir);
+            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
+            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "Alice" }, Version = "3.0.0.0" };
+            var port = FreePort();
+            _server = new TranslationServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TranslationServer.json"), Path.Combine(_dir, "server"));
+            _server.Start(port, FreePort());
+            ClientManager.Init("127.0.0.1", port, Path.Combine(_dir, "temp"));
+            _service = new LocalClientService();
+        }
+
+        public void Dispose()
+        {
+            ClientManager.Close();
+            _server.Dispose();
+            STSHelper.DataBase = _original;
+            CacheService.Current = new CurrentInfo();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        async Task LoginAsync()
+        {
+            await ClientManager.ConnectAsync();
+            await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
+            _service.SaveExtend(new UserConfiguration { UserName = "alice", SoureLangCode = "en", TargetLangCode = "ja", DomainType = "Normal" });
+        }
+
+        [Fact]
+        public async Task GetUserFlags_MergesServerLanguagesWithStoredFlags()
+        {
+            await LoginAsync();
+
+            var first = await _service.GetUserFlags();
+            Assert.Equal(new[] { "zs", "en", "ja" }, first.Select(T => T.LangCode));
+            Assert.True(first[0].IsSourceLang);
+            Assert.True(first[1].IsTargetLang);
+
+            await _service.SaveUserFlags(first);
+            var merged = await _service.GetUserFlags();
+
+            Assert.Equal("en", merged.Single(T => T.IsSourceLang).LangCode);
+            Assert.Equal("ja", merged.Single(T => T.IsTargetLang).LangCode);
+            Assert.Equal(merged.Select(T => T.LangCode), CacheService.Current.Flags.Select(T => T.LangCode));
+        }
+
+        [Fact]
+        public async Task GetUserFlags_ResetsStoredFlagsTheServerNoLongerHas()
+        {
+            await LoginAsync();
+            await _service.GetUserFlags();
+            await _service.SaveUserFlags(new[] { "zs", "en", "ja", "fr" }.Select(T => new FlagInfo { LangCode = T }).ToList());
+
+            var flags = await _service.GetUserFlags();
+
+            Assert.Equal(new[] { "zs", "en", "ja" }, flags.Select(T => T.LangCode));
+            Assert.Equal("en", flags.Single(T => T.IsSourceLang).LangCode);
+            Assert.Equal("ja", flags.Single(T => T.IsTargetLang).LangCode);
+        }
+
+        [Fact]
+        public async Task GetAllFlags_ListsTheServerLanguages()
+        {
+            await LoginAsync();
+
+            var flags = await _service.GetAllFlags();
+
+            Assert.Equal(new[] { "zs", "en", "ja" }, flags.Select(T => T.LangCode));
+            Assert.Equal(new[] { "zs", "en", "ja" }, CacheService.Current.AllFlags.Select(T => T.LangCode));
+        }
+    }
+}
