@@ -323,7 +323,7 @@ namespace Client.Modules.LoginV2.ViewModels
 
             CopyTextCommand = new RelayCommand(() =>
             {
-                ShowCopyTips = LocalHelper.SetClipText(TargetText);
+                ShowCopyTips = SetClipText(TargetText);
             }, () => !string.IsNullOrEmpty(TargetText));
 
             LangExChangeCommand = new RelayCommand(() =>

@@ -638,6 +638,7 @@ namespace Client.Modules.LoginV2.ViewModels
         private void InitVars()
         {
             HideStartLogo();
+            FileDemoModels = new ObservableCollection<DemoModel> { new DemoModel(), new DemoModel(), new DemoModel(), new DemoModel() };
             SetLoginBackImagePath();
             InitMessageActions();
             UserInfo = new UserInfoVModel();

@@ -302,6 +302,7 @@ namespace Client.Modules.LoginV2
                     window.Closed -= closedHandler;
                 });
                 window.Closed += closedHandler;
+                window.Show();
             }));
         }
     }

@@ -22,7 +22,6 @@ using Client.Controls.CustomDialog;
 using Client.Extention.Helper;
 using Client.Controls.Desktop;
 using System.Windows.Interactivity;
-using Microsoft.Expression.Interactions.Layout;
 using Microsoft.Expression.Interactivity.Layout;
 using Client.Controls.ViewModel;
 using Client.EntityModels.Login;
@@ -166,9 +165,9 @@ namespace Client.Modules.LoginV2.ViewModels
                     })));
                 }
             };
-            this.UpdateTranslateFileTypeAction = TranslateFileType;
-            this.UpdateTranslatePercentAction = TranslatePercent;
-            this.UpdateTranslateFileNameAction = TranslateFileName;
+            this.UpdateTranslateFileTypeAction = HandleTranslateFile;
+            this.UpdateTranslatePercentAction = HandleTranslatePercent;
+            this.UpdateTranslateFileNameAction = HandleFileName;
             this.ShowLocalEvents = Arg =>
             {
                 Window isOpenedWindow = System.Windows.Application.Current.Windows.Cast<Window>().FirstOrDefault(t => t.GetType() == typeof(LocalEventsView));

@@ -53,11 +53,20 @@ namespace Client.Modules.LoginV2.ViewModels
             MessageReceiver.MessageReceive(this, "ShowAboutTELBEZO", ShowAboutTELBEZOAction);
             MessageReceiver.MessageReceive(this, "ShowLocalEvents", ShowLocalEvents);
             MessageReceiver.MessageReceive(this, "UpdateTranslateStatus", UpdateTranslateStatusAction);
+            MessageReceiver.MessageReceive(this, "UpdateTranslateStatus", Arg => IsSplit = bool.Parse(Arg.ToString()));
+            MessageReceiver.MessageReceive(this, "ToHandleTrans", Arg => MenuModel = new UITransModel { Pars = Arg });
             MessageReceiver.MessageReceive(this, "UpdateTranslateFileType", UpdateTranslateFileTypeAction);
             MessageReceiver.MessageReceive(this, "UpdateTranslatePercent", UpdateTranslatePercentAction);
             MessageReceiver.MessageReceive(this, "UpdateTranslateFileName", UpdateTranslateFileNameAction);
             MessageReceiver.MessageReceive(this, "UpdateFlags", UpdateFlagsAction);
             MessageReceiver.MessageReceive(this, "NoUpdateToMenu", arg => MessageBase.Info(LanguageManager.Lang.StringMsg_IsLastedVersion));
+            MessageReceiver.MessageReceive(this, "ChcekUpdate", async arg =>
+            {
+                if (await Client.Service.WcfService.LocalClientService.CheckUpdate())
+                {
+                    Client.Service.WcfService.LocalClientService.ExcuteUpdate();
+                }
+            });
                 MessageReceiver.MessageReceive(this, "CloseFirstMemory", CloseFirstMemoryAction);
             MessageReceiver.MessageReceive(this, "ToFailedLogin", ToFailedLoginAction);
             MessageReceiver.MessageReceive(this, "ClientManager_DisConnected", Arg=> CanExitAction());
