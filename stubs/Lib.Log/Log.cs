@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Lib.Log
 {
-    public class LogWrapper
+    public partial class LogWrapper
     {
         private static readonly object Sync = new object();
         private readonly string _name;
@@ -43,7 +43,7 @@ namespace Lib.Log
         }
     }
 
-    public static class Log
+    public static partial class Log
     {
         private static readonly LogWrapper Default = new LogWrapper("Log");
 
