@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Client.EntityModels.Enums;
 
 namespace Client.EntityModels.Login
 {

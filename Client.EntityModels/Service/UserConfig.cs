@@ -1,3 +1,5 @@
+using Client.EntityModels.Enums;
+
 namespace Client.EntityModels.Login
 {
     /// <summary>

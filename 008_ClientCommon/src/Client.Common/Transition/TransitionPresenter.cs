@@ -33,8 +33,18 @@ namespace Client.Common.Transition
     {
         public RotateDirection Direction { get; set; }
 
+        /// <summary>
+        /// 缩小显示时不转动，直接切换
+        /// </summary>
+        public bool Min { get; set; }
+
         public override void Begin(TransitionPresenter presenter, Action completed)
         {
+            if (Min)
+            {
+                completed();
+                return;
+            }
             var from = Direction == RotateDirection.Left || Direction == RotateDirection.Up || Direction == RotateDirection.EndtoStart ? 90 : -90;
             var rotate = new RotateTransform(from);
             presenter.RenderTransformOrigin = new Point(0.5, 0.5);

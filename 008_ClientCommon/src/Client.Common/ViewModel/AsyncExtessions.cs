@@ -13,12 +13,17 @@ namespace Client.Common.ViewModel
     {
         public static async Task ExecuteRequestAsync(this ViewModelBase viewModel, Task request, string name, Action callBack = null, bool isShowMessage = true, bool isLog = false)
         {
-            await viewModel.ExecuteRequestHandleAsync(Wrap(request), name, null, isShowMessage, isLog, callBack);
+            await viewModel.ExecuteRequestHandleAsync(request, name, null, isShowMessage, isLog, callBack);
         }
 
         public static Task<T> ExecuteRequestAsync<T>(this ViewModelBase viewModel, Task<T> request, string name, Action callBack = null, bool isShowMessage = true, bool isLog = false)
         {
             return viewModel.ExecuteRequestHandleAsync(request, name, null, isShowMessage, isLog, callBack);
+        }
+
+        public static async Task ExecuteRequestHandleAsync(this ViewModelBase viewModel, Task request, string name, Action<Exception> handle, bool isShowMessage = true, bool isLog = false, Action callBack = null)
+        {
+            await viewModel.ExecuteRequestHandleAsync(Wrap(request), name, handle, isShowMessage, isLog, callBack);
         }
 
         /// <summary>

@@ -6,13 +6,15 @@ namespace Client.Common.ViewModel
     public class RelayCommand : ICommand
     {
         private readonly Action<object> execute;
+        private readonly Func<object, bool> canExecute;
 
-        public RelayCommand(Action<object> execute)
+        public RelayCommand(Action<object> execute, Func<object, bool> canExecute = null)
         {
             this.execute = execute;
+            this.canExecute = canExecute;
         }
 
-        public RelayCommand(Action execute) : this(obj => execute())
+        public RelayCommand(Action execute, Func<bool> canExecute = null) : this(obj => execute(), canExecute == null ? (Func<object, bool>)null : obj => canExecute())
         {
         }
 
@@ -24,7 +26,7 @@ namespace Client.Common.ViewModel
 
         public bool CanExecute(object parameter)
         {
-            return true;
+            return canExecute == null || canExecute(parameter);
         }
 
         public void Execute(object parameter)

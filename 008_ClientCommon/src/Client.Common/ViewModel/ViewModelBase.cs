@@ -1,4 +1,5 @@
 using Client.Common.Prism;
+using Client.EntityModels.Enums;
 using Lib.Log;
 using Prism.Events;
 using Prism.Mvvm;
@@ -12,6 +13,8 @@ namespace Client.Common.ViewModel
         public List<SubscriptionToken> SubscriptionTokens = new List<SubscriptionToken>();
 
         private bool _IsTranslating;
+        private string _TransFileName;
+        private TransFileType _TransFileType;
 
         public ViewModelBase()
         {
@@ -19,6 +22,13 @@ namespace Client.Common.ViewModel
         }
 
         public bool IsTranslating { get { return _IsTranslating; } set { _IsTranslating = value; RaisePropertyChanged("IsTranslating"); } }
+
+        /// <summary>
+        /// 当前翻译的文件
+        /// </summary>
+        public string TransFileName { get { return _TransFileName; } set { _TransFileName = value; RaisePropertyChanged("TransFileName"); } }
+
+        public TransFileType TransFileType { get { return _TransFileType; } set { _TransFileType = value; RaisePropertyChanged("TransFileType"); } }
 
         public bool IsLoadedReady { get; set; }
 
