@@ -82,6 +82,7 @@ namespace Prism.Interactivity
             }
             if (WindowContent != null)
             {
+                window.DataContext = notification;
                 window.Content = WindowContent;
                 PrepareContentForWindow(notification, window);
             }
