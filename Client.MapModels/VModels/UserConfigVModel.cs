@@ -1,3 +1,4 @@
+using Client.EntityModels.Enums;
 using Client.EntityModels.Login;
 using Prism.Mvvm;
 
