@@ -606,7 +606,7 @@ namespace Client.Modules.Components.ViewModels
             }
         }
 
-        private void InitData()
+        protected void InitData()
         {
             base.LoadedAction();
            

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using Client.Common.Base;
 using Client.EntityModels.Login;
 using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.Components.Views
 {

@@ -1,6 +1,7 @@
 using Client.Common;
 using Client.Common.Base;
 using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 using System;
 using System.Linq;
 using System.Reactive.Linq;
