@@ -36,6 +36,9 @@ namespace Client.MapModels
         private bool _Disabled;
         public bool Disabled { get { return _Disabled; } set { SetProperty(ref _Disabled, value); } }
 
+        private bool _IsNotTargetExists;
+        public bool IsNotTargetExists { get { return _IsNotTargetExists; } set { SetProperty(ref _IsNotTargetExists, value); } }
+
         private ObservableCollection<MenuInfoVModel> _Items = new ObservableCollection<MenuInfoVModel>();
         public ObservableCollection<MenuInfoVModel> Items { get { return _Items; } set { SetProperty(ref _Items, value); } }
 
