@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Data;
 using Client.EntityModels;
-using Client.EntityModels.Telbezo;
 using Client.EntityModels.Login;
 using System.Globalization;
 using Client.Basic;
@@ -22,7 +21,7 @@ namespace Client.Controls.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Enum.Parse(typeof(LocationEnum), parameter.ToString());
+            return Enum.Parse(typeof(Client.EntityModels.Enums.LocationEnum), parameter.ToString());
         }
     }
 

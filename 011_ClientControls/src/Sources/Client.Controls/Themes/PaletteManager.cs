@@ -1,12 +1,6 @@
 using Client.Basic;
-using Client.Controls.UserControls;
-using Client.Controls.Messageboxs;
 using Client.EntityModels;
-using Client.EntityModels.Telbezo;
-using Client.EntityModels.Edit;
 using Client.EntityModels.Login;
-using Client.EntityModels.ResModels;
-using Client.EntityModels.UiModels;
 using Client.Service;
 using Client.Service.StaticService;
 using Lib.Log;
@@ -22,8 +16,6 @@ using System.Windows.Media;
 using System.Windows.Resources;
 using System.Windows.Threading;
 using System.Windows.Markup;
-using Client.EntityModels.Telbezo.Enums;
-using Client.Service.Interface;
 using Client.Common.Base;
 
 

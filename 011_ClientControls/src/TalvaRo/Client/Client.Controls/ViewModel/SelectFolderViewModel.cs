@@ -1,7 +1,5 @@
 using Client.Common.Base;
 using Client.Common.ViewModel;
-using Client.Service.RemoteData;
-using Client.Service.ServiceAgent;
 using Client.Service.StaticService;
 using Prism.Interactivity.InteractionRequest;
 using System;
