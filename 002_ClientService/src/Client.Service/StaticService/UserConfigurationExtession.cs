@@ -10,7 +10,7 @@ namespace Client.Service.StaticService
         /// <summary>
         /// 配置中保存的名称转为枚举
         /// </summary>
-        public static T ToEnum<T>(string name) where T : struct
+        public static T ToEnum<T>(this string name) where T : struct
         {
             return (T)Enum.Parse(typeof(T), name, true);
         }
