@@ -217,6 +217,7 @@ namespace Client.Tests
             Assert.True(_service.DeleteColorBrushes("alice", "Normal", "Mine"));
             Assert.False(_service.DeleteColorBrushes("alice", "Normal", "Mine"));
             Assert.Equal(new[] { "Other" }, _service.GetCustomColorNamesToString("alice", "Normal"));
+            Assert.Equal("ESMainColor=#FF112233", string.Join(";", _service.GetColorBrushes("Normal", "Other").Select(T => T.Item1 + "=" + T.Item2)));
         }
 
         [Fact]
@@ -317,6 +318,20 @@ namespace Client.Tests
             Assert.Equal(new[] { "zs", "en", "ja" }, flags.Select(T => T.LangCode));
             Assert.Equal("en", flags.Single(T => T.IsSourceLang).LangCode);
             Assert.Equal("ja", flags.Single(T => T.IsTargetLang).LangCode);
+        }
+
+        [Fact]
+        public async Task GetDomains_TurnsTheServerDomainTreeIntoMenus()
+        {
+            await LoginAsync();
+            await _service.GetAllDomains();
+
+            var menus = await _service.GetDomains();
+
+            Assert.Equal(new[] { "General", "Law" }, menus.Select(T => T.Header));
+            Assert.Equal(new[] { 1, 2 }, menus.Select(T => T.ID));
+            Assert.Equal("Contracts", menus[1].Items.Single().Name);
+            Assert.Equal(21, MenuInfoMapper.MapVmodelToEntity(menus[1]).Items.Single().ID);
         }
 
         [Fact]
