@@ -728,6 +728,7 @@ namespace Core.Model
         Debug,
         AdminDebug,
         Normal = Default,
+        AdministratorDebug = AdminDebug, Release = Default,
     }
 
     /// <summary>
