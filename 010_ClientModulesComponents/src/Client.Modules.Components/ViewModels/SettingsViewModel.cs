@@ -1,5 +1,5 @@
 using Client.Basic;
-using Client.Basic.LanguageManager;
+using static Client.Basic.LanguageManager;
 using Client.Common.Base;
 using Client.Common.Extessions;
 using Client.Common.ViewModel;

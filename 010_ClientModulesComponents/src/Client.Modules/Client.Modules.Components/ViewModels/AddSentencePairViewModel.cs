@@ -5,6 +5,7 @@ using Client.Common.Base;
 using Client.Controls.Controls;
 using Client.EntityModels.Login;
 using Client.MapModels;
+using Client.Service;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.Model;

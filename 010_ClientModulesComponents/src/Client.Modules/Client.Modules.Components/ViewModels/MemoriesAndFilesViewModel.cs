@@ -11,7 +11,6 @@ using Client.Common;
 using Client.Common.Base;
 using Client.Common.Extessions;
 using Client.Common.ViewModel;
-using Client.Common.ViewModel.Base;
 using Client.Controls.Base;
 using Client.Controls.Controls;
 using Client.Controls.Models;

@@ -9,6 +9,7 @@ using System.Windows.Shapes;
 using System.Windows.Media.Animation;
 using Client.Service.LocalService;
 using Client.Common.Base;
+using Client.Common.ViewModel;
 
 namespace Client.Modules.Components.Views
 {
