@@ -1,0 +1,72 @@
+using Client.Common.Base;
+using Client.Service.StaticService;
+using Client.Service.WcfService;
+using Core.ClientService.Client;
+using Lib.Log;
+using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+using Update.Entry;
+using Update.Entry.Base;
+
+namespace TELBEZO
+{
+    public partial class App : Application
+    {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            var settings = ConfigurationManager.AppSettings;
+            var assembly = Assembly.GetEntryAssembly().GetName();
+            var current = CacheService.Current;
+            current.ProjectName = assembly.Name;
+            current.Version = assembly.Version.ToString();
+            current.DomainPathUnique = current.DomainType;
+            var dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), current.ProjectName);
+            Directory.CreateDirectory(dataFolder);
+            STSHelper.DataBase = Path.Combine(dataFolder, $"{current.ProjectName}{current.Version}_{current.DomainType}.dbl");
+
+            var paras = new UpdateEntryParas
+            {
+                Server = settings["UpdateServerHost"],
+                Port = int.Parse(settings["UpdateServerPort"]),
+                Tag = current.ProjectName,
+                Version = assembly.Version,
+                UpdateName = current.ProjectName,
+                Type = UpdateType.TELBEZO,
+                IsForeignVersion = current.IsForeignVersion,
+                BeginUpdateAction = () =>
+                {
+                    current.IsUpdating = true;
+                    MessageBase.Notify("Updating");
+                },
+                NoUpdateToMenuAction = () => MessageBase.Notify("NoUpdateToMenu"),
+                ErrorAction = ex => current.IsUpdating = false
+            };
+            var updateEntry = new UpdateEntry(paras) { CheckIsSkip = version => false };
+            LocalClientService.SetCheckUpdate(() => updateEntry.PrepareToUpdate(paras.Server, paras.Port, updateEntry.UpdateParaModel.TempFolder, paras.Tag, paras.Version, paras.ShowSkip, updateEntry.CheckIsSkip));
+            LocalClientService.SetExcuteUpdateAction(() => updateEntry.Update());
+
+            ClientManager.Init(settings["ServerHost"], int.Parse(settings["ServerPort"]), Path.Combine(dataFolder, "Temp"));
+            ClientManager.DisConnected += (sender, args) => MessageBase.Notify("ClientManager_DisConnected");
+            Connect();
+
+            new Bootstrapper().Run();
+        }
+
+        private static async void Connect()
+        {
+            try
+            {
+                await ClientManager.ConnectAsync();
+                CacheService.Current.IsInitConnected = true;
+            }
+            catch (Exception ex)
+            {
+                Log.Error("ConnectAsync", ex);
+            }
+        }
+    }
+}
