@@ -11,6 +11,7 @@ namespace Client.Modules.LoginV2.ViewModels {
 	using Client.Common.ViewModel;
 	using Client.EntityModels.Login;
 	using Client.MapModels;
+	using MemoryDateType = Client.MapModels.MemoryDateType;
 	using Client.Modules.Components.ViewModels;
 	using Client.Service.LocalService;
 	using Client.Service.StaticService;

@@ -4,9 +4,7 @@ namespace Client.Modules.LoginV2.ViewModels
     using Client.Common;
     using Client.Common.Base;
     using Client.Common.ViewModel;
-    using Client.Controls.ProgressBar;
     using Core.ClientService.Client;
-    using Client.Modules.LoginV2.Behaviors;
     using Client.Modules.LoginV2.Enums;
     using Client.Modules.LoginV2.Models;
     using Client.Service;

@@ -1,5 +1,4 @@
 using Client.MapModels;
-using Client.Service.VModel;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -6,6 +6,7 @@ using Client.Controls.AnimationHelper;
 using Client.Controls.Base;
 using Client.Controls.Themes;
 using Client.EntityModels.Login;
+using Client.MapModels;
 using Client.Modules.Components.ViewModels;
 using Client.Modules.Components.Views;
 using Client.Modules.LoginV2.ViewModels;
@@ -19,7 +20,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reactive.Linq;
-using System.Reactive.Windows.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -1074,7 +1074,7 @@ namespace Client.Modules.LoginV2.Views
         {
             if (ViewModel.IsTranslating)
             {
-                MessageBase.Info(LanguageManager.Lang.StringMsg_BackTransting, showCancle: false);
+                MessageBase.Info(LanguageManager.Lang.StringMsg_BackTransting);
             }
             MessageBase.Notify("RestartToStopTranslate");
             RestMDLogin();
@@ -1417,7 +1417,7 @@ namespace Client.Modules.LoginV2.Views
         {
             if (ViewModel.IsTranslating)
             {
-                MessageBase.Info(LanguageManager.Lang.StringMsg_Translating, showCancle: false);
+                MessageBase.Info(LanguageManager.Lang.StringMsg_Translating);
                 return;
             }
 
@@ -1426,7 +1426,7 @@ namespace Client.Modules.LoginV2.Views
                 var files = ((Array)e.Data.GetData(DataFormats.FileDrop)).Cast<string>().Select(str => { try { return new FileInfo(str); } catch { return null; } }).ToList();
                 if (files.Count != files.Where(x => x != null).Count())
                 {
-                    MessageBase.Info(LanguageManager.Lang.StringCode_ContainsBadFiles, showCancle: false);
+                    MessageBase.Info(LanguageManager.Lang.StringCode_ContainsBadFiles);
                     return;
                 }
 
@@ -1456,7 +1456,7 @@ namespace Client.Modules.LoginV2.Views
 
                         if (fileName.LastIndexOf('.') == -1)
                         {
-                            MessageBase.Info(LanguageManager.Lang.StringMsg_NotSupportFileType, showCancle: false);
+                            MessageBase.Info(LanguageManager.Lang.StringMsg_NotSupportFileType);
 
                             ViewModel.IsOverOnMenu = false;
                             return;
@@ -1468,7 +1468,7 @@ namespace Client.Modules.LoginV2.Views
 
                         if (!(Core.ClientService.DataContract.FileValidate.ValidateFileForTranslate(fileName)))
                         {
-                            MessageBase.Info(LanguageManager.Lang.StringMsg_NotSupportFileType, showCancle: false);
+                            MessageBase.Info(LanguageManager.Lang.StringMsg_NotSupportFileType);
 
                             ViewModel.IsOverOnMenu = false;
                             return;
@@ -1480,7 +1480,7 @@ namespace Client.Modules.LoginV2.Views
 
                         if (fileInfo.Length == 0)
                         {
-                            MessageBase.Info(LanguageManager.Lang.StringMsg_DropNullFile, showCancle: false);
+                            MessageBase.Info(LanguageManager.Lang.StringMsg_DropNullFile);
 
                             ViewModel.IsOverOnMenu = false;
                             return;
@@ -1507,7 +1507,7 @@ namespace Client.Modules.LoginV2.Views
 
                                     if (!TranslateLarge && (decimal)fileInfo.Length / 1048576 > 20)
                                     {
-                                        MessageBase.Info(LanguageManager.Lang.StringMsg_DropLargeFile, showCancle: false);
+                                        MessageBase.Info(LanguageManager.Lang.StringMsg_DropLargeFile);
 
                                         ViewModel.IsOverOnMenu = false;
                                         return;
@@ -1533,7 +1533,7 @@ namespace Client.Modules.LoginV2.Views
 
                         if (!TranslateLarge && (decimal)fileInfo.Length / 1048576 > 20)
                         {
-                            MessageBase.Info(LanguageManager.Lang.StringMsg_DropLargeFile, showCancle: false);
+                            MessageBase.Info(LanguageManager.Lang.StringMsg_DropLargeFile);
 
                             ViewModel.IsOverOnMenu = false;
                             return;
@@ -1659,7 +1659,7 @@ namespace Client.Modules.LoginV2.Views
 
                            if (!GetTranslateLarge() && (decimal)fileInfo.Length / 1048576 > 20)
                            {
-                               MessageBase.Info(LanguageManager.Lang.StringMsg_DropLargeFile, showCancle: false);
+                               MessageBase.Info(LanguageManager.Lang.StringMsg_DropLargeFile);
                                ViewModel.IsOverOnMenu = false;
                                return;
                            }

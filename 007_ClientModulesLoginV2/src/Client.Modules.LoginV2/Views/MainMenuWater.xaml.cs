@@ -5,7 +5,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 using Microsoft.Expression.Controls;
 using Client.EntityModels.Enums;
-using Client.Service.VModel;
 
 namespace Client.Modules.LoginV2.Views
 {

@@ -9,9 +9,9 @@ namespace Client.Controls.AnimationHelper
     public static class StoryBoardHelper
     {
         /// <summary>
-        /// 开始动画，结束后执行一次指定操作
+        /// 动画结束后执行一次指定操作，返回该动画（由调用方开始）
         /// </summary>
-        public static void CompletedAction(Storyboard storyboard, Action action)
+        public static Storyboard CompletedAction(Storyboard storyboard, Action action)
         {
             EventHandler completed = null;
             completed = (sender, e) =>
@@ -20,7 +20,7 @@ namespace Client.Controls.AnimationHelper
                 action?.Invoke();
             };
             storyboard.Completed += completed;
-            storyboard.Begin();
+            return storyboard;
         }
     }
 }

@@ -8,21 +8,15 @@ namespace Client.Modules.LoginV2.ViewModels
     using Client.Basic;
     using Client.Common;
     using Client.Common.Base;
-    using Client.Common.Events;
     using Client.Common.Transition;
     using Client.Common.ViewModel;
     using Client.Controls;
     using Client.Controls.Base;
     using Client.EntityModels.Login;
-    using Client.EntityModels.Management;
-    using Client.EntityModels.Templete;
-    using Client.EntityModels.Translation;
     using Client.MapModels;
     using Client.Modules.LoginV2.Views;
     using Client.Service;
     using Client.Service.LocalService;
-    using Client.Service.MsfaService;
-    using Client.Service.ServiceRequestProxy;
     using global::Microsoft.Win32;
     using Lib.Log;
     using Newtonsoft.Json;
@@ -33,6 +27,7 @@ namespace Client.Modules.LoginV2.ViewModels
     using System.Collections.ObjectModel;
     using System.Collections.Generic;
     using System.Windows.Controls;
+    using StaticService = Client.Service.StaticService;
 
     public partial class LoginViewModel : ViewModelBase
     {

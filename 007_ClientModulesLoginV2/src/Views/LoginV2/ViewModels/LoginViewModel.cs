@@ -6,15 +6,12 @@ namespace Client.Modules.LoginV2.ViewModels
     using Client.Controls.Base;
     using Client.Controls.Themes;
     using Client.EntityModels.Login;
-    using Client.EntityModels.Setting;
     using Client.MapModels;
     using Client.Service.StaticService;
     using Client.Service.WcfService;
     using Core.ClientService.DataContract;
     using Core.ClientService.Model;
-    using Core.ClientService.Server;
     using Lib.Log;
-    using Lib.Wpf.Common;
     using Newtonsoft.Json.Linq;
     using System;
     using System.Collections.Generic;
@@ -410,7 +407,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 return;
             }
 
-            CacheService.Current.User = UserInfo.Clone();
+            CacheService.Current.User = UserInfo.DeepCopy();
 
             #region translate mode
             var comboxStr = HandleUILang(user);

@@ -20,10 +20,7 @@ using Lib.Log;
 using Client.Common.Transition;
 using System.Threading.Tasks;
 using System;
-using Core.ClientService.Client.Handlers.Services.TranslateService;
 using System.Windows.Documents;
-using Client.EntityModels.Base;
-using Client.Controls.MainView.CutImg;
 using StaticService = Client.Service.StaticService;
 using TranslateMode = Core.Model.TranslateMode;
 namespace Client.Modules.LoginV2.ViewModels

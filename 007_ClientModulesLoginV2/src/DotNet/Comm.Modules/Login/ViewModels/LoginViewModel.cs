@@ -18,6 +18,8 @@ using System.Configuration;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.LoginV2.ViewModels
 {

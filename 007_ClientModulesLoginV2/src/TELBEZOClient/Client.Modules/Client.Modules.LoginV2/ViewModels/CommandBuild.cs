@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using Client.Basic.LanguageManager;
+using static Client.Basic.LanguageManager;
 using Client.Common;
 using Client.Common.Base;
 using Client.Common.ViewModel;

@@ -4,17 +4,12 @@ using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.EntityModels;
-using Client.EntityModels.Element;
 using Client.EntityModels.Login;
-using Client.EntityModels.StbPoco;
-using Client.EntityModels.Translate;
 using Client.MapModels;
 using Client.Modules.Components.Views;
 using Client.Service;
-using Client.Service.CallBack;
 using Client.Service.LocalService;
 using Client.Service.StaticService;
-using Core.Model.VModel;
 using Lib.Log;
 using System;
 using System.Collections.ObjectModel;
@@ -25,7 +20,6 @@ using System.Security.Policy;
 using System.Windows;
 using System.Windows.Threading;
 using ContextMenu = System.Windows.Controls.ContextMenu;
-using MessageBox = Client.Controls.Base.UIMessageBox;
 
 namespace Client.Modules.LoginV2.ViewModels
 {
