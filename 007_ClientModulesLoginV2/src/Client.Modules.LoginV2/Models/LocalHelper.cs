@@ -52,7 +52,7 @@ namespace Client.Modules.LoginV2.Models
         /// <summary>
         /// SendKeys 的转义：特殊字符加花括号，换行为回车
         /// </summary>
-        public static string ToSendKeys(string text)
+        private static string ToSendKeys(string text)
         {
             var builder = new StringBuilder();
             foreach (var c in text.Replace("\r\n", "\n"))
