@@ -54,6 +54,7 @@ namespace Client.Modules.Components.ItemsProvider
                         count = result;
                         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Count"));
                     });
+                    return 0;
                 }
                 return count;
             }

@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Client.Basic;
+using Client.Common.Base;
+using Client.Common.Prism;
+using Client.Common.ViewModel;
+using Client.MapModels;
+using Client.Modules.Components.ItemsProvider;
+using Client.Modules.Components.ViewModels;
+using Client.Service.LocalService;
+using Client.Service.StaticService;
+using Core.ClientService.Client;
+using Core.ClientService.DataContract;
+using Core.Model;
+using Prism.Events;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// The memories-and-files window's view models and the paged file items, against the stand-in translation server.
+    /// </summary>
+    public class ComponentsTests : IDisposable
+    {
+        static readonly TimeSpan Timeout = TimeSpan.FromSeconds(20);
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "ComponentsTests_" + Guid.NewGuid().ToString("N"));
+        readonly string _original = STSHelper.DataBase;
+        readonly TranslationServer.Server _server;
+
+        public ComponentsTests()
+        {
+            Directory.CreateDirectory(_dir);
+            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
+            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "alice" }, Version = "3.0.0.0" };
+            EventAggregatorHelper.EventAggregator = new EventAggregator();
+            var port = FreePort();
+            _server = new TranslationServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TranslationServer.json"), Path.Combine(_dir, "server"));
+            _server.Start(port, FreePort());
+            ClientManager.Init("127.0.0.1", port, Path.Combine(_dir, "temp"));
+        }
+
+        public void Dispose()
+        {
+            ClientManager.Close();
+            _server.Dispose();
+            STSHelper.DataBase = _original;
+            CacheService.Current = new CurrentInfo();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static async Task Until(Func<bool> condition)
+        {
+            var end = DateTime.Now + Timeout;
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                await Task.Delay(20);
+            }
+        }
+
+        async Task<ulong> LoginAndGetMemoryLibIdAsync()
+        {
+            await ClientManager.ConnectAsync();
+            await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
+            return (await ClientManager.Proxy.GetMemoryLibsAsync()).Single(l => l.Name == "General").Id;
+        }
+
+        /// <summary>Reads every item the way a list control does: count first, then the pages it reaches, waiting for each load.</summary>
+        static async Task<List<T>> ReadAllAsync<T>(AsyncVirtualizingCollection<T> items) where T : class
+        {
+            var reset = new SemaphoreSlim(0);
+            items.CollectionChanged += (s, e) => reset.Release();
+            int first = items.Count;
+            Assert.Equal(0, first);
+            Assert.True(await reset.WaitAsync(Timeout));
+            var list = new List<T>();
+            for (int i = 0; i < items.Count; i++)
+            {
+                var item = items[i];
+                if (item == null)
+                {
+                    Assert.True(await reset.WaitAsync(Timeout));
+                    item = items[i];
+                }
+                list.Add(item);
+            }
+            return list;
+        }
+
+        class CountingProvider : IItemsProvider<MFModel>
+        {
+            readonly FileItemsProvider _provider;
+            public readonly List<int> Fetched = new List<int>();
+
+            public CountingProvider(IEnumerable<MFModel> items)
+            {
+                _provider = new FileItemsProvider(items);
+            }
+
+            public int FetchCount()
+            {
+                return _provider.FetchCount();
+            }
+
+            public IList<MFModel> FetchRange(int startIndex, int count)
+            {
+                lock (Fetched)
+                {
+                    Fetched.Add(startIndex);
+                }
+                return _provider.FetchRange(startIndex, count);
+            }
+        }
+
+        [Fact]
+        public async Task File_items_of_a_history_file_are_paged_in_and_the_local_search_filters_them()
+        {
+            await LoginAndGetMemoryLibIdAsync();
+            var src = Path.Combine(_dir, "notes.txt");
+            File.WriteAllText(src, "Hello world.\nGood morning.\nThank you.");
+            Directory.CreateDirectory(Path.Combine(_dir, "tgt"));
+            await ClientManager.MergeTranslateFileAsync(new TranslateParam { SrcFullPath = src, SrcLanguageType = LanguageType.en, TgtLanguageType = LanguageType.zs, TgtDir = Path.Combine(_dir, "tgt") });
+            var file = (await ClientManager.Proxy.GetFileLibsAsync(null, null, 0, 0, null, null, null, null)).Result.Single(f => f.Name == "notes.txt");
+            var vm = new MemoriesAndFilesViewModel { MemoryMenuLists = new ObservableCollection<ExtendMenuInfoVModel>() };
+
+            vm.HandleFileToDisplayCommand.Execute(new FileInfoVModel { ID = file.Id, Name = file.Name });
+            await Until(() => vm.FileItems != null);
+
+            var items = await ReadAllAsync(vm.FileItems);
+            Assert.Equal(new[] { "Hello world.", "Good morning.", "Thank you." }, items.Select(T => T.Source));
+            Assert.Equal(new[] { "你好，世界。", "早上好。", "谢谢。" }, items.Select(T => T.Target));
+            Assert.Equal(new[] { 1, 2, 3 }, items.Select(T => T.Index));
+            Assert.Equal(file.Id, CacheService.Current.FileLib.ID);
+
+            var all = vm.FileItems;
+            vm.FileItemsSearchText = "谢";
+            vm.SearchLocalFileItemsCommand.Execute(null);
+            await Until(() => vm.FileItems != all);
+            Assert.NotSame(all, vm.FileItems);
+            var found = await ReadAllAsync(vm.FileItems);
+            Assert.Equal("Thank you.", found.Single().Source);
+            Assert.Equal(1, found.Single().Index);
+        }
+
+        [Fact]
+        public async Task Pages_are_fetched_only_when_an_index_on_them_is_read()
+        {
+            var source = Enumerable.Range(1, 5).Select(i => new MFModel { Index = i, Source = "s" + i }).ToList();
+            var provider = new CountingProvider(source);
+            var items = new AsyncVirtualizingCollection<MFModel>(provider, 2);
+            var reset = new SemaphoreSlim(0);
+            items.CollectionChanged += (s, e) => reset.Release();
+
+            int first = items.Count;
+            Assert.Equal(0, first);
+            Assert.True(await reset.WaitAsync(Timeout));
+            Assert.Equal(5, items.Count);
+            Assert.Empty(provider.Fetched);
+
+            Assert.Null(items[3]);
+            _ = items[2];
+            Assert.True(await reset.WaitAsync(Timeout));
+            Assert.Same(source[3], items[3]);
+            Assert.Same(source[2], items[2]);
+            Assert.Equal(new[] { 2 }, provider.Fetched);
+            Assert.Equal(3, items.IndexOf(source[3]));
+            Assert.Equal(-1, items.IndexOf(source[0]));
+
+            Assert.Null(items[4]);
+            Assert.True(await reset.WaitAsync(Timeout));
+            Assert.Same(source[4], items[4]);
+            Assert.False(items.IsLoading);
+            Assert.Equal(new[] { 2, 4 }, provider.Fetched);
+        }
+
+        [Fact]
+        public async Task Memory_items_of_the_chosen_library_come_a_page_at_a_time()
+        {
+            var libId = await LoginAndGetMemoryLibIdAsync();
+            var vm = new MemoriesAndFilesViewModel { MemoryItemsPage = new PageInfoVModel { Index = 1, Size = 2 } };
+            var lib = new ExtendMenuInfoVModel { Tag = libId, Name = "General" };
+
+            vm.HandleMemoryToDisplayCommand.Execute(lib);
+            await Until(() => vm.MainListsMemory != null);
+
+            Assert.Equal(new[] { "Hello world.", "Good morning." }, vm.MainListsMemory.Select(T => T.Source));
+            Assert.Equal(new[] { 1, 2 }, vm.MainListsMemory.Select(T => T.Index));
+            Assert.Equal(new[] { false, true }, vm.MainListsMemory.Select(T => T.IsOdd));
+            Assert.Equal(3, vm.MemoryItemsPage.TotalCount);
+            Assert.Equal(2, vm.MemoryItemsPage.TotalPages);
+            Assert.Equal(1, vm.MemoryItemsPage.Index);
+            Assert.Same(lib, CacheService.Current.MemoryLib);
+
+            var first = vm.MainListsMemory;
+            vm.QueryMemoryItemsCommand.Execute("Next");
+            await Until(() => vm.MainListsMemory != first);
+            Assert.Equal("Thank you.", vm.MainListsMemory.Single().Source);
+            Assert.Equal(2, vm.MemoryItemsPage.Index);
+        }
+
+        [Fact]
+        public async Task A_new_sentence_pair_goes_to_the_current_memory_library_and_a_blank_one_is_refused()
+        {
+            var libId = await LoginAndGetMemoryLibIdAsync();
+            CacheService.Current.MemoryLib = new ExtendMenuInfoVModel { Tag = libId };
+            var finished = 0;
+            var vm = new AddSentencePairViewModel
+            {
+                Notification = new CallBackNotification(),
+                FinishInteraction = () => finished++,
+                SourceLangCBModel = new MenuInfoVModel { Tag = "en" },
+                TargetLangCBModel = new MenuInfoVModel { Tag = "zs" },
+                SourceText = "Good night.",
+                TargetText = " "
+            };
+
+            string message = null;
+            EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe("ShowMessageInfo", Arg => message = Arg.MessageData, true);
+            vm.OKCommand.Execute(null);
+            Assert.Equal(LanguageManager.Lang.StringMsg_EnterNullText, message);
+            Assert.Equal(0, finished);
+            Assert.False(((CallBackNotification)vm.Notification).Confirmed);
+
+            vm.TargetText = "晚安。";
+            vm.OKCommand.Execute(null);
+            await Until(() => finished == 1);
+
+            Assert.True(((CallBackNotification)vm.Notification).Confirmed);
+            Assert.Equal("en", CacheService.Current.AddPairSourceCode);
+            var items = await ClientManager.Proxy.GetMemoryItemsAsync(libId, "Good night.", LanguageType.en, LanguageType.zs, null, null, 0, 10, null);
+            Assert.Equal("晚安。", items.Result.Single().TgtContent);
+        }
+    }
+}
