@@ -252,5 +252,29 @@ namespace Client.Tests
             var items = await ClientManager.Proxy.GetMemoryItemsAsync(libId, "Good night.", LanguageType.en, LanguageType.zs, null, null, 0, 10, null);
             Assert.Equal("晚安。", items.Result.Single().TgtContent);
         }
+
+        [Fact]
+        public async Task Language_choice_loads_the_account_languages_with_source_and_target_and_saves_the_selection()
+        {
+            await LoginAndGetMemoryLibIdAsync();
+            var finished = 0;
+            var vm = new SetLangViewModel { Notification = new CallBackNotification(), FinishInteraction = () => finished++ };
+
+            MessageBase.Notify("SetLangLoaded");
+            await Until(() => vm.FlagLists != null);
+
+            Assert.Equal(new[] { "zs", "en", "ja" }, vm.FlagLists.Select(T => T.LangCode));
+            Assert.All(vm.FlagLists, T => Assert.True(T.IsSelected));
+            Assert.Equal("zs", vm.FlagLists.Single(T => T.IsSourceLang).LangCode);
+            Assert.Equal("en", vm.FlagLists.Single(T => T.IsTargetLang).LangCode);
+
+            vm.FlagLists.Single(T => T.LangCode == "ja").IsSelected = false;
+            vm.OKCommand.Execute(null);
+            await Until(() => finished == 1);
+
+            Assert.True(((CallBackNotification)vm.Notification).Confirmed);
+            Assert.Equal(new[] { "zs", "en" }, ((CallBackNotification)vm.Notification).CallBackItems.Cast<FlagInfoVModel>().Select(T => T.LangCode));
+            Assert.Equal(new[] { "zs", "en" }, CacheService.Current.Flags.Select(T => T.LangCode));
+        }
     }
 }
