@@ -134,8 +134,8 @@ namespace Client.Tests
             }
         }
 
-        [Fact]
-        public async Task File_items_of_a_history_file_are_paged_in_and_the_local_search_filters_them()
+        /// <summary>Translates a three-sentence file so the server keeps it as a history file, and shows that file in the window's view model.</summary>
+        async Task<MemoriesAndFilesViewModel> ShowHistoryFileAsync()
         {
             await LoginAndGetMemoryLibIdAsync();
             var src = Path.Combine(_dir, "notes.txt");
@@ -144,15 +144,21 @@ namespace Client.Tests
             await ClientManager.MergeTranslateFileAsync(new TranslateParam { SrcFullPath = src, SrcLanguageType = LanguageType.en, TgtLanguageType = LanguageType.zs, TgtDir = Path.Combine(_dir, "tgt") });
             var file = (await ClientManager.Proxy.GetFileLibsAsync(null, null, 0, 0, null, null, null, null)).Result.Single(f => f.Name == "notes.txt");
             var vm = new MemoriesAndFilesViewModel { MemoryMenuLists = new ObservableCollection<ExtendMenuInfoVModel>() };
-
             vm.HandleFileToDisplayCommand.Execute(new FileInfoVModel { ID = file.Id, Name = file.Name });
             await Until(() => vm.FileItems != null);
+            return vm;
+        }
+
+        [Fact]
+        public async Task File_items_of_a_history_file_are_paged_in_and_the_local_search_filters_them()
+        {
+            var vm = await ShowHistoryFileAsync();
 
             var items = await ReadAllAsync(vm.FileItems);
             Assert.Equal(new[] { "Hello world.", "Good morning.", "Thank you." }, items.Select(T => T.Source));
             Assert.Equal(new[] { "你好，世界。", "早上好。", "谢谢。" }, items.Select(T => T.Target));
             Assert.Equal(new[] { 1, 2, 3 }, items.Select(T => T.Index));
-            Assert.Equal(file.Id, CacheService.Current.FileLib.ID);
+            Assert.Equal("notes.txt", CacheService.Current.FileLib.Name);
 
             var all = vm.FileItems;
             vm.FileItemsSearchText = "谢";
@@ -275,6 +281,46 @@ namespace Client.Tests
             Assert.True(((CallBackNotification)vm.Notification).Confirmed);
             Assert.Equal(new[] { "zs", "en" }, ((CallBackNotification)vm.Notification).CallBackItems.Cast<FlagInfoVModel>().Select(T => T.LangCode));
             Assert.Equal(new[] { "zs", "en" }, CacheService.Current.Flags.Select(T => T.LangCode));
+        }
+
+        [Fact]
+        public async Task A_corrected_file_item_is_saved_and_added_to_the_domain_memory_and_an_unchanged_one_is_refused()
+        {
+            var vm = await ShowHistoryFileAsync();
+            vm.DomainCBModel = new MenuInfoVModel { ID = 1, Name = "General" };
+            var item = vm.MainListsFile[1];
+            string message = null;
+            EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe("ShowMessageInfo", Arg => message = Arg.MessageData, true);
+            var memoryLibs = 0;
+            EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe("UpdateMemoryLibs", Arg => memoryLibs++, true);
+
+            vm.SaveFileItemCommand.Execute(new List<object> { "早上好。 ", item });
+            Assert.Equal(LanguageManager.Lang.StringMsg_EnterSameText, message);
+
+            vm.SaveFileItemCommand.Execute(new List<object> { "早安。", item });
+            await Until(() => memoryLibs == 1);
+
+            Assert.Equal("早安。", item.Target);
+            Assert.Equal("UserMemoryLib", item.Info);
+            Assert.Equal("早安。", (await ClientManager.Proxy.GetFileItemsAsync(CacheService.Current.FileLib.ID))[1].TgtContent);
+            var libId = (await ClientManager.Proxy.GetMemoryLibsAsync()).Single(l => l.Name == "General").Id;
+            var pair = await ClientManager.Proxy.GetMemoryItemsAsync(libId, "Good morning.", null, null, null, null, 0, 10, null);
+            Assert.Equal("早安。", pair.Result.Single().TgtContent);
+        }
+
+        [Fact]
+        public async Task About_shows_the_account_and_its_remaining_words()
+        {
+            await LoginAndGetMemoryLibIdAsync();
+            CacheService.Current.SepicalLang = "zh-CN";
+            var vm = new AboutTELBEZOViewModel();
+
+            vm.LoadedAction();
+            await Until(() => vm.AboutVersion != null);
+
+            Assert.Equal("alice", vm.UserName);
+            Assert.Equal("100000", vm.RemainWordsCount);
+            Assert.Equal(LanguageManager.Lang.StringLabel_AboutWeb, vm.AboutWeb);
         }
     }
 }
