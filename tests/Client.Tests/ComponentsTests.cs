@@ -25,7 +25,7 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>
-    /// The memories-and-files window's view models and the paged file items, against the stand-in translation server.
+    /// The Components view models (memories and files, new sentence pair, languages, about) and the paged file items, against the stand-in translation server.
     /// </summary>
     public class ComponentsTests : IDisposable
     {
