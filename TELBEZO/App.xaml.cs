@@ -1,8 +1,10 @@
 using Client.Common.Base;
+using Client.Common.Prism;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
 using Lib.Log;
+using Prism.Events;
 using System;
 using System.Configuration;
 using System.IO;
@@ -18,6 +20,7 @@ namespace TELBEZO
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            EventAggregatorHelper.EventAggregator = new EventAggregator();
             var settings = ConfigurationManager.AppSettings;
             var assembly = Assembly.GetEntryAssembly().GetName();
             var current = CacheService.Current;
