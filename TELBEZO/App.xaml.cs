@@ -53,7 +53,7 @@ namespace TELBEZO
             LocalClientService.SetExcuteUpdateAction(() => updateEntry.Update());
 
             ClientManager.Init(settings["ServerHost"], int.Parse(settings["ServerPort"]), Path.Combine(dataFolder, "Temp"));
-            ClientManager.DisConnected += (sender, args) => MessageBase.Notify("ClientManager_DisConnected");
+            ClientManager.DisConnected += (sender, args) => MessageBase.NotifyObject("NetDisConnected", true);
             Connect();
 
             new Bootstrapper().Run();
