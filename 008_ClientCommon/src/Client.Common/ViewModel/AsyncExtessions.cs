@@ -67,7 +67,7 @@ namespace Client.Common.ViewModel
 
         public static string GetErrorMessage(Exception ex)
         {
-            var typeName = ex.GetType().Name.Split('`')[0];
+            var typeName = (ex.GetType().IsGenericType ? ex.GetType().GetGenericArguments()[0] : ex.GetType()).Name;
             var property = typeof(LangUnit).GetProperty("StringError_" + typeName) ?? typeof(LangUnit).GetProperty("StringError_UnHandleError");
             return property.GetValue(LanguageManager.Lang) as string ?? ex.Message;
         }
