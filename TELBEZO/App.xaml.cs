@@ -1,5 +1,6 @@
 using Client.Common.Base;
 using Client.Common.Prism;
+using Client.Common.ViewModel;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
@@ -21,6 +22,12 @@ namespace TELBEZO
         {
             base.OnStartup(e);
             EventAggregatorHelper.EventAggregator = new EventAggregator();
+            DispatcherUnhandledException += (sender, args) =>
+            {
+                Log.Error("DispatcherUnhandledException", args.Exception);
+                MessageBase.Info(AsyncExtessions.GetErrorMessage(args.Exception));
+                args.Handled = true;
+            };
             var settings = ConfigurationManager.AppSettings;
             var assembly = Assembly.GetEntryAssembly().GetName();
             var current = CacheService.Current;
