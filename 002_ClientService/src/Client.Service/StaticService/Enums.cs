@@ -5,10 +5,8 @@ namespace Client.Service.StaticService
         StartLogo,
         Basic,
         BeforeLogin,
-        Wait,
         LoginSuccessed,
         NoActivation,
-        DownLoading,
         FloatWindow,
         LMWindow,
         Client,
@@ -21,7 +19,9 @@ namespace Client.Service.StaticService
         College,
         ProjectHyperTopic,
         ForeignTradeEBHyperTopic,
-        NorleRexHyperTopic
+        NorleRexHyperTopic,
+        Wait = LoginSuccessed,
+        DownLoading = LoginSuccessed
     }
 
     public enum TranslateMode
