@@ -5,11 +5,18 @@ using Xunit;
 
 namespace Client.Tests
 {
-    public class ClientBasicTests
+    public class ClientBasicTests : IDisposable
     {
-        private static Uri WritePack(string body)
+        private readonly TestFolder _folder = new TestFolder();
+
+        public void Dispose()
         {
-            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xaml");
+            _folder.Dispose();
+        }
+
+        private Uri WritePack(string body)
+        {
+            var path = Path.Combine(_folder.Dir, Guid.NewGuid().ToString("N") + ".xaml");
             File.WriteAllText(path, "<ResourceDictionary xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\" xmlns:sys=\"clr-namespace:System;assembly=mscorlib\">" + body + "</ResourceDictionary>");
             return new Uri(path);
         }

@@ -16,21 +16,11 @@ namespace Client.Tests
 {
     public class ClientCommonTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sts" + Guid.NewGuid().ToString("N"));
-        private readonly string original = STSHelper.DataBase;
-
-        public ClientCommonTests()
-        {
-            STSHelper.DataBase = Path.Combine(folder, "TELBEZO1.0_Normal.dbl");
-        }
+        private readonly TestFolder _folder = new TestFolder().UseStore();
 
         public void Dispose()
         {
-            STSHelper.DataBase = original;
-            if (Directory.Exists(folder))
-            {
-                Directory.Delete(folder, true);
-            }
+            _folder.Dispose();
         }
 
         private static FlagInfo Flag(string code) => new FlagInfo { LangCode = code, ImageUrl = "/Client.Common;component/Images/Flags/" + code + "_normal.png" };
@@ -52,10 +42,11 @@ namespace Client.Tests
 
             STSHelper.DeleteRow<long, FlagInfo>("Events", 1L);
             STSHelper.DeleteRows<long, FlagInfo>("Events", (k, v) => v.LangCode == "l2");
-            STSHelper.DataBase = Path.Combine(folder, "other.dbl");
+            var store = STSHelper.DataBase;
+            STSHelper.DataBase = Path.Combine(_folder.Dir, "other.dbl");
             Assert.Empty(STSHelper.FindAllRecords<long, FlagInfo>("Events"));
 
-            STSHelper.DataBase = Path.Combine(folder, "TELBEZO1.0_Normal.dbl");
+            STSHelper.DataBase = store;
             Assert.Equal(new[] { "l3", "l4", "l5" }, STSHelper.FindAllRecords<long, FlagInfo>("Events").Select(r => r.LangCode));
             Assert.Equal("/Client.Common;component/Images/Flags/zs_normal.png", STSHelper.FindRecord<string, List<FlagInfo>>("FlagInfos", (Y, K) => "AllFlags" == Y)[0].ImageUrl);
             Assert.Contains("FlagInfos", STSHelper.GetTableNames());
@@ -94,7 +85,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void ClearSTSDBDropsTheLocalData()
+        public void ClearSTSDBDropsTheLocalDataAndRecoversAnUnreadableStore()
         {
             STSHelper.SetRow("ConfigJson", "ConfigJson", "{}");
             STSHelper.SetNewString("Normal_7", "Normal", "domainA");
@@ -104,13 +95,8 @@ namespace Client.Tests
 
             Assert.Null(STSHelper.FindRecord("ConfigJson", (string k, string v) => k == "ConfigJson"));
             Assert.Empty(STSHelper.GetProcessDBNames("domainA"));
-        }
 
-        [Fact]
-        public void UnreadableDataBaseRaisesSTSDBExceptionUntilCleared()
-        {
-            STSHelper.DataBase = Path.Combine(folder, "broken.dbl");
-            Directory.CreateDirectory(folder);
+            STSHelper.DataBase = Path.Combine(_folder.Dir, "broken.dbl");
             File.WriteAllText(STSHelper.DataBase, "{ not a database");
 
             Assert.Throws<STSDBException>(() => STSHelper.GetTableNames());

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Threading.Tasks;
@@ -24,60 +23,19 @@ namespace Client.Tests
     /// </summary>
     public class ClientManagerTests : IDisposable
     {
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "ClientManagerTests_" + Guid.NewGuid().ToString("N"));
-        readonly TranslationServer.Server _server;
-        readonly int _port = FreePort();
-        readonly int _httpPort = FreePort();
-
-        public ClientManagerTests()
-        {
-            _server = new TranslationServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TranslationServer.json"), Path.Combine(_dir, "server"));
-            _server.Start(_port, _httpPort);
-            ClientManager.Init("127.0.0.1", _port, Path.Combine(_dir, "temp"));
-        }
+        readonly TestFolder _folder = new TestFolder().StartServer();
 
         public void Dispose()
         {
-            ClientManager.Close();
-            _server.Dispose();
-            try
-            {
-                Directory.Delete(_dir, true);
-            }
-            catch (IOException)
-            {
-            }
+            _folder.Dispose();
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        string BaseAddress => $"http://127.0.0.1:{_httpPort}/";
-
-        string NewDir(string name)
-        {
-            var dir = Path.Combine(_dir, name);
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
-        async Task LoginAsync()
-        {
-            await ClientManager.ConnectAsync();
-            await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
-        }
+        string BaseAddress => $"http://127.0.0.1:{_folder.HttpPort}/";
 
         /// <summary>Translates a text file made here from English to Chinese into tgtDir.</summary>
         async Task<string> MergeTranslateAsync(string fileName, string text, string tgtDir)
         {
-            var src = Path.Combine(NewDir("src"), fileName);
-            File.WriteAllText(src, text);
+            var src = _folder.NewFile(fileName, text);
             return await ClientManager.MergeTranslateFileAsync(new TranslateParam
             {
                 SrcFullPath = src, SrcLanguageType = LanguageType.en, TgtLanguageType = LanguageType.zs, TgtDir = tgtDir
@@ -86,7 +44,7 @@ namespace Client.Tests
 
         string NewPdf(string name, int pages)
         {
-            var path = Path.Combine(NewDir("src"), name);
+            var path = Path.Combine(_folder.NewDir("src"), name);
             using (var doc = new PdfDocument())
             {
                 for (var i = 0; i < pages; i++)
@@ -121,14 +79,14 @@ namespace Client.Tests
         [Fact]
         public async Task Connect_fails_when_no_server_listens()
         {
-            ClientManager.Init("127.0.0.1", FreePort(), Path.Combine(_dir, "temp"));
+            ClientManager.Init("127.0.0.1", TestFolder.FreePort(), Path.Combine(_folder.Dir, "temp"));
             await Assert.ThrowsAsync<SocketException>(() => ClientManager.ConnectAsync());
         }
 
         [Fact]
         public async Task User_language_list_is_the_account_languages()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             var list = await ClientManager.GetUserLanguageTypeListAsync();
             Assert.Equal(new[] { "zs", "en", "ja" }, list.Select(l => l.Value));
         }
@@ -136,7 +94,7 @@ namespace Client.Tests
         [Fact]
         public async Task User_domain_types_are_the_account_ones_the_client_knows_and_only_they_can_be_chosen()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             var types = await ClientManager.GetUserDomainTypesAsync();
             Assert.Equal(new[] { "Univeral", "Law", "Patent" }, types.Select(t => t.Code).ToArray());
 
@@ -147,8 +105,8 @@ namespace Client.Tests
         [Fact]
         public async Task MergeTranslateFile_puts_the_translated_file_in_the_target_folder()
         {
-            await LoginAsync();
-            var tgtDir = NewDir("tgt");
+            await TestFolder.LoginAsync();
+            var tgtDir = _folder.NewDir("tgt");
 
             var path = await MergeTranslateAsync("report.txt", "Hello world. Nice day.\nThank you.", tgtDir);
 
@@ -159,14 +117,14 @@ namespace Client.Tests
         [Fact]
         public async Task TranslateFileByFileLibId_uses_the_corrected_file_items()
         {
-            await LoginAsync();
-            await MergeTranslateAsync("notes.txt", "Good morning.", NewDir("first"));
+            await TestFolder.LoginAsync();
+            await MergeTranslateAsync("notes.txt", "Good morning.", _folder.NewDir("first"));
             var fileLibId = (await ClientManager.Proxy.GetFileLibsAsync(null, null, 0, 0, null, null, null, null)).Result.Single(f => f.Name == "notes.txt").Id;
             var item = (await ClientManager.Proxy.GetFileItemsAsync(fileLibId)).Single();
             Assert.Equal("早上好。", item.TgtContent);
             await ClientManager.Proxy.UpdateFileItemsAsync(new List<Core.ClientService.Model.UpdateFileItem> { new Core.ClientService.Model.UpdateFileItem { Id = item.Id, TgtContent = "早安。" } });
 
-            var zipPath = await ClientManager.TranslateFileByFileLibId(fileLibId, NewDir("tgt"), EBilingualType.None, RunMode.Default, TranslateMode.OptimizeSpeed);
+            var zipPath = await ClientManager.TranslateFileByFileLibId(fileLibId, _folder.NewDir("tgt"), EBilingualType.None, RunMode.Default, TranslateMode.OptimizeSpeed);
 
             using (var zip = ZipFile.OpenRead(zipPath))
             using (var reader = new StreamReader(zip.GetEntry("Tgt.txt").Open()))
@@ -178,10 +136,9 @@ namespace Client.Tests
         [Fact]
         public async Task ImportMemoryLib_adds_the_pairs_used_by_text_translation()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             var lib = (await ClientManager.Proxy.GetMemoryLibsAsync()).Single();
-            var pairs = Path.Combine(NewDir("src"), "pairs.txt");
-            File.WriteAllText(pairs, "Nice day.\t美好的一天。\n");
+            var pairs = _folder.NewFile("pairs.txt", "Nice day.\t美好的一天。\n");
 
             await ClientManager.ImportMemoryLibAsync(lib.Id, pairs);
 
@@ -192,32 +149,32 @@ namespace Client.Tests
         [Fact]
         public async Task Pdf_merge_split_rotate_encrypt_and_decrypt()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             var a = NewPdf("a.pdf", 2);
             var b = NewPdf("b.pdf", 3);
 
-            var merged = NewDir("merged");
+            var merged = _folder.NewDir("merged");
             await ClientManager.MergePdfAsync(new List<string> { a, b }, merged);
             Assert.Equal(5, PageCount(Directory.GetFiles(merged).Single()));
 
-            var split = NewDir("split");
+            var split = _folder.NewDir("split");
             await ClientManager.SplitPdfAsync(b, split, new List<int> { 2 });
             Assert.Equal(new[] { 1, 2 }, Directory.GetFiles(split).OrderBy(f => f).Select(f => PageCount(f)));
 
-            var rotated = NewDir("rotated");
+            var rotated = _folder.NewDir("rotated");
             await ClientManager.PdfRotateAsync(a, rotated, new List<PdfPageRotate> { new PdfPageRotate { PageNum = 2, RotateDegree = 90 } });
             using (var doc = PdfReader.Open(Directory.GetFiles(rotated).Single(), PdfDocumentOpenMode.Import))
             {
                 Assert.Equal(new[] { 0, 90 }, doc.Pages.Cast<PdfPage>().Select(p => p.Rotate));
             }
 
-            var encrypted = NewDir("encrypted");
+            var encrypted = _folder.NewDir("encrypted");
             await ClientManager.EncryptPdfAsync(a, encrypted, "open", "modify");
             var encryptedPath = Directory.GetFiles(encrypted).Single();
             Assert.ThrowsAny<Exception>(() => PageCount(encryptedPath));
             Assert.Equal(2, PageCount(encryptedPath, "open"));
 
-            var decrypted = NewDir("decrypted");
+            var decrypted = _folder.NewDir("decrypted");
             await ClientManager.DecryptPdfAsync(encryptedPath, decrypted, "open", "modify");
             Assert.Equal(2, PageCount(Directory.GetFiles(decrypted).Single()));
         }
@@ -225,24 +182,23 @@ namespace Client.Tests
         [Fact]
         public async Task Pdf_operation_on_an_encrypted_pdf_surfaces_the_fault()
         {
-            await LoginAsync();
-            var encrypted = NewDir("encrypted");
+            await TestFolder.LoginAsync();
+            var encrypted = _folder.NewDir("encrypted");
             await ClientManager.EncryptPdfAsync(NewPdf("a.pdf", 2), encrypted, "open", "modify");
 
             await Assert.ThrowsAsync<FaultException<PdfIsEncryptedException>>(() =>
-                ClientManager.PdfRotateAsync(Directory.GetFiles(encrypted).Single(), NewDir("rotated"), new List<PdfPageRotate>()));
+                ClientManager.PdfRotateAsync(Directory.GetFiles(encrypted).Single(), _folder.NewDir("rotated"), new List<PdfPageRotate>()));
         }
 
         [Fact]
         public async Task ShareTranslateTexts_sends_the_texts_with_their_translation()
         {
-            await LoginAsync();
-            var txt = Path.Combine(NewDir("src"), "texts.txt");
-            File.WriteAllText(txt, "Thank you.\n");
+            await TestFolder.LoginAsync();
+            var txt = _folder.NewFile("texts.txt", "Thank you.\n");
 
             await ClientManager.ShareTranslateTextsAsync(txt, "bob@example.com", LanguageType.en, LanguageType.zs);
 
-            Assert.Equal(new[] { "Thank you.", "谢谢。" }, File.ReadAllLines(Path.Combine(_server.DataDir, "shared", "bob@example.com", "texts.txt")));
+            Assert.Equal(new[] { "Thank you.", "谢谢。" }, File.ReadAllLines(Path.Combine(_folder.Server.DataDir, "shared", "bob@example.com", "texts.txt")));
         }
 
         [Fact]
@@ -262,7 +218,7 @@ namespace Client.Tests
         [Fact]
         public async Task Call_after_the_session_ends_surfaces_the_fault()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             await ClientManager.Proxy.LogoutAsync();
 
             await Assert.ThrowsAsync<FaultException<SessionDoNotExistException>>(() => ClientManager.GetUserDomainTypesAsync());
@@ -271,13 +227,13 @@ namespace Client.Tests
         [Fact]
         public async Task Login_elsewhere_raises_AccountLoginedOnOtherPlace()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             var raised = false;
             EventHandler handler = (s, e) => raised = true;
             ClientManager.AccountLoginedOnOtherPlace += handler;
             try
             {
-                using (var other = NetRpcManager.CreateClientProxy<IClientService>(new GrpcClientOptions { Host = "127.0.0.1", Port = _port }))
+                using (var other = NetRpcManager.CreateClientProxy<IClientService>(new GrpcClientOptions { Host = "127.0.0.1", Port = _folder.Port }))
                 {
                     var type = await other.Proxy.GetUserTypeAsync("alice");
                     other.AdditionHeader["sid"] = type.SessionId;

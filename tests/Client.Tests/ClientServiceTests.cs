@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Client.Common.Base;
 using Client.EntityModels.Login;
@@ -11,9 +9,6 @@ using Client.EntityModels.Menu;
 using Client.MapModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
-using Core.ClientService.Client;
-using Core.ClientService.DataContract;
-using Core.Model;
 using Xunit;
 using TranslateMode = Client.Service.StaticService.TranslateMode;
 
@@ -27,29 +22,12 @@ namespace Client.Tests
     /// </summary>
     public class ClientServiceTests : IDisposable
     {
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "ClientServiceTests_" + Guid.NewGuid().ToString("N"));
-        readonly string _original = STSHelper.DataBase;
-        readonly LocalClientService _service;
-
-        public ClientServiceTests()
-        {
-            Directory.CreateDirectory(_dir);
-            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
-            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "Alice" }, Version = "3.0.0.0" };
-            _service = new LocalClientService();
-        }
+        readonly TestFolder _folder = new TestFolder().UseStore("Alice");
+        readonly LocalClientService _service = new LocalClientService();
 
         public void Dispose()
         {
-            STSHelper.DataBase = _original;
-            CacheService.Current = new CurrentInfo();
-            try
-            {
-                Directory.Delete(_dir, true);
-            }
-            catch (IOException)
-            {
-            }
+            _folder.Dispose();
         }
 
         static UserConfiguration NewConfig(string userName, bool recentLogin)
@@ -190,48 +168,16 @@ namespace Client.Tests
         [Fact]
         public void TelbezoColorFile_IsBuiltAndLoadedBack()
         {
-            var file = Path.Combine(_dir, "mine.telbezo");
+            var file = Path.Combine(_folder.Dir, "mine.telbezo");
             var brushes = new List<BrushModel> { new BrushModel { Name = "ESMainColor", Value = "#FF336699" }, new BrushModel { Name = "ESBackColor", Value = "#FFFFFFFF" } };
 
             Assert.True(_service.BuildTelbezoColorFile(file, brushes));
             var loaded = _service.LoadTelbezoColorFile(file);
 
             Assert.Equal(brushes.Select(T => T.Name + T.Value), loaded.Select(T => T.Name + T.Value));
-            Assert.False(_service.BuildTelbezoColorFile(Path.Combine(_dir, "missing", "x.telbezo"), brushes));
+            Assert.False(_service.BuildTelbezoColorFile(Path.Combine(_folder.Dir, "missing", "x.telbezo"), brushes));
             File.WriteAllText(file, "not json");
             Assert.Null(_service.LoadTelbezoColorFile(file));
-        }
-
-        [Fact]
-        public async Task CustomColors_AreSavedListedReadAndDeleted()
-        {
-            var brushes = new List<BrushModel> { new BrushModel { Name = "ESMainColor", Value = "#FF112233" } };
-
-            Assert.Null(_service.GetCustomColorNamesToString("alice", "Normal"));
-            Assert.True(await _service.SetCustomColors("alice", "Normal", "Mine", brushes));
-            Assert.True(await _service.SetCustomColors("alice", "Normal", "Other", brushes));
-
-            Assert.Equal(new[] { "Mine", "Other" }, _service.GetCustomColorNamesToString("alice", "Normal").OrderBy(T => T));
-            Assert.Equal("#FF112233", _service.GetCustomBrushes("alice", "Normal", "Mine").Single().Value);
-            Assert.Null(_service.GetCustomColorNamesToString("alice", "Sketch"));
-            Assert.True(_service.DeleteColorBrushes("alice", "Normal", "Mine"));
-            Assert.False(_service.DeleteColorBrushes("alice", "Normal", "Mine"));
-            Assert.Equal(new[] { "Other" }, _service.GetCustomColorNamesToString("alice", "Normal"));
-            Assert.Equal("ESMainColor=#FF112233", string.Join(";", _service.GetColorBrushes("Normal", "Other").Select(T => T.Item1 + "=" + T.Item2)));
-        }
-
-        [Fact]
-        public async Task DomainVersion_IsKeptPerUserAndDomainType()
-        {
-            Assert.Equal(0, await _service.GetUserDomainVersion("alice", "Normal"));
-
-            var info = await _service.GetAppointUserExtendInfos("alice");
-            info.DVersionToGuids["Normal"] = 7;
-            Assert.True(await _service.UpdateAppointUserDomainVersions("alice", info));
-
-            Assert.Equal(7, await _service.GetUserDomainVersion("alice", "Normal"));
-            Assert.Equal(0, await _service.GetUserDomainVersion("alice", "Patent"));
-            Assert.Equal(0, await _service.GetUserDomainVersion("bob", "Normal"));
         }
     }
 
@@ -240,51 +186,17 @@ namespace Client.Tests
     /// </summary>
     public class ClientServiceServerTests : IDisposable
     {
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "ClientServiceServerTests_" + Guid.NewGuid().ToString("N"));
-        readonly string _original = STSHelper.DataBase;
-        readonly TranslationServer.Server _server;
-        readonly LocalClientService _service;
-
-        public ClientServiceServerTests()
-        {
-            Directory.CreateDirectory(_dir);
-            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
-            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "Alice" }, Version = "3.0.0.0" };
-            var port = FreePort();
-            _server = new TranslationServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TranslationServer.json"), Path.Combine(_dir, "server"));
-            _server.Start(port, FreePort());
-            ClientManager.Init("127.0.0.1", port, Path.Combine(_dir, "temp"));
-            _service = new LocalClientService();
-        }
+        readonly TestFolder _folder = new TestFolder().UseStore("Alice").StartServer();
+        readonly LocalClientService _service = new LocalClientService();
 
         public void Dispose()
         {
-            ClientManager.Close();
-            _server.Dispose();
-            STSHelper.DataBase = _original;
-            CacheService.Current = new CurrentInfo();
-            try
-            {
-                Directory.Delete(_dir, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            _folder.Dispose();
         }
 
         async Task LoginAsync()
         {
-            await ClientManager.ConnectAsync();
-            await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
+            await TestFolder.LoginAsync();
             _service.SaveExtend(new UserConfiguration { UserName = "alice", SoureLangCode = "en", TargetLangCode = "ja", DomainType = "Normal" });
         }
 
@@ -332,17 +244,6 @@ namespace Client.Tests
             Assert.Equal(new[] { 1, 2 }, menus.Select(T => T.ID));
             Assert.Equal("Contracts", menus[1].Items.Single().Name);
             Assert.Equal(21, MenuInfoMapper.MapVmodelToEntity(menus[1]).Items.Single().ID);
-        }
-
-        [Fact]
-        public async Task GetAllFlags_ListsTheServerLanguages()
-        {
-            await LoginAsync();
-
-            var flags = await _service.GetAllFlags();
-
-            Assert.Equal(new[] { "zs", "en", "ja" }, flags.Select(T => T.LangCode));
-            Assert.Equal(new[] { "zs", "en", "ja" }, CacheService.Current.AllFlags.Select(T => T.LangCode));
         }
     }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Client.Basic;
@@ -17,7 +14,6 @@ using Client.Modules.Components.ViewModels;
 using Client.Service.LocalService;
 using Client.Service.StaticService;
 using Core.ClientService.Client;
-using Core.ClientService.DataContract;
 using Core.Model;
 using Prism.Events;
 using Xunit;
@@ -30,44 +26,16 @@ namespace Client.Tests
     public class ComponentsTests : IDisposable
     {
         static readonly TimeSpan Timeout = TimeSpan.FromSeconds(20);
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "ComponentsTests_" + Guid.NewGuid().ToString("N"));
-        readonly string _original = STSHelper.DataBase;
-        readonly TranslationServer.Server _server;
+        readonly TestFolder _folder = new TestFolder().UseStore().StartServer();
 
         public ComponentsTests()
         {
-            Directory.CreateDirectory(_dir);
-            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
-            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "alice" }, Version = "3.0.0.0" };
             EventAggregatorHelper.EventAggregator = new EventAggregator();
-            var port = FreePort();
-            _server = new TranslationServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TranslationServer.json"), Path.Combine(_dir, "server"));
-            _server.Start(port, FreePort());
-            ClientManager.Init("127.0.0.1", port, Path.Combine(_dir, "temp"));
         }
 
         public void Dispose()
         {
-            ClientManager.Close();
-            _server.Dispose();
-            STSHelper.DataBase = _original;
-            CacheService.Current = new CurrentInfo();
-            try
-            {
-                Directory.Delete(_dir, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            _folder.Dispose();
         }
 
         static async Task Until(Func<bool> condition)
@@ -82,8 +50,7 @@ namespace Client.Tests
 
         async Task<ulong> LoginAndGetMemoryLibIdAsync()
         {
-            await ClientManager.ConnectAsync();
-            await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
+            await TestFolder.LoginAsync();
             return (await ClientManager.Proxy.GetMemoryLibsAsync()).Single(l => l.Name == "General").Id;
         }
 
@@ -138,10 +105,8 @@ namespace Client.Tests
         async Task<MemoriesAndFilesViewModel> ShowHistoryFileAsync()
         {
             await LoginAndGetMemoryLibIdAsync();
-            var src = Path.Combine(_dir, "notes.txt");
-            File.WriteAllText(src, "Hello world.\nGood morning.\nThank you.");
-            Directory.CreateDirectory(Path.Combine(_dir, "tgt"));
-            await ClientManager.MergeTranslateFileAsync(new TranslateParam { SrcFullPath = src, SrcLanguageType = LanguageType.en, TgtLanguageType = LanguageType.zs, TgtDir = Path.Combine(_dir, "tgt") });
+            var src = _folder.NewFile("notes.txt", "Hello world.\nGood morning.\nThank you.");
+            await ClientManager.MergeTranslateFileAsync(new TranslateParam { SrcFullPath = src, SrcLanguageType = LanguageType.en, TgtLanguageType = LanguageType.zs, TgtDir = _folder.NewDir("tgt") });
             var file = (await ClientManager.Proxy.GetFileLibsAsync(null, null, 0, 0, null, null, null, null)).Result.Single(f => f.Name == "notes.txt");
             var vm = new MemoriesAndFilesViewModel { MemoryMenuLists = new ObservableCollection<ExtendMenuInfoVModel>() };
             vm.HandleFileToDisplayCommand.Execute(new FileInfoVModel { ID = file.Id, Name = file.Name });

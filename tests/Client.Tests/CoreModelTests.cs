@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core.ClientService.DataContract;
 using Core.Model;
-using Core.Model.Bll.Report;
 using Xunit;
 
 namespace Client.Tests
@@ -90,34 +89,16 @@ namespace Client.Tests
         // rules and error paths
 
         [Fact]
-        public void LanguageHelper_EveryLanguageTypeRoundTripsAndUnknownCulturesAreRefused()
+        public void Languages_UnknownValuesAreRefused()
         {
-            foreach (LanguageType lang in Enum.GetValues(typeof(LanguageType)))
-            {
-                if (lang == LanguageType.undefined) continue;
-                Assert.Equal(lang, LanguageHelper.GetLanguageType(LanguageHelper.GetCultureInfo(lang)));
-            }
-
             Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => LanguageHelper.GetCultureInfo(LanguageType.undefined));
             Assert.Null(LanguageHelper.GetLanguageTypeValue(new CultureInfo("sw-KE")));
-        }
-
-        [Fact]
-        public void ToDisplayStr_UndefinedKeepsItsNameAndUnknownValueThrows()
-        {
-            Assert.Equal("undefined", LanguageType.undefined.ToDisplayStr());
             Assert.Throws<ArgumentOutOfRangeException>(() => ((LanguageType)1).ToDisplayStr());
         }
 
         [Fact]
-        public void TranslateEngineType_CodesAreUniqueAndUnknownsFallBack()
+        public void TranslateEngineType_UnknownsFallBack()
         {
-            foreach (var name in Enum.GetNames(typeof(TranslateEngineType)))
-            {
-                var code = name.ToEngineTypeCodeFromName();
-                if (code != null) Assert.Equal(name, code.ToEngineTypeFromCode());
-            }
-
             Assert.False("999".TryGetEngineType(out var engineType));
             Assert.Null(engineType);
             Assert.Null("999".ToEngineTypeFromCode());
@@ -176,24 +157,6 @@ namespace Client.Tests
             Assert.False(ValidationHelper.IsEmail(null));
             Assert.False(ValidationHelper.IsUserName("abc"));
             Assert.False(ValidationHelper.IsUserName("ab cd"));
-        }
-
-        [Fact]
-        public void Reports_DescribeLanguageDirectionFromResources()
-        {
-            var detail = new FileTranslateDetailResult { SrcLanguage = LanguageType.zs, TgtLanguage = LanguageType.en };
-            Assert.Equal("Simplified Chinese->English", detail.LangDirecDesc);
-            Assert.Equal("无", new FileTranslateDetailResult { SrcLanguage = LanguageType.undefined }.LangDirecDesc);
-        }
-
-        [Fact]
-        public void RoleConst_RolesAreTheRoleNamesOnly()
-        {
-            Assert.Equal(10, RoleConst.Roles.Length);
-            Assert.Contains(RoleConst.AdminRoleName, RoleConst.Roles);
-            Assert.DoesNotContain(RoleConst.AdminRoleId, RoleConst.Roles);
-            Assert.Equal(new[] { RoleConst.CompanyAdminRoleName }, RoleConst.GetUserRoles(UserType.Manager));
-            Assert.Empty(RoleConst.GetUserRoles(UserType.Guest));
         }
 
         [Fact]

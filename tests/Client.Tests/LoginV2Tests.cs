@@ -2,14 +2,11 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Client.Common.Base;
 using Client.Common.Prism;
 using Client.EntityModels.Enums;
 using Client.EntityModels.Login;
-using Client.MapModels;
 using Client.Modules.LoginV2.ViewModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
@@ -27,71 +24,19 @@ namespace Client.Tests
     /// </summary>
     public class LoginV2Tests : IDisposable
     {
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "LoginV2Tests_" + Guid.NewGuid().ToString("N"));
-        readonly string _original = STSHelper.DataBase;
+        readonly TestFolder _folder = new TestFolder().UseStore().StartServer();
         readonly ConcurrentQueue<(string Name, object Data)> _messages = new ConcurrentQueue<(string, object)>();
-        TranslationServer.Server _server;
 
         public LoginV2Tests()
         {
-            Directory.CreateDirectory(_dir);
-            STSHelper.DataBase = Path.Combine(_dir, "TELBEZO3.0.0.0_Normal.dbl");
-            CacheService.Current = new CurrentInfo { User = new UserInfoVModel { UserName = "alice" }, Version = "3.0.0.0" };
             EventAggregatorHelper.EventAggregator = new EventAggregator();
             EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe(arg => _messages.Enqueue((arg.MessageName, (object)arg.MessageData)), ThreadOption.PublisherThread, true, arg => true);
         }
 
         public void Dispose()
         {
-            if (_server != null)
-            {
-                ClientManager.Close();
-                _server.Dispose();
-            }
-            STSHelper.DataBase = _original;
-            CacheService.Current = new CurrentInfo();
+            _folder.Dispose();
             EventAggregatorHelper.EventAggregator = null;
-            try
-            {
-                Directory.Delete(_dir, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        async Task LoginAsync()
-        {
-            var port = FreePort();
-            _server = new TranslationServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TranslationServer.json"), Path.Combine(_dir, "server"));
-            _server.Start(port, FreePort());
-            ClientManager.Init("127.0.0.1", port, Path.Combine(_dir, "temp"));
-            await ClientManager.ConnectAsync();
-            await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
-        }
-
-        string NewFile(string name, string text)
-        {
-            var path = Path.Combine(_dir, "src", name);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-            return path;
-        }
-
-        string TargetDir()
-        {
-            var dir = Path.Combine(_dir, "tgt");
-            Directory.CreateDirectory(dir);
-            return dir;
         }
 
         object[] Sent(string name)
@@ -107,14 +52,14 @@ namespace Client.Tests
         [Fact]
         public async Task HandleTransAction_TranslatesTheFile_AndRecordsTheSuccessfulLocalEvent()
         {
-            await LoginAsync();
-            var src = NewFile("hello.txt", "hello world");
+            await TestFolder.LoginAsync();
+            var src = _folder.NewFile("hello.txt", "hello world");
 
-            await new TranslateCircleViewModel().HandleTransAction(src, TargetDir(), LanguageType.en, LanguageType.zs);
+            await new TranslateCircleViewModel().HandleTransAction(src, _folder.NewDir("tgt"), LanguageType.en, LanguageType.zs);
 
             var target = (string)Sent("UpdateTranslateFileName").Single();
             Assert.True(File.Exists(target));
-            Assert.Equal(TargetDir(), Path.GetDirectoryName(target));
+            Assert.Equal(_folder.NewDir("tgt"), Path.GetDirectoryName(target));
             Assert.Equal(new object[] { true, false }, Sent("UpdateTranslateStatus"));
             Assert.Equal(TransFileType.Text, (TransFileType)Sent("UpdateTranslateFileType").Single());
             var localEvent = LocalEvents().Single();
@@ -127,10 +72,10 @@ namespace Client.Tests
         [Fact]
         public async Task HandleTransAction_OfAMissingFile_RethrowsAndRecordsTheFailedLocalEvent()
         {
-            await LoginAsync();
-            var src = Path.Combine(_dir, "src", "missing.txt");
+            await TestFolder.LoginAsync();
+            var src = Path.Combine(_folder.Dir, "src", "missing.txt");
 
-            await Assert.ThrowsAnyAsync<Exception>(() => new TranslateCircleViewModel().HandleTransAction(src, TargetDir(), LanguageType.en, LanguageType.zs));
+            await Assert.ThrowsAnyAsync<Exception>(() => new TranslateCircleViewModel().HandleTransAction(src, _folder.NewDir("tgt"), LanguageType.en, LanguageType.zs));
 
             Assert.Equal(false, Sent("UpdateTranslateStatus").Last());
             Assert.Empty(Sent("UpdateTranslateFileName"));
@@ -141,13 +86,13 @@ namespace Client.Tests
         [Fact]
         public async Task HandleTransAction_InABatch_MarksTheFileAndMovesToTheNextOne()
         {
-            await LoginAsync();
-            var first = NewFile("one.txt", "hello");
-            var second = NewFile("two.txt", "world");
+            await TestFolder.LoginAsync();
+            var first = _folder.NewFile("one.txt", "hello");
+            var second = _folder.NewFile("two.txt", "world");
             CacheService.Current.IsBatchTranslate = true;
             var vm = new TranslateCircleViewModel { BatchFiles = new[] { first, second }, FailedBatchFiles = new System.Collections.Generic.List<string>() };
 
-            await vm.HandleTransAction(first, TargetDir(), LanguageType.en, LanguageType.zs, true);
+            await vm.HandleTransAction(first, _folder.NewDir("tgt"), LanguageType.en, LanguageType.zs, true);
 
             Assert.Equal(1, vm.BatchIndex);
             Assert.Equal((0, "Successed"), ((int, string))Sent("UpdateBatchFiles").Single());
@@ -159,7 +104,7 @@ namespace Client.Tests
         [Fact]
         public async Task TextTranslate_GetTranslateText_ReturnsTheServersTranslation()
         {
-            await LoginAsync();
+            await TestFolder.LoginAsync();
             var vm = new TextTranslateViewViewModel();
 
             var text = await vm.GetTranslateText("hello world", "en", "zs", EBilingualType.SourceText);

@@ -14,24 +14,44 @@ namespace Client.Tests
     public class UpdateTests : IDisposable
     {
         private const string Tag = "TELBEZO";
-        private readonly string _root = Path.Combine(Path.GetTempPath(), "UpdateTests" + Guid.NewGuid().ToString("N"));
+        private readonly TestFolder _folder = new TestFolder();
         private readonly ServiceHost<IUpdateService> _host;
 
         public UpdateTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "data", Tag, "1.0.0.0"));
-            var newest = Path.Combine(_root, "data", Tag, "1.2.0.0");
+            Directory.CreateDirectory(Path.Combine(_folder.Dir, "data", Tag, "1.0.0.0"));
+            var newest = Path.Combine(_folder.Dir, "data", Tag, "1.2.0.0");
             Directory.CreateDirectory(Path.Combine(newest, "Update"));
             File.WriteAllText(Path.Combine(newest, "readme.txt"), "1.2");
             File.WriteAllBytes(Path.Combine(newest, "Update", "tool.bin"), new byte[300000]);
-            _host = new ServiceHost<IUpdateService>(new UpdateServer.UpdateService(Path.Combine(_root, "data")), "127.0.0.1", 0);
+            _host = new ServiceHost<IUpdateService>(new UpdateServer.UpdateService(Path.Combine(_folder.Dir, "data")), "127.0.0.1", 0);
             _host.Open();
+            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_folder.Dir, "tmp"), Tag);
         }
 
         public void Dispose()
         {
             _host.Close();
-            Directory.Delete(_root, true);
+            _folder.Dispose();
+        }
+
+        /// <summary>The updater's check from the menu, against the server on the given port, for the given running version.</summary>
+        private static UpdateEntry NewEntry(int port, Version version, Action noUpdate, Action<Exception> error)
+        {
+            var entry = new UpdateEntry(new UpdateEntryParas
+            {
+                Server = "127.0.0.1",
+                Port = port,
+                Tag = Tag,
+                Version = version,
+                UpdateName = "UpdateTests",
+                Type = UpdateType.TELBEZO,
+                IsFromMenu = true,
+                NoUpdateToMenuAction = noUpdate,
+                ErrorAction = error
+            });
+            entry.CheckIsSkip = v => false;
+            return entry;
         }
 
         // jobs
@@ -39,8 +59,6 @@ namespace Client.Tests
         [Fact]
         public async Task CheckVersion_OlderVersionNeedsUpdate_SameVersionDoesNot()
         {
-            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_root, "tmp"), Tag);
-
             var older = await ClientManager.Proxy.CheckVersionAsync(new Version(1, 0, 0, 0), Tag);
             var same = await ClientManager.Proxy.CheckVersionAsync(new Version(1, 2, 0, 0), Tag);
 
@@ -52,14 +70,13 @@ namespace Client.Tests
         [Fact]
         public async Task Download_ReportsProgressAndReturnsFolderWithTheZipsFiles()
         {
-            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_root, "tmp"), Tag);
             var percents = new List<double>();
 
             var folder = await ClientManager.DownloadAsync(p => percents.Add(p));
 
             Assert.Equal("1.2", File.ReadAllText(Path.Combine(folder, "readme.txt")));
             Assert.Equal(300000, new FileInfo(Path.Combine(folder, "Update", "tool.bin")).Length);
-            Assert.False(File.Exists(Path.Combine(_root, "tmp", Tag, "Download.zip")));
+            Assert.False(File.Exists(Path.Combine(_folder.Dir, "tmp", Tag, "Download.zip")));
             Assert.NotEmpty(percents);
             Assert.Equal(100d, percents[percents.Count - 1], 3);
         }
@@ -69,19 +86,7 @@ namespace Client.Tests
         {
             var noUpdate = false;
             Exception error = null;
-            var entry = new UpdateEntry(new UpdateEntryParas
-            {
-                Server = "127.0.0.1",
-                Port = _host.Port,
-                Tag = Tag,
-                Version = new Version(1, 2, 0, 0),
-                UpdateName = "UpdateTests",
-                Type = UpdateType.TELBEZO,
-                IsFromMenu = true,
-                NoUpdateToMenuAction = () => noUpdate = true,
-                ErrorAction = ex => error = ex
-            });
-            entry.CheckIsSkip = v => false;
+            var entry = NewEntry(_host.Port, new Version(1, 2, 0, 0), () => noUpdate = true, ex => error = ex);
 
             await entry.Update();
 
@@ -94,7 +99,6 @@ namespace Client.Tests
         [Fact]
         public async Task Download_Again_ReplacesThePreviousFolder()
         {
-            ClientManager.Init("127.0.0.1", _host.Port, Path.Combine(_root, "tmp"), Tag);
             var first = await ClientManager.DownloadAsync(p => { });
             File.WriteAllText(Path.Combine(first, "stale.txt"), "old");
 
@@ -112,18 +116,7 @@ namespace Client.Tests
             _host.Close();
             var noUpdate = false;
             Exception error = null;
-            var entry = new UpdateEntry(new UpdateEntryParas
-            {
-                Server = "127.0.0.1",
-                Port = port,
-                Tag = Tag,
-                Version = new Version(1, 0, 0, 0),
-                UpdateName = "UpdateTests",
-                Type = UpdateType.TELBEZO,
-                NoUpdateToMenuAction = () => noUpdate = true,
-                ErrorAction = ex => error = ex
-            });
-            entry.CheckIsSkip = v => false;
+            var entry = NewEntry(port, new Version(1, 0, 0, 0), () => noUpdate = true, ex => error = ex);
 
             await entry.Update();
 
