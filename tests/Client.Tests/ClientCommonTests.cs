@@ -136,21 +136,16 @@ namespace Client.Tests
             Assert.Equal(Lang.StringCode_CheckPasswordRule + "~!@#$%^&*()_+=?<>", Check(check, "abc 1234", "abc1234", "abc1234", "x"));
         }
 
-        [Fact]
-        public void CheckPassword1ChecksTheNewPassword()
+        public static TheoryData<ValidationAttribute> NewPasswordChecks => new TheoryData<ValidationAttribute>
         {
-            var check = new CheckPassword1 { ValidateName = "NewPass" };
-            Assert.Null(Check(check, "old123", "new1234", "new1234", "new1234"));
-            Assert.Equal(Lang.StringCode_OldAndNewPasswordNotSame, Check(check, "old123", "new1234", "new1234", "other12"));
-            Assert.Equal(Lang.StringCode_OldAndNewPasswordIsSame, Check(check, "new1234", "new1234", "new1234", "new1234"));
-            Assert.Equal(Lang.StringCode_CheckPasswordLength, Check(check, "old123", "n1", "n1", "n1"));
-            Assert.Equal(Lang.StringCode_CheckPasswordRule + "~!@#$%^&*()_+=?<>", Check(check, "old123", "1234567", "1234567", "1234567"));
-        }
+            new CheckPassword1 { ValidateName = "NewPass" },
+            new CheckPassword2 { ValidateName = "EnsureNewPass" }
+        };
 
-        [Fact]
-        public void CheckPassword2ChecksTheConfirmedPassword()
+        [Theory]
+        [MemberData(nameof(NewPasswordChecks))]
+        public void CheckPassword1And2CheckTheNewPasswordAndItsConfirmation(ValidationAttribute check)
         {
-            var check = new CheckPassword2 { ValidateName = "EnsureNewPass" };
             Assert.Null(Check(check, "old123", "new1234", "new1234", "new1234"));
             Assert.Equal(Lang.StringCode_OldAndNewPasswordNotSame, Check(check, "old123", "new1234", "new1234", "other12"));
             Assert.Equal(Lang.StringCode_OldAndNewPasswordIsSame, Check(check, "new1234", "new1234", "new1234", "new1234"));

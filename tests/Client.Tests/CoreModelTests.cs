@@ -66,6 +66,12 @@ namespace Client.Tests
             var edc = AesHelper.EncryptString("翻译 secret");
             Assert.NotEqual(AesHelper.GetBytes("翻译 secret"), edc.Content);
             Assert.Equal("翻译 secret", AesHelper.GetString(AesHelper.Decrypt(edc)));
+
+            var iv = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+            var key = Enumerable.Range(1, 32).Select(i => (byte)(i * 3)).ToArray();
+            var encrypted = AesHelper.EncryptString("密码", iv, key);
+            var copy = new EnDeCryptData(encrypted.Content, iv, key);
+            Assert.Equal("密码", AesHelper.GetString(AesHelper.Decrypt(copy)));
         }
 
         [Fact]
@@ -134,16 +140,6 @@ namespace Client.Tests
             var counter = ProgCounter.CreateProgCounter(4);
             Assert.Equal(75, counter.Convert(2, 100));
             Assert.Equal(100, counter.Convert(3, 150));
-        }
-
-        [Fact]
-        public void AesHelper_GivenKeyAndIvDecryptWithSameKey()
-        {
-            var iv = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
-            var key = Enumerable.Range(1, 32).Select(i => (byte)(i * 3)).ToArray();
-            var encrypted = AesHelper.EncryptString("密码", iv, key);
-            var copy = new EnDeCryptData(encrypted.Content, iv, key);
-            Assert.Equal("密码", AesHelper.GetString(AesHelper.Decrypt(copy)));
         }
 
         [Fact]
