@@ -65,6 +65,10 @@ namespace Client.Modules.LoginV2.ViewModels
                 {
                     Client.Service.WcfService.LocalClientService.ExcuteUpdate();
                 }
+                else
+                {
+                    MessageBase.Notify("NoUpdateToMenu");
+                }
             });
                 MessageReceiver.MessageReceive(this, "CloseFirstMemory", CloseFirstMemoryAction);
             MessageReceiver.MessageReceive(this, "ToFailedLogin", ToFailedLoginAction);
