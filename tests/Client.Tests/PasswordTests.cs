@@ -75,8 +75,7 @@ namespace Client.Tests
             Assert.Equal(LanguageManager.Lang.StringCode_OldAndNewPasswordNotSame, _message);
 
             await ChangeAsync("alice000", "alice456", "alice456");
-            Assert.NotNull(_message);
-            Assert.NotEqual(LanguageManager.Lang.StringMsg_ModifyPasswordSuccessed, _message);
+            Assert.Equal(LanguageManager.Lang.StringError_PasswordIsWrongException, _message);
 
             Assert.Equal(0, _finished);
             await ClientManager.ConnectAsync();
