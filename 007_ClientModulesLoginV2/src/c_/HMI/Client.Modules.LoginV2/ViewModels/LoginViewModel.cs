@@ -77,7 +77,7 @@ namespace Client.Modules.LoginV2.ViewModels
             //显示翻译结果    换语言  和   登录的时候请求最新语言
             MessageReceiver.MessageReceive(this, "UpdateLangMenus", async Arg =>
             {
-                this.SetUILang(CacheService.Current.User.UserName.ToLower(), Arg.ToString());
+                this.SetUILang(null, Arg.ToString());
                 await InitContextMenu(false);
                 CacheService.Current.TranslateMode = CacheService.Current.TranslateMode;
                 SetNotifyMenus(false);
