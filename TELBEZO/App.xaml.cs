@@ -1,6 +1,7 @@
 using Client.Common.Base;
 using Client.Common.Prism;
 using Client.Common.ViewModel;
+using Client.Controls.Themes;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
 using Core.ClientService.Client;
@@ -60,10 +61,20 @@ namespace TELBEZO
             LocalClientService.SetExcuteUpdateAction(() => updateEntry.Update());
 
             ClientManager.Init(settings["ServerHost"], int.Parse(settings["ServerPort"]), Path.Combine(dataFolder, "Temp"));
-            ClientManager.DisConnected += (sender, args) => MessageBase.NotifyObject("NetDisConnected", true);
+            ClientManager.DisConnected += (sender, args) =>
+            {
+                SetDisConnected(true);
+                MessageBase.NotifyObject("NetDisConnected", true);
+            };
+            ClientManager.Connected += (sender, args) => SetDisConnected(false);
             Connect();
 
             new Bootstrapper().Run();
+        }
+
+        private void SetDisConnected(bool value)
+        {
+            Dispatcher.Invoke(() => ((PaletteManager)Resources.MergedDictionaries[0]["paletteManager"]).IsDisConnected = value);
         }
 
         private static async void Connect()

@@ -6,7 +6,6 @@ namespace Client.Service.StaticService
         Basic,
         BeforeLogin,
         LoginSuccessed,
-        NoActivation,
         FloatWindow,
         LMWindow,
         Client,
@@ -21,6 +20,7 @@ namespace Client.Service.StaticService
         ForeignTradeEBHyperTopic,
         NorleRexHyperTopic,
         Wait = LoginSuccessed,
+        NoActivation = LoginSuccessed,
         DownLoading = LoginSuccessed
     }
 
