@@ -264,7 +264,7 @@ namespace Client.Modules.LoginV2.Views
 
         private void Login_Closing(object sender, CancelEventArgs e)
         {
-            e.Cancel = ViewModel.CanExitAction();
+            e.Cancel = !ViewModel.CanExitAction();
         }
 
         private void MDLogin_Dragging(object sender, MouseEventArgs e)
