@@ -57,8 +57,12 @@ namespace TELBEZO
                 ErrorAction = ex => current.IsUpdating = false
             };
             var updateEntry = new UpdateEntry(paras) { CheckIsSkip = version => false };
-            LocalClientService.SetCheckUpdate(() => updateEntry.PrepareToUpdate(paras.Server, paras.Port, updateEntry.UpdateParaModel.TempFolder, paras.Tag, paras.Version, paras.ShowSkip, updateEntry.CheckIsSkip));
-            LocalClientService.SetExcuteUpdateAction(() => updateEntry.Update());
+            LocalClientService.SetCheckUpdate(() => updateEntry.PrepareToUpdate(paras.Server, paras.Port, Path.Combine(dataFolder, "Upgrade"), paras.Tag, paras.Version, paras.ShowSkip, updateEntry.CheckIsSkip));
+            LocalClientService.SetExcuteUpdateAction(async () =>
+            {
+                await updateEntry.GetUpgradePkg();
+                await updateEntry.Update();
+            });
 
             ClientManager.Init(settings["ServerHost"], int.Parse(settings["ServerPort"]), Path.Combine(dataFolder, "Temp"));
             ClientManager.DisConnected += (sender, args) =>
