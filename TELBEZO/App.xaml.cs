@@ -68,7 +68,7 @@ namespace TELBEZO
             ClientManager.DisConnected += (sender, args) =>
             {
                 SetDisConnected(true);
-                MessageBase.NotifyObject("NetDisConnected", true);
+                Dispatcher.Invoke(() => MessageBase.NotifyObject("NetDisConnected", true));
             };
             ClientManager.Connected += (sender, args) => SetDisConnected(false);
             Connect();

@@ -65,10 +65,10 @@ namespace Client.Tests
         }
 
         [Fact]
-        public async Task Login_accepts_the_account_password_and_rejects_a_wrong_one()
+        public async Task Login_with_the_client_edition_domain_accepts_the_account_password_and_rejects_a_wrong_one()
         {
             await ClientManager.ConnectAsync();
-            var result = await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
+            var result = await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO, Client.Service.StaticService.UserConfigurationExtession.ToEnum<DomainType>(new Client.Service.StaticService.CurrentInfo().DomainType));
             Assert.False(string.IsNullOrEmpty(result.SessionId));
 
             await ClientManager.ConnectAsync();
@@ -99,7 +99,7 @@ namespace Client.Tests
             Assert.Equal(new[] { "Univeral", "Law", "Patent" }, types.Select(t => t.Code).ToArray());
 
             await ClientManager.SetUserCurrentDomainTypeAsync((int)DomainType.Law);
-            await Assert.ThrowsAsync<FaultException<WrongDomainTypeException>>(() => ClientManager.SetUserCurrentDomainTypeAsync((int)DomainType.Normal));
+            await Assert.ThrowsAsync<FaultException<WrongDomainTypeException>>(() => ClientManager.SetUserCurrentDomainTypeAsync((int)DomainType.Ug));
         }
 
         [Fact]
