@@ -65,6 +65,10 @@ namespace TranslationServer
         {
             job.Work = Task.Run(() =>
             {
+                if (Translator.GetFileType(job.SrcPath) == FileType.Image)
+                {
+                    throw new NotSupportOcrException();
+                }
                 if (srcLang == LanguageType.undefined && Translator.GetFileType(job.SrcPath) == FileType.Txt)
                 {
                     srcLang = Translator.Detect(System.IO.File.ReadAllText(job.SrcPath));
@@ -216,6 +220,7 @@ namespace TranslationServer
         {
             var s = Current();
             var job = GetJob(fileId, null);
+            job.Option = option;
             if (job.FileLib == null && !string.IsNullOrEmpty(option?.FileName))
             {
                 var named = JobPath(job, Path.GetFileName(option.FileName));

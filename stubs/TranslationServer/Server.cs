@@ -80,6 +80,7 @@ namespace TranslationServer
         public FileLib FileLib { get; set; }
         public LanguageType SrcLang { get; set; }
         public LanguageType TgtLang { get; set; }
+        public PreTranslateFileParam Option { get; set; }
         public System.Threading.Tasks.Task Work { get; set; }
         public object Result { get; set; }
         public Dictionary<string, string> Outputs { get; } = new Dictionary<string, string>();

@@ -70,13 +70,30 @@ namespace Client.Tests
         }
 
         [Fact]
-        public async Task HandleTransAction_OfAMissingFile_RethrowsAndRecordsTheFailedLocalEvent()
+        public async Task HandleTransAction_SendsTheMenusTranslateModeAndBilingualType()
         {
             await TestFolder.LoginAsync();
-            var src = Path.Combine(_folder.Dir, "src", "missing.txt");
+            CacheService.Current.TranslateMode = Client.Service.StaticService.TranslateMode.Exact;
+            CacheService.Current.DoubleLangEnum = DoubleLangEnum.BeforePage;
 
-            await Assert.ThrowsAnyAsync<Exception>(() => new TranslateCircleViewModel().HandleTransAction(src, _folder.NewDir("tgt"), LanguageType.en, LanguageType.zs));
+            await new TranslateCircleViewModel().HandleTransAction(_folder.NewFile("hello.txt", "hello world"), _folder.NewDir("tgt"), LanguageType.en, LanguageType.zs);
 
+            var option = _folder.Server.Jobs.Values.Single().Option;
+            Assert.Equal(Core.Model.TranslateMode.OptimizeQuality, option.TranslateMode);
+            Assert.Equal(EBilingualType.CrossPageAndSourceFirst, option.BilingualType);
+        }
+
+        [Fact]
+        public async Task HandleTransAction_OfAnImage_ShowsTheServersFaultAndReturnsToTheMenu()
+        {
+            await TestFolder.LoginAsync();
+            var src = Path.Combine(_folder.NewDir("src"), "scan.png");
+            File.WriteAllBytes(src, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            var vm = new TranslateCircleViewModel();
+
+            await Assert.ThrowsAsync<NetRpc.FaultException<NotSupportOcrException>>(() => vm.HandleTransAction(src, _folder.NewDir("tgt"), LanguageType.en, LanguageType.zs));
+
+            Assert.IsType<Client.Controls.Base.UILogedMenuModel>(vm.UIModel);
             Assert.Equal(false, Sent("UpdateTranslateStatus").Last());
             Assert.Empty(Sent("UpdateTranslateFileName"));
             Assert.Equal("Failed", LocalEvents().Single().Tag);

@@ -386,7 +386,7 @@ namespace Core.Model
         /// </summary>
         Ocr,
         PreTranslate, CorrectTreanslate, BackTranslate,
-        Fast = OptimizeSpeed, Professional = OptimizeQuality, HighPrecision = BackTranslate + 1,
+        Fast = OptimizeSpeed, Professional = OptimizeQuality,
     }
 
     public enum PdfConvertMode

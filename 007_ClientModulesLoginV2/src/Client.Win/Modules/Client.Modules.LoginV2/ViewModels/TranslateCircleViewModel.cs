@@ -358,14 +358,14 @@ namespace Client.Modules.LoginV2.ViewModels
         {
             switch (StaticService.CacheService.Current.TranslateMode)
             {
-                case StaticService.TranslateMode.Fast:
+                case StaticService.TranslateMode.Normal:
                     return TranslateMode.Fast;
 
-                case StaticService.TranslateMode.Professional:
+                case StaticService.TranslateMode.Exact:
                     return TranslateMode.Professional;
 
-                case StaticService.TranslateMode.HighPrecision:
-                    return TranslateMode.HighPrecision;
+                case StaticService.TranslateMode.OCR:
+                    return TranslateMode.Ocr;
 
                 default:
                     return TranslateMode.Fast;
@@ -391,7 +391,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 case DoubleLangEnum.TSTARS:
                     return EBilingualType.StrikethroughOriginal;
                 default:
-                    return EBilingualType.TransRestore;
+                    return (EBilingualType)StaticService.CacheService.Current.DoubleLangEnum;
             }
         }
 
