@@ -25,6 +25,8 @@ namespace Client.Tests
         public void SwitchingLanguageChangesLangUnitText()
         {
             var lang = new LangUnit();
+            lang.SetCulture("th-TH");
+            Assert.Equal("ออก", lang.StringMenu_Exit);
             lang.SetCulture("en-US");
             Assert.Equal("Exit", lang.StringMenu_Exit);
 
