@@ -2,8 +2,7 @@ namespace Client.Service.StaticService
 {
     public enum CurrentViewProcess
     {
-        StartLogo,
-        Basic,
+        Basic = 1,
         BeforeLogin,
         LoginSuccessed,
         FloatWindow,
@@ -21,7 +20,8 @@ namespace Client.Service.StaticService
         NorleRexHyperTopic,
         Wait = LoginSuccessed,
         NoActivation = LoginSuccessed,
-        DownLoading = LoginSuccessed
+        DownLoading = LoginSuccessed,
+        StartLogo = LoginSuccessed
     }
 
     public enum TranslateMode

@@ -46,11 +46,6 @@ namespace Client.Modules.LoginV2.ViewModels
             MessageReceiver.MessageReceive(this, "ShowAddMemory", ShowAddMemoryAction);
             MessageReceiver.MessageReceive(this, "ShowAboutTELBEZO", ShowAboutTELBEZOAction);
             MessageReceiver.MessageReceive(this, "ShowLocalEvents", ShowLocalEvents);
-            MessageReceiver.MessageReceive(this, "ShowMemoriesAndFiles", Arg =>
-            {
-                if (CacheService.Current.ViewProcess == CurrentViewProcess.StartLogo) return;
-                ShowMemoriesAndFilesAction(Arg is bool ? new { Title = LanguageManager.Lang.StringWindow_MyMemoriesAndFiles, Para = Arg } : Arg);
-            });
             MessageReceiver.MessageReceive(this, "UpdateTranslateStatus", UpdateTranslateStatusAction);
             MessageReceiver.MessageReceive(this, "UpdateTranslateStatus", Arg => IsSplit = bool.Parse(Arg.ToString()));
             MessageReceiver.MessageReceive(this, "ToHandleTrans", Arg => MenuModel = new UITransModel { Pars = Arg });
