@@ -128,6 +128,20 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void UpdateMenuDoubleLang_ChecksTheItemThatNamesTheChoice()
+        {
+            var items = new[] { "closedl", "beforesentence", "aftersentence", "beforeparagraph", "afterparagraph", "beforepage", "afterpage" }
+                .ToDictionary(T => T, T => new MenuInfoVModel { Tag = T, IsChecked = T == "afterpage" });
+            Func<string, MenuInfoVModel> find = T => items[T];
+
+            _service.UpdateMenuDoubleLang(new UserConfigurationVModel { DoubleLang = DoubleLangEnum.BeforePage }, find);
+            Assert.Equal(new[] { "beforepage" }, items.Values.Where(T => T.IsChecked).Select(T => T.Tag));
+
+            _service.UpdateMenuDoubleLang(new UserConfigurationVModel { DoubleLang = DoubleLangEnum.AfterSentence }, null, find);
+            Assert.Equal(new[] { "aftersentence" }, items.Values.Where(T => T.IsChecked).Select(T => T.Tag));
+        }
+
+        [Fact]
         public void MenusModels2Strings_WritesTopMenusWithTheirItems()
         {
             var menus = new List<MenuInfo>

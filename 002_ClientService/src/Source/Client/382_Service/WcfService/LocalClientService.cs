@@ -134,13 +134,13 @@ namespace Client.Service.WcfService
                     case DoubleLangEnum.BeforeParagraph:
                         return T.Tag.ToString() == "afterparagraph";
                     case DoubleLangEnum.AfterSentence:
-                        return T.Tag.ToString() == "beforesentence";
-                    case DoubleLangEnum.BeforeSentence:
                         return T.Tag.ToString() == "aftersentence";
+                    case DoubleLangEnum.BeforeSentence:
+                        return T.Tag.ToString() == "beforesentence";
                     case DoubleLangEnum.AfterPage:
-                        return T.Tag.ToString() == "beforepage";
-                    case DoubleLangEnum.BeforePage:
                         return T.Tag.ToString() == "afterpage";
+                    case DoubleLangEnum.BeforePage:
+                        return T.Tag.ToString() == "beforepage";
                     default:
                         return false;
                 }
