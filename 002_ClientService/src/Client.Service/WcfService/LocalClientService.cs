@@ -196,12 +196,12 @@ namespace Client.Service.WcfService
             }
             if (CountryBase.CountryRegion == CountryRegion.Korea)
             {
-                var kor = retFlags.FirstOrDefault(T => T.LangCode == "ko").DeepCopy();
-                var eng = retFlags.FirstOrDefault(T => T.LangCode == "en").DeepCopy();
+                var kor = retFlags.FirstOrDefault(T => T.LangCode == "ko")?.DeepCopy();
+                var eng = retFlags.FirstOrDefault(T => T.LangCode == "en")?.DeepCopy();
                 retFlags.Remove(retFlags.FirstOrDefault(T => T.LangCode == "ko"));
                 retFlags.Remove(retFlags.FirstOrDefault(T => T.LangCode == "en"));
-                retFlags.Insert(0, eng);
-                retFlags.Insert(0, kor);
+                if (eng != null) retFlags.Insert(0, eng);
+                if (kor != null) retFlags.Insert(0, kor);
             }
             if (CacheService.Current.IsOffVersion)
             {
