@@ -120,7 +120,7 @@ namespace Client.Service.WcfService
                     if (CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "uilang").Any())
                     {
                         var customsubmenus = CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "uilang").First().Split(':')[1].Split(',').ToList();
-                        uilangitems = customsubmenus.Select(T => new MenuInfo { Header = uilangitems.First(Y => Y.Tag.ToString() == T).Header, Tag = uilangitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
+                        uilangitems = customsubmenus.Where(T => uilangitems.Any(Y => Y.Tag.ToString() == T)).Select(T => new MenuInfo { Header = uilangitems.First(Y => Y.Tag.ToString() == T).Header, Tag = uilangitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
                         uilangitems = uilangitems.Where(t => customsubmenus.Contains(t.Tag.ToString())).ToList();
                     }
                 }
@@ -140,7 +140,7 @@ namespace Client.Service.WcfService
                     {
 
                         var customsubmenus = CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "account").First().Split(':')[1].Split(',').ToList();
-                        accountitems = customsubmenus.Select(T => new MenuInfo { Header = accountitems.First(Y => Y.Tag.ToString() == T).Header, Tag = accountitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
+                        accountitems = customsubmenus.Where(T => accountitems.Any(Y => Y.Tag.ToString() == T)).Select(T => new MenuInfo { Header = accountitems.First(Y => Y.Tag.ToString() == T).Header, Tag = accountitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
                         accountitems = accountitems.Where(t => customsubmenus.Contains(t.Tag.ToString())).ToList();
                     }
                 }
@@ -158,7 +158,7 @@ namespace Client.Service.WcfService
                     if (CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "sys").Any())
                     {
                         var customsubmenus = CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "sys").First().Split(':')[1].Split(',').ToList();
-                        sysitems = customsubmenus.Select(T => new MenuInfo { Header = sysitems.First(Y => Y.Tag.ToString() == T).Header, Tag = sysitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
+                        sysitems = customsubmenus.Where(T => sysitems.Any(Y => Y.Tag.ToString() == T)).Select(T => new MenuInfo { Header = sysitems.First(Y => Y.Tag.ToString() == T).Header, Tag = sysitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
                         sysitems = sysitems.Where(t => customsubmenus.Contains(t.Tag.ToString())).ToList();
                     }
                 }
@@ -178,7 +178,7 @@ namespace Client.Service.WcfService
                     if (CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "doublelang").Any())
                     {
                         var customsubmenus = CacheService.Current.CustomSubMenus.Split('_').Where(t => t.Split(':')[0] == "doublelang").First().Split(':')[1].Split(',').ToList();
-                        doublelangitems = customsubmenus.Select(T => new MenuInfo { Header = doublelangitems.First(Y => Y.Tag.ToString() == T).Header, Tag = doublelangitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
+                        doublelangitems = customsubmenus.Where(T => doublelangitems.Any(Y => Y.Tag.ToString() == T)).Select(T => new MenuInfo { Header = doublelangitems.First(Y => Y.Tag.ToString() == T).Header, Tag = doublelangitems.First(Y => Y.Tag.ToString() == T).Tag }).ToList();
                         doublelangitems = doublelangitems.Where(t => customsubmenus.Contains(t.Tag.ToString())).ToList();
                     }
                 }
