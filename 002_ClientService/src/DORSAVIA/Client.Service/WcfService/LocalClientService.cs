@@ -458,7 +458,7 @@ namespace Client.Service.WcfService
             byte[] fileBytes = null;
             try
             {
-                var fileStream = new FileStream(fileName, FileMode.Open);
+                var fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 var fileInfo = new FileInfo(fileName);
                 var fileBytesLength = (int)fileStream.Length;
                 fileBytes = new byte[fileBytesLength];
