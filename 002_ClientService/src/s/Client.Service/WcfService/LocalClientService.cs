@@ -75,19 +75,19 @@ namespace Client.Service.WcfService
 
                 if (valid.Count() != 0)
                 {
-                    newDataBase = Alldb.ToList().Where(T => T.Path != String.Empty && T.Version != String.Empty).ToDictionary(P => P.Version)[Alldb.ToList().Where(T => T.Path != String.Empty && T.Version != String.Empty).Max(F =>
+                    newDataBase = Alldb.ToList().Where(T => T.Path != String.Empty && T.Version != String.Empty).ToDictionary(P => P.Version)[Alldb.ToList().Where(T => T.Path != String.Empty && T.Version != String.Empty).OrderBy(F =>
                     {
                         try
                         {
                             var version = new Version(F.Version);
-                            return F.Version;
+                            return version;
                         }
                         catch (Exception ex)
                         {
                             Log.Error(ex.Message, ex);
-                            return F.Version;
+                            return new Version();
                         }
-                    })]?.Path;
+                    }).Last().Version]?.Path;
 
                     if (!String.IsNullOrEmpty(newDataBase))
                     {
