@@ -84,7 +84,8 @@ namespace Core.Model
         public Step Add(string name, double? rate)
         {
             var step = new Step(_children.Count, name, rate);
-            Add(step);
+            InnerAdd(step);
+            ResetCounter();
             return step;
         }
 
@@ -189,7 +190,7 @@ namespace Core.Model
             var items = InnerHelper.ToEnumList<T>();
             for (var i = 0; i < items.Count; i++)
             {
-                Add(items[i].ToString(), rates[i]);
+                Add(items[i].ToString(), i < rates.Length ? rates[i] : null);
             }
         }
 
