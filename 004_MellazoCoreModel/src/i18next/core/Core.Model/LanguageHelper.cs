@@ -67,7 +67,7 @@ public static class LanguageHelper
 
     public static LanguageType GetLanguageType(System.Globalization.CultureInfo cultureInfo)
     {
-        return GetLanguageTypeValue(cultureInfo).Lang;
+        return GetLanguageTypeValue(cultureInfo)?.Lang ?? LanguageType.undefined;
     }
 
     public static LangCultureInfo GetLanguageTypeValue(System.Globalization.CultureInfo cultureInfo)
