@@ -663,7 +663,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     }
                 }
 
-                if (string.IsNullOrEmpty(targettextlangcode) && targettextlangcode != sourcetextlangcode)
+                if (string.IsNullOrEmpty(targettextlangcode) || targettextlangcode == SourceLang.LangCode)
                 {
                     TargetLang = Langs.Where(x => x.LangCode != SourceLang.LangCode).First();
                 }
