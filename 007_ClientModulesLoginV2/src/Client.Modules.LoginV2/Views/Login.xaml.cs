@@ -1431,7 +1431,7 @@ namespace Client.Modules.LoginV2.Views
                 }
 
                 var filePaths = (files.Where(@file => Core.ClientService.DataContract.FileValidate.ValidateFileForTranslate(@file.FullName)).Select(t => t.FullName)
-                        .Concat(files.Where(@file => @file.Attributes == FileAttributes.Directory).ToList().SelectMany(@file => Directory.GetFiles(@file.FullName, "*.*", SearchOption.AllDirectories).Where(X => Core.ClientService.DataContract.FileValidate.ValidateFileForTranslate(X)).Select(X => X)))).ToList().Distinct().ToList();
+                        .Concat(files.Where(@file => (@file.Attributes & FileAttributes.Directory) == FileAttributes.Directory).ToList().SelectMany(@file => Directory.GetFiles(@file.FullName, "*.*", SearchOption.AllDirectories).Where(X => Core.ClientService.DataContract.FileValidate.ValidateFileForTranslate(X)).Select(X => X)))).ToList().Distinct().ToList();
 
                 if (filePaths.Any())
                 {
