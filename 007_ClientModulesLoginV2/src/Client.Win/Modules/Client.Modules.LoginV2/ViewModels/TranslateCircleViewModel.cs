@@ -315,7 +315,7 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 this.IsStartTrans = false;
                 this.IsHasFile = true;
-                this.UIModel = new UILogedMenuModel() { FileType = (TransFileType)obj };
+                this.UIModel = obj is TransFileType type ? new UILogedMenuModel() { FileType = type } : new UILogedMenuModel();
             });
             this.ToMenuCommand = new RelayCommand(() =>
             {
@@ -525,7 +525,8 @@ namespace Client.Modules.LoginV2.ViewModels
                     var DetectedLang =
                         StaticService.CacheService.Current.AllFlags.FirstOrDefault(t =>
                         t.LangCode == exception.Detail.DetectedLanguageType.ToString());
-                    this.LogResult("MergeTranslateFileAsync", $"检测到的语言为：{DetectedLang.LangCode}");
+                    this.LogResult("MergeTranslateFileAsync", $"检测到的语言为：{DetectedLang?.LangCode}");
+                    if (DetectedLang != null)
                     DetectedLang.Name = typeof(LangUnit).GetProperties()
                         .FirstOrDefault(T => T.Name == "StringFlags_" + DetectedLang.LangCode.ToUpper())
                         .GetValue(LanguageManager.Lang).ToString();
@@ -533,7 +534,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     {
                         isok= true;
                         Console.WriteLine($"再次翻译 MergeTranslateFileAsync", $"语言;");
-                        this.LogRequest("再次翻译 MergeTranslateFileAsync", $"语言：{DetectedLang.LangCode}");
+                        this.LogRequest("再次翻译 MergeTranslateFileAsync", $"语言：{DetectedLang?.LangCode}");
                         Console.WriteLine($"   TransAgain2");
                         targetPath = await TransAgain2(isBatch);
 
@@ -629,7 +630,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     }
                     else
                     {
-                        MessageBase.Confirm(string.Format(LanguageManager.Lang.StringMsg_CheckTranslateLangResult, DetectedLang.Name), transOk, () =>
+                        MessageBase.Confirm(string.Format(LanguageManager.Lang.StringMsg_CheckTranslateLangResult, DetectedLang?.Name ?? exception.Detail.DetectedLanguageType.ToString()), transOk, () =>
                         {
                             if (!isok)
                             {
@@ -743,7 +744,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     {
                         MessageBase.Info($"{string.Format(LanguageManager.Lang.StringLabel_FilesTranslateComplete, $"{BatchFiles.Length - FailedBatchFiles.Count} / {BatchFiles.Length}", FailedBatchFiles.Count)}" +
                                         $"{string.Join("\r\n", FailedBatchFiles)}");
-                        if (isTransFailed)
+                        if (isTransFailed || string.IsNullOrEmpty(targetPath))
                         {
                             HandleBatchTransEndFailed();
 

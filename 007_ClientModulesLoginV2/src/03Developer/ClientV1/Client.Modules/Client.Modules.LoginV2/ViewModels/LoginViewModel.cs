@@ -100,7 +100,8 @@ namespace Client.Modules.LoginV2.ViewModels
         
         private void HandleTranslateFile(object Arg)
         {
-            TransFileType = (TransFileType)Arg;
+            if (Arg is TransFileType type)
+                TransFileType = type;
             IsHasFile = true;
         }
         private void HandleTranslatePercent(object Arg)
