@@ -291,6 +291,7 @@ namespace Client.Modules.LoginV2.ViewModels
                         }
                         catch (Exception e)
                         {
+                            STSHelper.DataBase = dbPath;
                             Log.Error(e.Message, e);
                         }
                     }
