@@ -440,9 +440,9 @@ namespace Client.Modules.LoginV2.ViewModels {
 			});
 
 			//批量删除所选项命令
-			DeleteItemsCommand = new RelayCommand(() => {
+			DeleteItemsCommand = new RelayCommand(async () => {
 				var ids = new List<long>();
-				MainLists.Where(t => t.IsChecked).ToList().ForEach(async x => {
+				foreach (var x in MainLists.Where(t => t.IsChecked).ToList()) {
 					if (x.Tag == "Successed") {
 						if (await LocalClientService.TryDeleteFile(x.Target)) {
 							ids.Add(x.Index);
@@ -450,7 +450,7 @@ namespace Client.Modules.LoginV2.ViewModels {
 					}
 					LocalClientService.DeleteData<long, LocalEventModel>("Table_OpenTranslatedFiles", x.Index);
 					MainLists.Remove(x);
-				});
+				}
 				LocalClientService.DeleteDatas<long, LocalEventModel>("Table_OpenTranslatedFiles", ids.ToArray());
 				QueryItemsCommand.Execute("First");
 				MessageBase.Notify("UpdateOpenPath", "");
