@@ -16,7 +16,7 @@ namespace Client.Common.Validation
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
         {
             dynamic instance = validationContext.ObjectInstance;
-            if (instance.EnsureNewPass != value.ToString())
+            if (instance.EnsureNewPass != (value?.ToString() ?? string.Empty))
             {
                 return new ValidationResult(Lang.StringCode_OldAndNewPasswordNotSame, new[] { ValidateName });
             }

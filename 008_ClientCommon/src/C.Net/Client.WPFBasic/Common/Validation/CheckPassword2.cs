@@ -15,7 +15,7 @@ namespace Client.Common.Validation
             dynamic vmInstance = validationContext.ObjectInstance;
 
             //檢核新密碼是否與確認密碼相同
-            if (vmInstance.NewPass != value.ToString())
+            if (vmInstance.NewPass != (value?.ToString() ?? string.Empty))
                 return new ValidationResult(Lang.StringCode_OldAndNewPasswordNotSame, new[] { ValidateName });
 
             //檢核新密碼是否與舊密碼相同
