@@ -153,6 +153,7 @@ namespace Client.Common.Base
         {
             ITable<TKey, TRecord> table = engine.OpenXTable<TKey, TRecord>(TableName);
             table.Clear();
+            engine.Commit();
             return true;
         }
 
@@ -338,7 +339,7 @@ namespace Client.Common.Base
         {
             List<T> list = new List<T>();
             ITable<string, T> table = engine.OpenXTable<string, T>(TableName);
-            IEnumerable<KeyValuePair<string, T>> query = table.Forward(keyBegin, false, keyEnd, false);
+            IEnumerable<KeyValuePair<string, T>> query = table.Forward(keyBegin, true, keyEnd, true);
 
             foreach (KeyValuePair<string, T> item in query)
             {
@@ -351,7 +352,7 @@ namespace Client.Common.Base
         {
             List<T> list = new List<T>();
             ITable<long, T> table = engine.OpenXTable<long, T>(TableName);
-            IEnumerable<KeyValuePair<long, T>> query = table.Forward(keyBegin, true, keyEnd, false);
+            IEnumerable<KeyValuePair<long, T>> query = table.Forward(keyBegin, true, keyEnd, true);
 
             foreach (KeyValuePair<long, T> item in query)
             {
@@ -364,7 +365,7 @@ namespace Client.Common.Base
         {
             List<T> list = new List<T>();
             ITable<double, T> table = engine.OpenXTable<double, T>(TableName);
-            IEnumerable<KeyValuePair<double, T>> query = table.Forward(keyBegin, true, keyEnd, false);
+            IEnumerable<KeyValuePair<double, T>> query = table.Forward(keyBegin, true, keyEnd, true);
 
             foreach (KeyValuePair<double, T> item in query)
             {
@@ -377,7 +378,7 @@ namespace Client.Common.Base
         {
             List<T> list = new List<T>();
             ITable<DateTime, T> table = engine.OpenXTable<DateTime, T>(TableName);
-            IEnumerable<KeyValuePair<DateTime, T>> query = table.Forward(keyBegin, true, keyEnd, false);
+            IEnumerable<KeyValuePair<DateTime, T>> query = table.Forward(keyBegin, true, keyEnd, true);
 
             foreach (KeyValuePair<DateTime, T> item in query)
             {
