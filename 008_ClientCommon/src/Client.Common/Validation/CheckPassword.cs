@@ -17,7 +17,7 @@ namespace Client.Common.Validation
                 return new ValidationResult(Basic.LanguageManager.Lang.StringCode_OldAndNewPasswordIsSame, new[] { ValidateName });
             }
             //判断长度是否大于6小于16
-            if (!(obj.OldPass.Length >= 6 && obj.OldPass.Length <= 16))
+            if (obj.OldPass == null || !(obj.OldPass.Length >= 6 && obj.OldPass.Length <= 16))
             {
                 return new ValidationResult(Basic.LanguageManager.Lang.StringCode_CheckPasswordLength, new[] { ValidateName });
             }
