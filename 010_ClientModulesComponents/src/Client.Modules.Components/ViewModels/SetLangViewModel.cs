@@ -121,8 +121,10 @@ namespace Client.Modules.Components.ViewModels
                 catch (Exception) { }
             });
 
-            allLangs.FirstOrDefault(T => T.LangCode == sourceLang.LangCode).IsSourceLang = true;
-            allLangs.FirstOrDefault(T => T.LangCode == targetLang.LangCode).IsTargetLang = true;
+            Client.EntityModels.Login.FlagInfo sourceFlag = sourceLang == null ? null : allLangs.FirstOrDefault(T => T.LangCode == sourceLang.LangCode);
+            if (sourceFlag != null) sourceFlag.IsSourceLang = true;
+            Client.EntityModels.Login.FlagInfo targetFlag = targetLang == null ? null : allLangs.FirstOrDefault(T => T.LangCode == targetLang.LangCode);
+            if (targetFlag != null) targetFlag.IsTargetLang = true;
 
             FlagLists = new ObservableCollection<FlagInfoVModel>(LocalClientService.FlagInfo4Lang(allLangs).Select(t => FlagInfoMapper.MapEntityToVModel(t)));
             string langresult = string.Join(",", FlagLists.Select(X => X.LangCode));
