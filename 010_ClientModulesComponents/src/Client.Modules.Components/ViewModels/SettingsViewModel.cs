@@ -1048,7 +1048,7 @@ namespace Client.Modules.Components.ViewModels
             //取消命令
             CancelCommand = new RelayCommand(() =>
             {
-                ResetColorCommand.Execute(null);
+                if (TmpBrushModels != null) ResetAllColorCommand.Execute(null);
                 _notification.CallBackItems = null;
                 _notification.Confirmed = false;
                 FinishInteraction?.Invoke();
@@ -1098,14 +1098,15 @@ namespace Client.Modules.Components.ViewModels
                 StyleToColorVModel model = obj as StyleToColorVModel;
                 string colorName = model.StyleName;
                 CustomColorName = colorName ?? "";
-                if (UserConfiguration.ColorName != colorName)
+                if (UserConfiguration.ThemeName != colorName)
                 {
                    
                     MessageBase.NotifyCallBack("SetTheme", async () =>
                     {
                         await this.GetThemeStyles();
                         this.InitBrushes();
-                        UserConfiguration.ColorName = colorName;
+                        UserConfiguration.ThemeName = colorName;
+                        UserConfiguration.ColorName = CacheService.Current.DomainType;
                         MessageBase.NotifyObject("UpdateUserConfigrations", UserConfiguration);
                     }, colorName);
                 }
