@@ -2043,7 +2043,7 @@ namespace Client.Modules.Components.ViewModels
         {
             return Task.Run(() =>
             {
-                if (MainListsFileClone.Count != 0)
+                if (MainListsFileClone != null && MainListsFileClone.Count != 0)
                 {
                     if (!string.IsNullOrEmpty(FileItemsSearchText))
                     {
@@ -2324,7 +2324,7 @@ namespace Client.Modules.Components.ViewModels
             LogRequest("获取记忆库目录列表 GetMemoryLibsAsync", null);
             var result = await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.GetMemoryLibsAsync(),
                 "GetMemoryLibsAsync", null, true, true);
-            LogResult("获取记忆库目录列表 GetMemoryLibsAsync", string.Join(",", result.Select(T => T.Id.ToString() + "+" + T.Name)));
+            LogResult("获取记忆库目录列表 GetMemoryLibsAsync", result == null ? "" : string.Join(",", result.Select(T => T.Id.ToString() + "+" + T.Name)));
             if (result == null || !result.Any())
             {
                 Log.Info("GetMemoryLibsAsync->no items!");
@@ -2630,7 +2630,7 @@ namespace Client.Modules.Components.ViewModels
                         return;
                     }
                     DomainCBModel2 = obj as MenuInfoVModel;
-                        DomainModels2.Single(X => X.IsChecked).IsChecked = false;
+                        DomainModels2.Where(X => X.IsChecked).ToList().ForEach(X => X.IsChecked = false);
                         DomainCBModel2.IsChecked = true;
                     await UpdateDomainTypeLocal(DomainCBModel2.Tag.ToString(),DomainCBModel2.ID);
                     await GetMemoryMenus();
@@ -2675,7 +2675,8 @@ namespace Client.Modules.Components.ViewModels
             var selectedDomainID = await LocalClientService.GetUserDomainVersion(CacheService.Current.User.UserName.ToLower(), CacheService.Current.DomainType);
             if (selectedDomainID == 0)
             {
-                DomainCBModel = new MenuInfoVModel { ID = Convert.ToInt32(MemoryMenuLists[0].Tag), Name = MemoryMenuLists[0].Name };
+                if (MemoryMenuLists.Any())
+                    DomainCBModel = new MenuInfoVModel { ID = Convert.ToInt32(MemoryMenuLists[0].Tag), Name = MemoryMenuLists[0].Name };
                 DomainCBModel.IsChecked = true;
             }
             else
