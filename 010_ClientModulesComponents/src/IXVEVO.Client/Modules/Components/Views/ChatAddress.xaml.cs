@@ -13,6 +13,7 @@ namespace Client.Modules.Components.Views
     public partial class ChatAddress : UserControl
     {
         private IDisposable counter;
+        private IDisposable propertySubscription;
         public ChatAddress()
         {
             InitializeComponent();
@@ -23,6 +24,8 @@ namespace Client.Modules.Components.Views
         private void LiveChat_Unloaded(object sender, RoutedEventArgs e)
         {
             counter?.Dispose();
+            propertySubscription?.Dispose();
+            propertySubscription = null;
             var viewModel = DataContext as ChatAddressViewModel;
             viewModel.IsLoadedReady = false;
         }
@@ -32,7 +35,8 @@ namespace Client.Modules.Components.Views
             var ViewModel = DataContext as ChatAddressViewModel;
             ViewModel.IsLoadedReady = true;
             //监听视图刷新
-            Observable.FromEventPattern<System.ComponentModel.PropertyChangedEventArgs>(ViewModel, "PropertyChanged")
+            propertySubscription?.Dispose();
+            propertySubscription = Observable.FromEventPattern<System.ComponentModel.PropertyChangedEventArgs>(ViewModel, "PropertyChanged")
                  .Where(f => f.EventArgs.PropertyName == "CantRefrensh")
                 .Select(_ => ViewModel.CantRefrensh)
                 .Throttle(TimeSpan.FromSeconds(0))
