@@ -53,7 +53,7 @@ namespace Client.Controls.Base
 
                 }
             }
-            else
+            else if (!(this.DataContext as ViewModelBase).IsTranslating)
             {
                 ViewModelBase Dt = this.DataContext as ViewModelBase;
                 var properties = Dt.GetType().GetProperties();
