@@ -35,7 +35,7 @@ namespace Client.Controls.Behaviors
                 if (E.NewValue != null)
                 {
                     SetBtnsVisibleBehavior _SetBtnsVisibleBehavior = S as SetBtnsVisibleBehavior;
-                    if (_SetBtnsVisibleBehavior != null)
+                    if (_SetBtnsVisibleBehavior != null && _SetBtnsVisibleBehavior.AssociatedObject != null)
                     {
                         if (!_SetBtnsVisibleBehavior.IsEnabled)
                         {
