@@ -23,7 +23,7 @@ namespace Client.Controls.Controls
         {
             if (IsExpanded)
             {
-                ExpandSite.Height = (Element.ActualHeight - 108) ;
+                ExpandSite.Height = System.Math.Max(0, Element.ActualHeight - 108) ;
                 var sb = ExpandScaleStoryboard(ExpandSite, 1);
                 sb.Begin();
             }
