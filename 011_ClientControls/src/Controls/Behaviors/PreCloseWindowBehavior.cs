@@ -56,14 +56,14 @@ namespace Client.Controls.Behaviors
         {
             base.OnAttached();
             this.ownerWindow = Window.GetWindow(this.AssociatedObject);
-            ownerWindow.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
             if (ownerWindow != null)
             {
+                ownerWindow.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
                 this.ownerWindow.IsVisibleChanged += this.OwnerWindow_IsVisibleChanged;
                 this.ownerWindow.Closing += this.OwnerWindow_Closing;
+                this.ownerWindow.Loaded += OwnerWindow_Loaded;
             }
             this.canCloseOwnerWindow = false;
-            this.ownerWindow.Loaded += OwnerWindow_Loaded;
         }
 
         private void OwnerWindow_Loaded(object sender, RoutedEventArgs e)
@@ -154,7 +154,7 @@ namespace Client.Controls.Behaviors
                 }
                 return;
             }
-            if (!canCloseOwnerWindow)
+            if (!canCloseOwnerWindow && Storyboard != null)
             {
                 e.Cancel = true;
                 if (Storyboard != null)
