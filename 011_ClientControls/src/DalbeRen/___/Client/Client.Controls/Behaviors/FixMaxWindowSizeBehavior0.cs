@@ -78,18 +78,18 @@ namespace Client.Controls.Behaviors
                 monitorInfo.cbSize = Marshal.SizeOf(monitorInfo);
                 GetMonitorInfo(monitor, ref monitorInfo);
 
-                var transformToDevice = hwndSource.CompositionTarget.TransformFromDevice;
+                var transformToDevice = hwndSource.CompositionTarget.TransformToDevice;
 
                 //工作区大小
                 var workingArea = monitorInfo.rcWork;
-                var maxSize = transformToDevice.Transform(new Point(workingArea.Right - workingArea.Left, workingArea.Bottom - workingArea.Top));
+                var maxSize = new Point(workingArea.Right - workingArea.Left, workingArea.Bottom - workingArea.Top);
                 var minSize = transformToDevice.Transform(new Point(AssociatedObject.MinWidth, AssociatedObject.MinHeight));
 
                 //重新设置最大化窗口宽高和位置
                 minMaxInfo->ptMaxSize.x = (int)maxSize.X;
                 minMaxInfo->ptMaxSize.y = (int)maxSize.Y;
-                minMaxInfo->ptMaxPosition.x = 0;
-                minMaxInfo->ptMaxPosition.y = 0;
+                minMaxInfo->ptMaxPosition.x = workingArea.Left - monitorInfo.rcMonitor.Left;
+                minMaxInfo->ptMaxPosition.y = workingArea.Top - monitorInfo.rcMonitor.Top;
 
                 //进行最小化窗口宽高设置
                 minMaxInfo->ptMinTrackSize.x = (int)minSize.X;
