@@ -14,6 +14,20 @@ namespace Client.Controls.Behaviors {
             base.OnAttached();
             var location= TaskBarHelper.GetTaskBarLocation();
             ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null) {
+                AssociatedObject.Loaded += AssociatedObject_Loaded;
+                return;
+            }
+            OwnerWindow_StateChanged(null, null);
+            ownerWindow.StateChanged += OwnerWindow_StateChanged;
+        }
+
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e) {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null) {
+                return;
+            }
             OwnerWindow_StateChanged(null, null);
             ownerWindow.StateChanged += OwnerWindow_StateChanged;
         }
@@ -62,7 +76,10 @@ namespace Client.Controls.Behaviors {
 
         protected override void OnDetaching() {
             base.OnDetaching();
-            ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            if (ownerWindow != null) {
+                ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+            }
         }
 
     }

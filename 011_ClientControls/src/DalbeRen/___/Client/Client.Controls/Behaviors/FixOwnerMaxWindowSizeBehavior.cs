@@ -15,9 +15,26 @@ namespace Client.Controls.Behaviors
             base.OnAttached();
             TaskBarLocation taskbarLocation = TaskBarHelper.GetTaskBarLocation();
             ownerWindow = Window.GetWindow(AssociatedObject);//获取当前窗体（用来监听状态改变）
+            if (ownerWindow == null)
+            {
+                AssociatedObject.Loaded += AssociatedObject_Loaded;
+                return;
+            }
             //设置初始状态下窗体的margin
             OwnerWindow_StateChanged(null, null);
             //注册状态改变事件
+            ownerWindow.StateChanged += OwnerWindow_StateChanged;
+        }
+
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+        {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null)
+            {
+                return;
+            }
+            OwnerWindow_StateChanged(null, null);
             ownerWindow.StateChanged += OwnerWindow_StateChanged;
         }
 
@@ -74,7 +91,11 @@ namespace Client.Controls.Behaviors
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            if (ownerWindow != null)
+            {
+                ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+            }
         }
     }
 }
