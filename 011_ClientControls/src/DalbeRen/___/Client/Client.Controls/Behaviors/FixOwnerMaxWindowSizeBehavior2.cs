@@ -16,7 +16,22 @@ namespace Client.Controls.Behaviors
             base.OnAttached();
             TaskBarLocation taskbarLocation = TaskBarHelper.GetTaskBarLocation();
             ownerWindow = Window.GetWindow(AssociatedObject);//获取当前窗体
+            if (ownerWindow == null)
+            {
+                AssociatedObject.Loaded += AssociatedObject_Loaded;
+                return;
+            }
             ownerWindow.Loaded += OwnerWindow_Loaded;//注册窗体加载完成时事件(后续处理解决时机问题需要再次触发OwnerWindow_StateChanged事件)
+        }
+
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+        {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow != null)
+            {
+                OwnerWindow_Loaded(null, null);
+            }
         }
 
         private void OwnerWindow_Loaded(object sender, RoutedEventArgs e)
@@ -45,6 +60,11 @@ namespace Client.Controls.Behaviors
             {
                 AssociatedObject.Height = dd;
                 AssociatedObject.Width = ww;
+            }
+            else
+            {
+                AssociatedObject.Height = double.NaN;
+                AssociatedObject.Width = double.NaN;
             }
         }
 
@@ -77,8 +97,12 @@ namespace Client.Controls.Behaviors
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            ownerWindow.StateChanged -= OwnerWindow_StateChanged;
-            ownerWindow.Loaded -= OwnerWindow_Loaded;
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            if (ownerWindow != null)
+            {
+                ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+                ownerWindow.Loaded -= OwnerWindow_Loaded;
+            }
         }
     }
 }
