@@ -28,13 +28,13 @@ namespace Client.Controls.Triggers
             {
                 method =
                     b.GetMethods()
-                        .FirstOrDefault(t => t.Name == MethodName && t.GetParameters().All(T => T.GetType().FullName == Para.GetType().FullName));
+                        .FirstOrDefault(t => t.Name == MethodName && t.GetParameters().Length == 1 && t.GetParameters().All(T => T.ParameterType.FullName == Para.GetType().FullName));
                 if (method != null)
                 {
                     if (method.ReturnType.Name != "void")
-                        Result = method.Invoke(base.TargetObject, null);
+                        Result = method.Invoke(base.TargetObject, new object[] { Para });
                     else
-                        method.Invoke(base.TargetObject, null);
+                        method.Invoke(base.TargetObject, new object[] { Para });
 
                 }
                 else
@@ -44,7 +44,7 @@ namespace Client.Controls.Triggers
                         .FirstOrDefault(t => t.Name == MethodName);
                     if (method != null)
                     {
-                        method.Invoke(base.TargetObject, new object[] { Para });
+                        method.Invoke(base.TargetObject, method.GetParameters().Length == 0 ? null : new object[] { Para });
 
                     }
                 }
