@@ -64,6 +64,10 @@ namespace Client.Controls.Triggers
                 window.Owner = System.Windows.Application.Current.MainWindow;
                 window.DataContext = WindowContent.DataContext;
                 window.Content = WindowContent;
+                window.Closed += (sender, e) =>
+                {
+                    window.Content = null;
+                };
                 window.WindowStyle = System.Windows.WindowStyle.None;
                 window.Style = sstyle;
                 window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
@@ -100,6 +104,11 @@ namespace Client.Controls.Triggers
                     (window.Content as Grid).Children.Remove((window.Content as Grid).Children[0]);
 
                     newwindow.Content = newgrid;
+                    newwindow.Closed += (sender, e) =>
+                    {
+                        newwindow.Content = null;
+                        (window.Content as Grid).Children.Insert(0, newgrid);
+                    };
                     newwindow.Style = sstyle;
                     window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     newwindow.InvalidateVisual();
