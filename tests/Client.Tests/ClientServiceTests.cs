@@ -57,6 +57,11 @@ namespace Client.Tests
             Assert.Equal(TranslateMode.Normal, (TranslateMode)Enum.Parse(typeof(TranslateMode), _service.GetExtendInfo(bob.ExtendInfo, "TranslateMode").ToString()));
             var configJson = JsonHelper.DeserializeJsonToList<UserConfiguration>(_service.GetConfigJson().loginConfig);
             Assert.Equal(2, configJson.Count);
+
+            CacheService.Current.ProjectName = "TELBEZO";
+            File.WriteAllText(Path.Combine(_folder.Dir, "TELBEZO9.0.0.0_Normal.dbl"), "");
+            File.WriteAllText(Path.Combine(_folder.Dir, "TELBEZO10.0.0.0_Normal.dbl"), "");
+            Assert.Equal(Path.Combine(_folder.Dir, "TELBEZO10.0.0.0_Normal.dbl"), _service.GetConfigJson().newDataBase);
         }
 
         [Fact]

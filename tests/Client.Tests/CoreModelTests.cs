@@ -19,6 +19,7 @@ namespace Client.Tests
             Assert.Equal(LanguageType.zt, LanguageHelper.GetLanguageType(CultureInfo.GetCultureInfo("zh-Hant")));
             Assert.Equal(LanguageType.en, LanguageHelper.GetLanguageType(new CultureInfo("en-GB")));
             Assert.Equal(LanguageType.zs, LanguageHelper.GetLanguageType(new CultureInfo("zh-CN")));
+            Assert.Equal(LanguageType.undefined, LanguageHelper.GetLanguageType(new CultureInfo("sw-KE")));
         }
 
         [Fact]
@@ -58,6 +59,10 @@ namespace Client.Tests
             Assert.Equal(50, info.Percent);
             Assert.Equal(nameof(TS_PdfConvertStep.PdfConvertStep), info.Child.Name);
             Assert.Equal(nameof(PdfConvertStep.Convert), info.GetLeaf().Name);
+
+            var root = new Step();
+            root.Add("first", 40);
+            Assert.Equal(70, root.Add("second", 60).Set(50).Percent);
         }
 
         [Fact]

@@ -77,6 +77,9 @@ namespace Client.Tests
             await ChangeAsync("alice000", "alice456", "alice456");
             Assert.Equal(LanguageManager.Lang.StringError_PasswordIsWrongException, _message);
 
+            await ChangeAsync(null, null, null);
+            Assert.Equal(LanguageManager.Lang.StringCode_CheckPasswordLength, _message);
+
             Assert.Equal(0, _finished);
             await ClientManager.ConnectAsync();
             await ClientManager.LoginAsync("alice", "alice123", LoginApp.TELBEZO);
