@@ -271,13 +271,13 @@ namespace Update.Entry
                         {
                             UpdateEntryParas?.BeginUpdateAction.Invoke();
                         }
-                        var processes2 = Process.GetProcessesByName($"Update For {upgradeToolName}");
+                        var processes = Process.GetProcessesByName($"Update For {upgradeToolName}");
 
-                        if (processes2.Any())
+                        if (processes.Any())
                         {
                             try
                             {
-                                processes2.ToList().ForEach(p => p.Kill());
+                                processes.ToList().ForEach(p => p.Kill());
                             }
                             catch
                             {

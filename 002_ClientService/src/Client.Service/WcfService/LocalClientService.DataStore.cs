@@ -72,10 +72,10 @@ namespace Client.Service.WcfService
                 .ToList();
             yks.ForEach(yk =>
             {
-                var pass = GetCustomBrushesByNewDB(oldDBName, UserConfiguration.UserName, yk.ThemeName, yk.ColorName);
-                if (pass != null)
+                var brushes = GetCustomBrushesByNewDB(oldDBName, UserConfiguration.UserName, yk.ThemeName, yk.ColorName);
+                if (brushes != null)
                 {
-                    SetCustomColors(UserConfiguration.UserName, yk.ThemeName, yk.ColorName, pass);
+                    SetCustomColors(UserConfiguration.UserName, yk.ThemeName, yk.ColorName, brushes);
                 }
             });
         }
@@ -436,7 +436,7 @@ namespace Client.Service.WcfService
         /// <returns></returns>
         public bool DeleteDatas<TKey, TRecord>(string tableName, TKey[] item)
         {
-            return STSHelper.DeleteRows<TKey, TRecord>(tableName, (IEnumerable<TKey>)item);
+            return STSHelper.DeleteRows<TKey, TRecord>(tableName, item);
         }
 
         #region 用户配置文件表

@@ -262,7 +262,7 @@ namespace Client.Service.WcfService
             }
         }
 
-        internal static List<FlagInfo> fn()
+        internal static List<FlagInfo> GetUnsupportedFlags()
         {
             var tobeRemoveLangs = new List<string>() { "mn", "el", "be", "ur" };
             //去除掉平台不支持的语言

@@ -178,8 +178,8 @@ namespace Client.Service.WcfService
         public void ChangeTimeSpan(bool isZero)
         {
             CacheService.Current.IsZero = isZero;
-            object c = (Application.LoadComponent(new Uri("/Client.Controls;component/Themes/GenericV2.xaml", UriKind.RelativeOrAbsolute)) as ResourceDictionary)["TimeSpanManager"];
-            (c as dynamic).Unit.Source = new Uri("/Client.Controls;component/Themes/TimeSpanManager/Normal.xaml", UriKind.RelativeOrAbsolute);
+            object timeSpanManager = (Application.LoadComponent(new Uri("/Client.Controls;component/Themes/GenericV2.xaml", UriKind.RelativeOrAbsolute)) as ResourceDictionary)["TimeSpanManager"];
+            (timeSpanManager as dynamic).Unit.Source = new Uri("/Client.Controls;component/Themes/TimeSpanManager/Normal.xaml", UriKind.RelativeOrAbsolute);
         }
 
         public List<StyleToColorVModel> GetCurrentThemeColors(string userName, string DomainType)
@@ -191,7 +191,7 @@ namespace Client.Service.WcfService
                 ThemeColors = STSHelper.FindRecord<string, Dictionary<string, List<StyleToColor>>>("ThemeColors", (key, record) => record.Keys.Any(re => re == DomainType.ToString()) && key == userName);
             }
 
-            var Themes = ThemeColors.Values.Cast<List<StyleToColor>>().ToList()[0].Select(T => 
+            var Themes = ThemeColors.Values.ToList()[0].Select(T => 
             { 
                 return
                 ExtendStyleToColorMapper.MapEntityToVModel(T); }).ToList();
@@ -322,10 +322,10 @@ namespace Client.Service.WcfService
 
         private List<StyleToColor> HandleThemeColor(string themeName, List<string> colors, List<StyleToColor> Themes)
         {
-            var Tron = ThemeColors["Common"];
+            var commons = ThemeColors["Common"];
             List<PaletteModel> pmodels = new List<PaletteModel>();
             var source = new List<string>();
-            source.AddRange(Tron);
+            source.AddRange(commons);
             source = source.Concat(colors.Where(c => { if (ThemeColors[themeName].Any(t => t == c)) { return true; } return false; }).ToList()).ToList();
 
             source.Distinct().ToList().ForEach(color =>

@@ -73,7 +73,7 @@ namespace Client.Service.WcfService
         {
             return Task.Run(() =>
             {
-                var removes = fn().Select(T => T.LangCode).ToList();
+                var removes = GetUnsupportedFlags().Select(T => T.LangCode).ToList();
                 var flags = Enum.GetNames(typeof(LanguageType)).Where(T => !removes.Contains(T)).Select(NewFlagInfo).ToList();
                 flags = HandleSepicalFlags(CacheService.Current.DomainType, flags).Take(12).ToList();
                 flags.First().IsSourceLang = true;

@@ -23,19 +23,19 @@ namespace Client.Service.WcfService
             return Task.Run(async () =>
             {
                 Log.Info("GetUserLanguageTypeListAsync->Start!");
-                var users = await ClientManager.GetUserLanguageTypeListAsync("zh-CN");
-                if (users == null || users.Count == 0)
+                var langs = await ClientManager.GetUserLanguageTypeListAsync("zh-CN");
+                if (langs == null || langs.Count == 0)
                 {
                     throw new Exception("User languages error！");
                 }
-                Log.Info("GetUserLanguageTypeListAsync->End! Count:"+users.Count);
+                Log.Info("GetUserLanguageTypeListAsync->End! Count:"+langs.Count);
                 var userSet = new LocalClientService().GetUserConfiguration((X, K) => X == CacheService.Current.User.UserName.ToLower());
                 var allsavedflags = STSHelper.FindRecord<string, List<FlagInfo>>("FlagInfos", (Y, K) => "AllFlags" == Y);
                 var rets = STSHelper.FindRecord<string, List<FlagInfo>>("FlagInfos", (Y, K) => CacheService.Current.User.UserName.ToLower() == Y);
                 if (allsavedflags != null
-                    && allsavedflags.All(x=> users.Any(y=>y.Value==x.LangCode))
-                    && allsavedflags.Count == users.Count
-                    && users.All(x => allsavedflags.Any(y => y.LangCode == x.Value))
+                    && allsavedflags.All(x=> langs.Any(y=>y.Value==x.LangCode))
+                    && allsavedflags.Count == langs.Count
+                    && langs.All(x => allsavedflags.Any(y => y.LangCode == x.Value))
                     && rets != null)
                 {
                     var interFlags= allsavedflags.Where(x => rets.Any(y => y.LangCode == x.LangCode)).ToList();
@@ -44,7 +44,7 @@ namespace Client.Service.WcfService
                         var source = userSet.SoureLangCode;
                         var target = userSet.TargetLangCode;
                         Log.Info("Different flags！reset to current flags from server！");
-                        rets = users.Select(flag => new FlagInfo()
+                        rets = langs.Select(flag => new FlagInfo()
                         {
                             ImageUrlSmall = "/Client.Common;component/Images/Flags/"+flag.Value+"_small.png",
                             ImageUrlChecked = "/Client.Common;component/Images/Flags/" + flag.Value + "_selected.png",
@@ -97,7 +97,7 @@ namespace Client.Service.WcfService
                     }
                     else
                     {
-                        rets = users.Select(flag => new FlagInfo()
+                        rets = langs.Select(flag => new FlagInfo()
                         {
                             ImageUrlSmall = "/Client.Common;component/Images/Flags/" + flag.Value + "_small.png",
                             ImageUrlChecked = "/Client.Common;component/Images/Flags/" + flag.Value + "_selected.png",
@@ -111,7 +111,7 @@ namespace Client.Service.WcfService
                 }
                 else
                 {
-                    rets = users.Select(flag => new FlagInfo()
+                    rets = langs.Select(flag => new FlagInfo()
                     {
                         ImageUrlSmall = "/Client.Common;component/Images/Flags/" + flag.Value + "_small.png",
                         ImageUrlChecked = "/Client.Common;component/Images/Flags/" + flag.Value + "_selected.png",
