@@ -7,7 +7,7 @@ public static class LanguageHelper
 {
     private const string zhHans = "zh-Hans";
     private const string zhHant = "zh-Hant";
-    private const int undefine = 32766;
+    private const int undefine = (int)LanguageType.undefined;
 
     private static System.Globalization.CultureInfo[] _cultureInfos;
     private static LangCultureInfo[] _langLanguageInfos;
@@ -29,17 +29,17 @@ public static class LanguageHelper
         for (int i = 0; i < length; i++)
         {
             EnumField enumField = enumFields[i];
-            string tmpStr = enumField.Name;
-            if (tmpStr == LanguageTypeZsStr)
+            string cultureName = enumField.Name;
+            if (cultureName == LanguageTypeZsStr)
             {
-                tmpStr = zhHans;
+                cultureName = zhHans;
             }
-            else if (tmpStr == LanguageTypeZtStr)
+            else if (cultureName == LanguageTypeZtStr)
             {
-                tmpStr = zhHant;
+                cultureName = zhHant;
             }
 
-            var cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(tmpStr);
+            var cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(cultureName);
             _cultureInfos[i] = cultureInfo;
 
             int value = enumField.Value;//和 LanguageType.undefined 无关

@@ -60,8 +60,8 @@ namespace Client.Common.Base
                 RegistryKey rsubKey = rk.OpenSubKey("Software\\Microsoft\\Windows NT\\CurrentVersion");
                 if (rsubKey != null)
                 {
-                    object ogvalue = rsubKey.GetValue("ProductName");
-                    if (ogvalue != null)
+                    object productName = rsubKey.GetValue("ProductName");
+                    if (productName != null)
                     {
                         OSName = rsubKey.GetValue("ProductName").ToString();
                     }
