@@ -55,11 +55,11 @@ namespace Client.Modules.LoginV2
             {
                 if (Application.Current.Windows.Cast<Window>().Any<Window>((X => (object)X is TextTranslateView)))
                 {
-                    if (Application.Current.Windows.Cast<Window>().Single<Window>((X => (object)X is TextTranslateView)).DataContext is TextTranslateViewViewModel dataContext3)
+                    if (Application.Current.Windows.Cast<Window>().Single<Window>((X => (object)X is TextTranslateView)).DataContext is TextTranslateViewViewModel viewModel)
                     {
-                        dataContext3.IsActive = !dataContext3.IsActive;
-                        dataContext3.IsSetSourceLastCaret = !dataContext3.IsSetSourceLastCaret;
-                        dataContext3.IsSetSourceLastCaret = true;
+                        viewModel.IsActive = !viewModel.IsActive;
+                        viewModel.IsSetSourceLastCaret = !viewModel.IsSetSourceLastCaret;
+                        viewModel.IsSetSourceLastCaret = true;
                         return;
                     }
                 }

@@ -413,9 +413,9 @@ namespace Client.Modules.LoginV2.ViewModels
                         SetUILang(name);
                         LocalClientService.EnableIsImage(current.EnableTransImage);
                         StaticService.CacheService.Current.ImagePath = current.BigImagePath;
-                        var exSucess = false;
-                        var result = CheckExtend<bool>(current.ExtendInfo, "IsShowAdorner", out exSucess);
-                        if (exSucess)
+                        var isError = false;
+                        var result = CheckExtend<bool>(current.ExtendInfo, "IsShowAdorner", out isError);
+                        if (isError)
                         {
                             StaticService.CacheService.Current.ShowAdorner = false;
                         }
@@ -514,14 +514,14 @@ namespace Client.Modules.LoginV2.ViewModels
                     model.IsTargetLang = false;
                     model.IsSourceLang = true;
                 }
-                var rightFlag = FlagLists.Any(T => T.IsSourceLang) ? FlagLists.FirstOrDefault(T => T.IsSourceLang) : FlagLists.First();
+                var oldSourceFlag = FlagLists.Any(T => T.IsSourceLang) ? FlagLists.FirstOrDefault(T => T.IsSourceLang) : FlagLists.First();
                 if (model.IsTargetLang)
                 {
                     ExChangeLangCommand.Execute(null);
                 }
                 else if (!StaticService.CacheService.Current.IsOffVersion)
                 {
-                    rightFlag.IsSourceLang = false;
+                    oldSourceFlag.IsSourceLang = false;
                     model.IsSourceLang = true;
                 }
                 await SaveFlags();
@@ -530,14 +530,14 @@ namespace Client.Modules.LoginV2.ViewModels
             ChangeRightLangCommand = new RelayCommand(async obj =>
             {
                 var model = obj as FlagInfoVModel;
-                var leftFlag = FlagLists.FirstOrDefault(t => t.IsTargetLang);
+                var oldTargetFlag = FlagLists.FirstOrDefault(t => t.IsTargetLang);
                 if (model.IsSourceLang)
                 {
                     ExChangeLangCommand.Execute(null); ;
                 }
                 else
                 {
-                    leftFlag.IsTargetLang = false;
+                    oldTargetFlag.IsTargetLang = false;
                     model.IsTargetLang = true;
                 }
                 await SaveFlags();

@@ -270,23 +270,23 @@ namespace Client.Modules.LoginV2.ViewModels
                         try
                         {
                             STSHelper.GetTableNames();
-                            var ss = STSHelper.FindAllKeyValues<long, LocalEventModel>("Table_OpenTranslatedFiles", null).ToList();
-                            var sss = STSHelper.FindAllKeyValues<string, Dictionary<string, string>>("DicStrsTable");
-                            var ssss = STSHelper.FindAllKeyValues<string, string>("AdditionalTable");
+                            var openedFileRows = STSHelper.FindAllKeyValues<long, LocalEventModel>("Table_OpenTranslatedFiles", null).ToList();
+                            var dicStrsRows = STSHelper.FindAllKeyValues<string, Dictionary<string, string>>("DicStrsTable");
+                            var additionalRows = STSHelper.FindAllKeyValues<string, string>("AdditionalTable");
                             STSHelper.DataBase = dbPath;
-                            if (ss != null && ss.Any())
+                            if (openedFileRows != null && openedFileRows.Any())
                             {
-                                STSHelper.AddRows("Table_OpenTranslatedFiles", ss);
+                                STSHelper.AddRows("Table_OpenTranslatedFiles", openedFileRows);
                             }
 
-                            if (ssss != null && ssss.Any())
+                            if (additionalRows != null && additionalRows.Any())
                             {
-                                STSHelper.AddRows("AdditionalTable", ssss);
+                                STSHelper.AddRows("AdditionalTable", additionalRows);
                             }
 
-                            if (sss != null && sss.Any())
+                            if (dicStrsRows != null && dicStrsRows.Any())
                             {
-                                HandleDicStrsTable(sss);
+                                HandleDicStrsTable(dicStrsRows);
                             }
                         }
                         catch (Exception e)

@@ -476,7 +476,7 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 ReConnected = false;
             }
-            if ((int)loginret.CompanyType == 65792)
+            if (loginret.CompanyType == Core.Model.OrgType.NuclearPowerCompany)
             {
                 MessageBase.Tips(LanguageManager.Lang.StringMsg_LoginedTips);
             }

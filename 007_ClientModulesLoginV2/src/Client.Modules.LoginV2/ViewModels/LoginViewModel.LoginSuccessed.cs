@@ -138,11 +138,11 @@ namespace Client.Modules.LoginV2.ViewModels
             });
             currentConfig.ImageOpacity = 1;
 
-            var fs = LocalClientService.GetDefaultFlags().Result;
+            var defaultFlags = LocalClientService.GetDefaultFlags().Result;
 
-            currentConfig.Flags = fs.Select(t => t.LangCode).ToList();
-            currentConfig.SoureLangCode = fs.First().LangCode;
-            currentConfig.TargetLangCode = fs.Skip(1).First().LangCode;
+            currentConfig.Flags = defaultFlags.Select(t => t.LangCode).ToList();
+            currentConfig.SoureLangCode = defaultFlags.First().LangCode;
+            currentConfig.TargetLangCode = defaultFlags.Skip(1).First().LangCode;
             currentConfig.DomainType = CacheService.Current.DomainType;
 
 
@@ -181,28 +181,28 @@ namespace Client.Modules.LoginV2.ViewModels
                 Directory.CreateDirectory(exportpath);
             }
             //将值写入dicstrs
-            string p = LocalClientService.GetDicStrsTableData("TranslatePath");
-            string ep = LocalClientService.GetDicStrsTableData("ExportPath");
-            if (string.IsNullOrEmpty(p)) //!key || null
+            string savedTranslatePath = LocalClientService.GetDicStrsTableData("TranslatePath");
+            string savedExportPath = LocalClientService.GetDicStrsTableData("ExportPath");
+            if (string.IsNullOrEmpty(savedTranslatePath)) //!key || null
             {
                 LocalClientService.SetDicStrsTableData("TranslatePath", path);
             }
             else
             {
-                if (!Directory.Exists(p))
+                if (!Directory.Exists(savedTranslatePath))
                 {
-                    Directory.CreateDirectory(p);
+                    Directory.CreateDirectory(savedTranslatePath);
                 }
             }
-            if (string.IsNullOrEmpty(ep))
+            if (string.IsNullOrEmpty(savedExportPath))
             {
                 LocalClientService.SetDicStrsTableData("ExportPath", exportpath);
             }
             else
             {
-                if (!Directory.Exists(ep))
+                if (!Directory.Exists(savedExportPath))
                 {
-                    Directory.CreateDirectory(ep);
+                    Directory.CreateDirectory(savedExportPath);
                 }
             }
             if (string.IsNullOrEmpty(LocalClientService.GetAdditional(user.UserName, "IsShowExportPath")))

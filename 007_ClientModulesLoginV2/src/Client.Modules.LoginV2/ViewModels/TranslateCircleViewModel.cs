@@ -333,8 +333,8 @@ namespace Client.Modules.LoginV2.ViewModels
 
         private RotateDirection RandomDirection()
         {
-            var sctRan = new Random();
-            return (RotateDirection)Enum.Parse(typeof(RotateDirection), sctRan.Next(0, 4).ToString());
+            var random = new Random();
+            return (RotateDirection)Enum.Parse(typeof(RotateDirection), random.Next(0, 4).ToString());
         }
 
         public override void LoadedAction()
@@ -536,7 +536,7 @@ namespace Client.Modules.LoginV2.ViewModels
                         Console.WriteLine($"再次翻译 MergeTranslateFileAsync", $"语言;");
                         this.LogRequest("再次翻译 MergeTranslateFileAsync", $"语言：{DetectedLang?.LangCode}");
                         Console.WriteLine($"   TransAgain2");
-                        targetPath = await TransAgain2(isBatch);
+                        targetPath = await TranslateAgain(isBatch);
 
                         if (!string.IsNullOrEmpty(targetPath))
                         {
@@ -544,7 +544,7 @@ namespace Client.Modules.LoginV2.ViewModels
                         }
                     }
 
-                    async Task<string> TransAgain2(bool _isBatch)
+                    async Task<string> TranslateAgain(bool _isBatch)
                     {
                         bool istransok = true;
                         var againRequest = new
@@ -618,7 +618,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     if (isBatch)
                     {
                         Console.WriteLine($"   TransAgain2");
-                        var result = await TransAgain2(isBatch);
+                        var result = await TranslateAgain(isBatch);
                         targetPath = result;
                         if (!string.IsNullOrEmpty(targetPath))
                         {

@@ -1867,7 +1867,7 @@ namespace Client.Modules.LoginV2.Views
 
         private void WrapPanel_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CacheService.Current.DomainType == ((Core.Model.DomainType)100).ToString())
+            if (CacheService.Current.DomainType == Core.Model.DomainType.CollegeBase.ToString())
             {
                 (sender as WrapPanel).MaxWidth = 200;
             }

@@ -24,14 +24,14 @@ namespace Client.Modules.LoginV2.Views
         {
             if (Track != null)
             {
-                GetBigSB();
+                AnimateIndicatorWidth();
             }
         }
 
         /// <summary>
         /// 进度判断
         /// </summary>
-        private void GetBigSB()
+        private void AnimateIndicatorWidth()
         {
             var t = Value / 100;
             var width = Track.ActualWidth * t;

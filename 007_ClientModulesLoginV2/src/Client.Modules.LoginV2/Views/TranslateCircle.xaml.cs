@@ -114,10 +114,10 @@ namespace Client.Modules.LoginV2.Views
                 Log.Info("Single Translate Start!");
                 dynamic _Moduel = CC.Pars;
                 var _VM = (this.DataContext as TranslateCircleViewModel);
-                var IsDoubleLang = _VM.LocalClientService.GetUserConfiguration((y, k) => y == Service.StaticService.CacheService.Current.User.UserName.ToLower());
+                var singleUserConfig = _VM.LocalClientService.GetUserConfiguration((y, k) => y == Service.StaticService.CacheService.Current.User.UserName.ToLower());
 
-                _VM.IsDoubleLang = IsDoubleLang.DoubleLang != 0;
-                _VM.IsBeforePagrah = IsDoubleLang.DoubleLang == EntityModels.Login.DoubleLangEnum.BeforePagrah;
+                _VM.IsDoubleLang = singleUserConfig.DoubleLang != 0;
+                _VM.IsBeforePagrah = singleUserConfig.DoubleLang == EntityModels.Login.DoubleLangEnum.BeforePagrah;
 
                 await (this.DataContext as TranslateCircleViewModel).HandleTransAction(_Moduel.Item1
                     , _Moduel.Item2, _Moduel.Item3, _Moduel.Item4);
@@ -130,10 +130,10 @@ namespace Client.Modules.LoginV2.Views
             var VM1 = this.DataContext as TranslateCircleViewModel;
             VM1.BatchFiles = batch.Item1;
             VM1.FailedBatchFiles = new List<string>();
-            var IsDoubleLang1 = VM1.LocalClientService.GetUserConfiguration((y, k) => y == Service.StaticService.CacheService.Current.User.UserName.ToLower());
+            var userConfig = VM1.LocalClientService.GetUserConfiguration((y, k) => y == Service.StaticService.CacheService.Current.User.UserName.ToLower());
 
-            VM1.IsDoubleLang = IsDoubleLang1.DoubleLang != 0;
-            VM1.IsBeforePagrah = IsDoubleLang1.DoubleLang == EntityModels.Login.DoubleLangEnum.BeforePagrah;
+            VM1.IsDoubleLang = userConfig.DoubleLang != 0;
+            VM1.IsBeforePagrah = userConfig.DoubleLang == EntityModels.Login.DoubleLangEnum.BeforePagrah;
             userDirTranslated = LocalClientService.GetDicStrsTableData("TranslatePath");
             await VM1.HandleTransAction(Pars1.First(), userDirTranslated, batch.Item2, batch.Item3, true);
         }
