@@ -51,7 +51,7 @@ namespace Client.Modules.Components.ViewModels
                 await SaveSentence();
                 CacheService.Current.AddPairSourceCode = SourceLangCBModel.Tag.ToString();
                 CacheService.Current.AddPairTargetCode = TargetLangCBModel.Tag.ToString();
-                ((IConfirmation)_notification).Confirmed = true;
+                _notification.Confirmed = true;
                 _notification.CallBackItems = new System.Collections.Generic.List<object> { };
                 if (this.FinishInteraction != null)
                 {
@@ -64,7 +64,7 @@ namespace Client.Modules.Components.ViewModels
             this.CancelCommand = new RelayCommand(() =>
             {
                 _notification.CallBackItems = null;
-                ((IConfirmation)_notification).Confirmed = false;
+                _notification.Confirmed = false;
                 if (this.FinishInteraction != null)
                 {
                     this.FinishInteraction();

@@ -1440,11 +1440,11 @@ namespace Client.Modules.Components.ViewModels
 
             ExportFileItemsCommand = new RelayCommand(async (obj) =>
             {
-                ulong fileUlgId = 0;
+                ulong fileLibId = 0;
                 var fileName = string.Empty;
                 if (obj is ulong)
                 {
-                    fileUlgId = (ulong)obj;
+                    fileLibId = (ulong)obj;
                     ExportFileItmesPercent = 0;
                     fileName = CacheService.Current.FileLib.Name;
                 }
@@ -1453,7 +1453,7 @@ namespace Client.Modules.Components.ViewModels
                     var f = obj as FileInfoVModel;
                     if (f != null)
                     {
-                        fileUlgId = f.ID;
+                        fileLibId = f.ID;
                         f.ExportPercent = 0;
                         f.IsExporting = true;
                         fileName = f.Name;
@@ -1492,10 +1492,10 @@ namespace Client.Modules.Components.ViewModels
 
                     CancellationTokenSource = new CancellationTokenSource();
 
-                    var variable = new
+                    var request = new
                     {
                         TranslateRequestId = Guid.NewGuid(),
-                        fileLibId = fileUlgId,
+                        fileLibId,
                         tgtDir = path,
                         isDoubleLang = userConfiguration.DoubleLang != DoubleLangEnum.None,
                         ispow = userConfiguration.DoubleLang == DoubleLangEnum.CrossParagraphAndSourceFirst,
@@ -1527,12 +1527,12 @@ namespace Client.Modules.Components.ViewModels
                     localdata = LocalClientService.RecordLocalEvent("Export", fileName);
                     Log.Info("导出文件 RecordLocalEvent End");
                     Func<StepInfo<CS_TranslateStep>, Task> callback = UpdatePercentAction;
-                    LogRequest("文件导出 TranslateFileByFileLibId", variable.ToString());
+                    LogRequest("文件导出 TranslateFileByFileLibId", request.ToString());
                     var tgtDir = await ClientManager.TranslateFileByFileLibId(
-                        variable.fileLibId, variable.tgtDir,
-                        variable.EBilingualType,
-                        variable.RunMode,
-                        variable.translateMode, callback, variable.Token);
+                        request.fileLibId, request.tgtDir,
+                        request.EBilingualType,
+                        request.RunMode,
+                        request.translateMode, callback, request.Token);
                     LocalClientService.OpenTransletedFile(tgtDir, false);
                     LogRequest("文件导出 成功 TranslateFileByFileLibId",tgtDir);
                     Log.Info("导出文件 SuccessedLocalEvent Begin");
@@ -1871,12 +1871,12 @@ namespace Client.Modules.Components.ViewModels
                         break;
                     case "isFileNameAsc":
                         FileLibsPage.Index = 1;
-                        var fileName = IsFileNameAsc;
-                        HandleBoolValue(ref fileName);
+                        var isFileName = IsFileNameAsc;
+                        HandleBoolValue(ref isFileName);
                         IsMemoryCountAsc = null;
                         IsSrcLanguageAsc = null;
                         IsFileMenuCreateTimeAsc = null;
-                        IsFileNameAsc = fileName;
+                        IsFileNameAsc = isFileName;
                         break;
                     default:
                         break;
@@ -1903,9 +1903,9 @@ namespace Client.Modules.Components.ViewModels
                         break;
                     case "Sort":
                         MemoryItemsPage.Index = 1;
-                        var mem = IsMemoryItemCreateTimeAsc;
-                        HandleBoolValue(ref mem);
-                        IsMemoryItemCreateTimeAsc = mem;
+                        var isCreateTime = IsMemoryItemCreateTimeAsc;
+                        HandleBoolValue(ref isCreateTime);
+                        IsMemoryItemCreateTimeAsc = isCreateTime;
                         break;
                     default:
                         break;
@@ -1927,15 +1927,15 @@ namespace Client.Modules.Components.ViewModels
                     CanImportToMemory = false;
                     //Call Server
                     var importSuccessed = true;
-                    var variable = new
+                    var request = new
                     {
                         ImportFileId = Guid.NewGuid(),
                         memoryLibId = (ulong)CacheService.Current.MemoryLib.Tag,
                         srcFullPath = dialogBack.Item2
                     };
-                    LogRequest("导入文件 ImportMemoryLibAsync", variable.ToString());
+                    LogRequest("导入文件 ImportMemoryLibAsync", request.ToString());
                     await AsyncExtessions.ExecuteRequestHandleAsync(this,
-                        ClientManager.ImportMemoryLibAsync(variable.memoryLibId, variable.srcFullPath, default(CancellationToken)),
+                        ClientManager.ImportMemoryLibAsync(request.memoryLibId, request.srcFullPath, default(CancellationToken)),
                         "ImportMemoryLibAsync", exception =>
                      {
                          importSuccessed = false;
@@ -2094,13 +2094,13 @@ namespace Client.Modules.Components.ViewModels
         {
             var memoryItemForAdds = new List<MemoryItemForAdd>()
                 {  new MemoryItemForAdd{ SrcContent = sText, TgtContent = tText } };
-            var variable = new
+            var request = new
             {
                 domainId = id,
                 memoryLibId = CacheService.Current.FileLib.ID,
                 sText = string.Join(",", memoryItemForAdds.Select(T=>T.TgtContent))
             };
-            LogRequest("更新记忆库句对(单个) AddOrUpdateMemoryItemsAsync", variable.ToString());
+            LogRequest("更新记忆库句对(单个) AddOrUpdateMemoryItemsAsync", request.ToString());
             await AsyncExtessions.ExecuteRequestAsync(this,
                 ClientManager.Proxy.AddOrUpdateMemoryItemsAsync(id, CacheService.Current.FileLib.ID, memoryItemForAdds),
                 "AddOrUpdateMemoryItemsAsync", null, true, true);
@@ -2123,13 +2123,13 @@ namespace Client.Modules.Components.ViewModels
                 IsShowWaiting = false;
                 return false;
             }
-            var variable = new
+            var request = new
             {
                 domainId = id,
                 memoryLibId = CacheService.Current.FileLib.ID,
                 sText = memoryItemForAdds.Count.ToString()
             };
-            LogRequest("更新记忆库句对(多个) AddOrUpdateMemoryItemsAsync", variable.ToString());
+            LogRequest("更新记忆库句对(多个) AddOrUpdateMemoryItemsAsync", request.ToString());
             await ClientManager.Proxy.AddOrUpdateMemoryItemsAsync(id, CacheService.Current.FileLib.ID,
                 memoryItemForAdds);
             LogResult("更新记忆库句对(多个) AddOrUpdateMemoryItemsAsync", null);
@@ -2552,11 +2552,11 @@ namespace Client.Modules.Components.ViewModels
         async Task<bool> FileCommonAction(FileInfoVModel item)
         {
             LogRequest("获取历史文件数据 GetFileItemsAsync", item.ID.ToString());
-            var uwFileItems = await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.GetFileItemsAsync(item.ID),
+            var fileItems = await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.GetFileItemsAsync(item.ID),
                 "GetFileItemsAsync", null, true, true);
-            LogResult("获取历史文件数据 GetFileItemsAsync", "Count :" + uwFileItems.Count);
+            LogResult("获取历史文件数据 GetFileItemsAsync", "Count :" + fileItems.Count);
 
-            MainListsFile = new ObservableCollection<MFModel>(uwFileItems
+            MainListsFile = new ObservableCollection<MFModel>(fileItems
                 .Select(T => new MFModel
                 {
                     Info = T.EngineType.ToString(),

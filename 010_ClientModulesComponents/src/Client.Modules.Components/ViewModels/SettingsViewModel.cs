@@ -1016,8 +1016,8 @@ namespace Client.Modules.Components.ViewModels
                     UserConfiguration.EffectType = bool.Parse(obj.ToString()) ? EffectType.FadeIn : EffectType.None;
                     MessageBase.NotifyCallBack("UpdateUserConfigrations", () =>
                     {
-                        TimeSpanManager.TimeManger.IsZero = UserConfiguration.EffectType != 0;
-                        LocalClientService.ChangeTimeSpan(UserConfiguration.EffectType != 0);
+                        TimeSpanManager.TimeManger.IsZero = UserConfiguration.EffectType != EffectType.None;
+                        LocalClientService.ChangeTimeSpan(UserConfiguration.EffectType != EffectType.None);
                         MessageBase.Notify("HandleRepeatAni");
                         MessageBase.Notify("UpdateAniEnabled");
                     }, UserConfiguration);
@@ -1096,19 +1096,19 @@ namespace Client.Modules.Components.ViewModels
             ChangeThemeCommand = new RelayCommand((obj) =>
             {
                 StyleToColorVModel model = obj as StyleToColorVModel;
-                string colorName = model.StyleName;
-                CustomColorName = colorName ?? "";
-                if (UserConfiguration.ThemeName != colorName)
+                string themeName = model.StyleName;
+                CustomColorName = themeName ?? "";
+                if (UserConfiguration.ThemeName != themeName)
                 {
                    
                     MessageBase.NotifyCallBack("SetTheme", async () =>
                     {
                         await this.GetThemeStyles();
                         this.InitBrushes();
-                        UserConfiguration.ThemeName = colorName;
+                        UserConfiguration.ThemeName = themeName;
                         UserConfiguration.ColorName = CacheService.Current.DomainType;
                         MessageBase.NotifyObject("UpdateUserConfigrations", UserConfiguration);
-                    }, colorName);
+                    }, themeName);
                 }
             });
 

@@ -17,7 +17,7 @@ namespace Client.Controls.Attched
         /// <summary>
         /// 作为可视化内容的Canvas。
         /// </summary>
-        private Canvas _grid;
+        private Canvas _canvas;
 
         /// <summary>
         /// 获取或设置当前适配器的绑定对象。
@@ -32,7 +32,7 @@ namespace Client.Controls.Attched
         {
             _adornedElement = adornedElement;
             _visuals = new VisualCollection(this);
-            _grid = new Canvas();
+            _canvas = new Canvas();
 
             Snow snow = new Snow()
             {
@@ -43,8 +43,8 @@ namespace Client.Controls.Attched
         };
             AdornerAttched.SetAngle(snow, AdornerAttched.GetAngle(adornedElement));
             Content = snow;
-            _grid.Children.Add(snow);
-            _visuals.Add(_grid);
+            _canvas.Children.Add(snow);
+            _visuals.Add(_canvas);
 
             this.Unloaded += NotifyAdorner_Unloaded;
         }
@@ -56,7 +56,7 @@ namespace Client.Controls.Attched
             switch (AttchedType)
             {
                 case AttchedType.Snow:
-                    _grid = new Canvas();
+                    _canvas = new Canvas();
                     Snow snow = new Snow()
                     {
                         Width = adornedElement.RenderSize.Width,
@@ -66,15 +66,15 @@ namespace Client.Controls.Attched
                 };
                     AdornerAttched.SetAngle(snow, AdornerAttched.GetAngle(adornedElement));
                     Content = snow;
-                    _grid.Children.Add(snow);
-                    _visuals.Add(_grid);
+                    _canvas.Children.Add(snow);
+                    _visuals.Add(_canvas);
                     break;
                 case AttchedType.Five:
                 case AttchedType.sgFire:
                 case AttchedType.Fire:
                     break;
                 case AttchedType.Sun:
-                    _grid = new Canvas()
+                    _canvas = new Canvas()
                     {
                         HorizontalAlignment = HorizontalAlignment.Right,
                         VerticalAlignment = VerticalAlignment.Top,
@@ -88,8 +88,8 @@ namespace Client.Controls.Attched
                 };
                     AdornerAttched.SetAngle(sun1, AdornerAttched.GetAngle(adornedElement));
                     Content = sun1;
-                    _grid.Children.Add(sun1);
-                    _visuals.Add(_grid);
+                    _canvas.Children.Add(sun1);
+                    _visuals.Add(_canvas);
                     break;
             
             }
@@ -107,11 +107,11 @@ namespace Client.Controls.Attched
 
         public void ShowAdorner()
         {
-            _grid.Visibility = Visibility.Visible;
+            _canvas.Visibility = Visibility.Visible;
         }
         public void HideAdorner()
         {
-            _grid.Visibility = Visibility.Collapsed;
+            _canvas.Visibility = Visibility.Collapsed;
         }
 
         #region
@@ -129,7 +129,7 @@ namespace Client.Controls.Attched
 
         protected override Size ArrangeOverride(Size finalSize)
         {
-            _grid.Arrange(new Rect(finalSize));
+            _canvas.Arrange(new Rect(finalSize));
             return base.ArrangeOverride(finalSize);
         }
         #endregion 

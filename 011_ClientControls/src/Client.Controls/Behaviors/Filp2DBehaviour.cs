@@ -15,16 +15,16 @@ namespace Client.Controls.Behaviors
         public static readonly DependencyProperty FirstChildProperty = DependencyProperty.Register("FirstChild", typeof(FrameworkElement), typeof(Filp2DBehaviour), new PropertyMetadata(null));
         public static readonly DependencyProperty SecondChildProperty = DependencyProperty.Register("SecondChild", typeof(FrameworkElement), typeof(Filp2DBehaviour), new PropertyMetadata(null));
         public static readonly DependencyProperty ToFilpProperty = DependencyProperty.Register("ToFilp", typeof(bool), typeof(Filp2DBehaviour), new PropertyMetadata(false, new PropertyChangedCallback((sen,arg)=> {
-            var tive = bool.Parse(arg.NewValue.ToString());
-            if (tive)
+            var toFilp = bool.Parse(arg.NewValue.ToString());
+            if (toFilp)
             {
-                var so = sen as Filp2DBehaviour;
-                so.ToFilpActionTrue();
+                var behavior = sen as Filp2DBehaviour;
+                behavior.ToFilpActionTrue();
             }
             else
             {
-                var so = sen as Filp2DBehaviour;
-                so.ToFilpActionFalse();
+                var behavior = sen as Filp2DBehaviour;
+                behavior.ToFilpActionFalse();
             }
         })));
 
@@ -106,11 +106,11 @@ namespace Client.Controls.Behaviors
             testStoryboard.Children.Add(testGroupAnimation2);
             Storyboard.SetTargetProperty(testGroupAnimation2, new PropertyPath(testGroupAnimationProperty));
             Storyboard.SetTarget(testGroupAnimation2, SecondChild);
-            testStoryboard.Completed += Sv_Completed;
+            testStoryboard.Completed += ToFilpActionFalse_Completed;
             testStoryboard.Begin(AssociatedObject);
         }
 
-        private void Sv_Completed(object sender, EventArgs e)
+        private void ToFilpActionFalse_Completed(object sender, EventArgs e)
         {
             SecondChild.Visibility = Visibility.Collapsed;
         }

@@ -49,8 +49,8 @@ namespace Client.Controls.Behaviors
 
             //系统工作区域在左上角为0,0下方以及右方的工作区域
             System.Drawing.Rectangle bounds2 = Screen.GetWorkingArea(new System.Drawing.Point());//屏幕可用的工作区大小（就是table隐藏和出现的时候的区域大小）
-            double dd = SystemParameters.WorkArea.Height;//除去工具条之后的屏幕可用高度 = 当前屏幕的分辨率高度 - 工具条的高度
-            double ww = SystemParameters.WorkArea.Width;
+            double workAreaHeight = SystemParameters.WorkArea.Height;//除去工具条之后的屏幕可用高度 = 当前屏幕的分辨率高度 - 工具条的高度
+            double workAreaWidth = SystemParameters.WorkArea.Width;
             double dd2 = Screen.PrimaryScreen.Bounds.Height;//整屏幕高度
             double ww2 = Screen.PrimaryScreen.Bounds.Width;
 
@@ -58,8 +58,8 @@ namespace Client.Controls.Behaviors
 
             if (ownerWindow.WindowState == WindowState.Maximized)//如果是最大化
             {
-                AssociatedObject.Height = dd;
-                AssociatedObject.Width = ww;
+                AssociatedObject.Height = workAreaHeight;
+                AssociatedObject.Width = workAreaWidth;
             }
             else
             {

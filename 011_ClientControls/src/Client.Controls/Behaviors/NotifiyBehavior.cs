@@ -217,22 +217,22 @@ namespace Client.Controls.Behaviors
             notifyIcon = new System.Windows.Forms.NotifyIcon();
             notifyIcon.Text = Text;
             //默认通知icon
-            string sicon = "/Client.Common;component/Images/ComLogin/" + CacheService.Current.DomainType.ToString() + ".ico";
+            string iconPath = "/Client.Common;component/Images/ComLogin/" + CacheService.Current.DomainType.ToString() + ".ico";
             if (CacheService.Current.IsCustom)
             {
                 if (CacheService.Current.CustomFiles.Any(X => X.ToLower().Contains(".ico")))
                 {
-                    sicon = CacheService.Current.CustomFiles.FirstOrDefault(X => X.ToLower().Contains(".ico"));
+                    iconPath = CacheService.Current.CustomFiles.FirstOrDefault(X => X.ToLower().Contains(".ico"));
                     if (!DesignerProperties.GetIsInDesignMode(this))
                     {
-                        notifyIcon.Icon = FromImageSource(sicon, true);
+                        notifyIcon.Icon = FromImageSource(iconPath, true);
                     };
                 }
                 else
                 {
                     if (!DesignerProperties.GetIsInDesignMode(this))
                     {
-                        notifyIcon.Icon = FromImageSource(sicon);
+                        notifyIcon.Icon = FromImageSource(iconPath);
                     }
                 }
             }
@@ -240,7 +240,7 @@ namespace Client.Controls.Behaviors
             {
                 if (!DesignerProperties.GetIsInDesignMode(this))
                 {
-                    notifyIcon.Icon = FromImageSource(sicon);
+                    notifyIcon.Icon = FromImageSource(iconPath);
                 }
             }
             notifyIcon.Visible = true;

@@ -52,13 +52,13 @@ namespace Client.Controls.Behaviors
                             var ensureBtn = Btns.First();
                             var cancelBtn = Btns.Last();
 
-                            void rm(object sender, RoutedEventArgs e)
+                            void ShowDeleteButton(object sender, RoutedEventArgs e)
                             {
                                 ensureBtn.Visibility = cancelBtn.Visibility = Visibility.Collapsed;
                                 delBtn.Visibility = Visibility.Visible;
                             }
 
-                            void rn(object sender, RoutedEventArgs e)
+                            void ShowConfirmButtons(object sender, RoutedEventArgs e)
                             {
                                 delBtn.Visibility = Visibility.Collapsed;
                                 ensureBtn.Visibility = cancelBtn.Visibility = Visibility.Visible;
@@ -69,9 +69,9 @@ namespace Client.Controls.Behaviors
                                 _SetBtnsVisibleBehavior.AssociatedObject.Visibility = Visibility.Visible;
                                 myStackPanel.Visibility = Visibility.Visible;
 
-                                ensureBtn.Click += rm;
-                                cancelBtn.Click += rm;
-                                delBtn.Click += rn;
+                                ensureBtn.Click += ShowDeleteButton;
+                                cancelBtn.Click += ShowDeleteButton;
+                                delBtn.Click += ShowConfirmButtons;
 
                                 ensureBtn.Visibility = cancelBtn.Visibility = Visibility.Collapsed;
                                 delBtn.Visibility = Visibility.Visible;
@@ -80,9 +80,9 @@ namespace Client.Controls.Behaviors
                             {
                                 _SetBtnsVisibleBehavior.AssociatedObject.Visibility = Visibility.Collapsed;
 
-                                ensureBtn.Click -= rm;
-                                cancelBtn.Click -= rm;
-                                delBtn.Click -= rn;
+                                ensureBtn.Click -= ShowDeleteButton;
+                                cancelBtn.Click -= ShowDeleteButton;
+                                delBtn.Click -= ShowConfirmButtons;
                             }
                         }
 

@@ -21,13 +21,13 @@ namespace Client.Controls.Triggers
 
         protected override void Invoke(object parameter)
         {
-            var b = base.TargetObject.GetType();
+            var targetType = base.TargetObject.GetType();
             MethodInfo method;
 
             if (Para != null)
             {
                 method =
-                    b.GetMethods()
+                    targetType.GetMethods()
                         .FirstOrDefault(t => t.Name == MethodName && t.GetParameters().Length == 1 && t.GetParameters().All(T => T.ParameterType.FullName == Para.GetType().FullName));
                 if (method != null)
                 {
@@ -40,7 +40,7 @@ namespace Client.Controls.Triggers
                 else
                 {
                     method =
-                    b.GetMethods()
+                    targetType.GetMethods()
                         .FirstOrDefault(t => t.Name == MethodName);
                     if (method != null)
                     {
@@ -52,7 +52,7 @@ namespace Client.Controls.Triggers
             else
             {
                 method =
-                       b.GetMethods()
+                       targetType.GetMethods()
                            .FirstOrDefault(t => t.Name == MethodName);
                 method.Invoke(base.TargetObject, null);
             }

@@ -56,7 +56,7 @@ namespace Client.Controls.Triggers
                     WindowContent.DataContext = arg.Context.Content;
                     Objs.Add(WindowContent.DataContext);
                 }
-                var sstyle = WindowStyle;
+                var style = WindowStyle;
                 Window window = new Window()
                 {
                     Name = WindowTitle
@@ -69,7 +69,7 @@ namespace Client.Controls.Triggers
                     window.Content = null;
                 };
                 window.WindowStyle = System.Windows.WindowStyle.None;
-                window.Style = sstyle;
+                window.Style = style;
                 window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 window.Topmost = true;
                 WindowContent.Loaded += (sender, e) =>
@@ -91,7 +91,7 @@ namespace Client.Controls.Triggers
                 if (WindowContent is Window)
                 {
                     var window = WindowContent as Window;
-                    var sstyle = window.Style;
+                    var style = window.Style;
 
                     Window newwindow = new Window()
                     {
@@ -109,7 +109,7 @@ namespace Client.Controls.Triggers
                         newwindow.Content = null;
                         (window.Content as Grid).Children.Insert(0, newgrid);
                     };
-                    newwindow.Style = sstyle;
+                    newwindow.Style = style;
                     window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     newwindow.InvalidateVisual();
                     newwindow.Show();

@@ -134,16 +134,16 @@ namespace Client.Controls.ViewModel
             }
         }
 
-        private bool _IsSCustom;
+        private bool _IsCustom;
         /// <summary>
         /// 是否自定义消息弹出窗口
         /// </summary>
         public bool IsCustom
         {
-            get { return _IsSCustom; }
+            get { return _IsCustom; }
             set
             {
-                _IsSCustom = value;
+                _IsCustom = value;
                 RaisePropertyChanged("IsCustom");
             }
         }
