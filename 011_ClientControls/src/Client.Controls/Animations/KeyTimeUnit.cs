@@ -394,7 +394,7 @@ public class KeyTimeUnit : DependencyObject
                     IsZero = Client.Service.StaticService.CacheService.Current.IsZero;
                 }
                 var tempD16 = tempResource["KeyTimeD16"];
-                if (tempD16 is KeyTime time7d9)
+                if (tempD16 is KeyTime timeD16)
                 {
                     if (IsZero)
                     {
@@ -402,7 +402,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD16 = time7d9;
+                        KeyTimeD16 = timeD16;
                     }
 
                 }
@@ -421,7 +421,7 @@ public class KeyTimeUnit : DependencyObject
 
                 }
                 var tempD13 = tempResource["KeyTimeD13"];
-                if (tempD13 is KeyTime time4p2)
+                if (tempD13 is KeyTime timeD13)
                 {
                     if (IsZero)
                     {
@@ -429,11 +429,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD13 = time4p2;
+                        KeyTimeD13 = timeD13;
                     }
                 }
                 var key1 = tempResource["KeyTime1"];
-                if (key1 is KeyTime time4pp2)
+                if (key1 is KeyTime time1)
                 {
                     if (IsZero)
                     {
@@ -441,7 +441,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime1 = time4pp2;
+                        KeyTime1 = time1;
                     }
                 }
                 var temp13D5 = tempResource["KeyTime13D5"];
@@ -497,7 +497,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                 }
                 var key6 = tempResource["KeyTime6"];
-                if (key6 is KeyTime timept0)
+                if (key6 is KeyTime time6)
                 {
                     if (IsZero)
                     {
@@ -505,11 +505,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime6 = timept0;
+                        KeyTime6 = time6;
                     }
                 }
                 var key4 = tempResource["KeyTime4"];
-                if (key4 is KeyTime timept2)
+                if (key4 is KeyTime time4)
                 {
                     if (IsZero)
                     {
@@ -517,12 +517,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime4 = timept2;
+                        KeyTime4 = time4;
                     }
 
                 }
                 var key7 = tempResource["KeyTime7"];
-                if (key7 is KeyTime timept6)
+                if (key7 is KeyTime time7)
                 {
                     if (IsZero)
                     {
@@ -530,7 +530,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime7 = timept6;
+                        KeyTime7 = time7;
                     }
 
                 }
@@ -547,7 +547,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                 }
                 var tempD6 = tempResource["KeyTimeD6"];
-                if (tempD6 is KeyTime time77)
+                if (tempD6 is KeyTime timeD6)
                 {
                     if (IsZero)
                     {
@@ -555,12 +555,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD6 = time77;
+                        KeyTimeD6 = timeD6;
                     }
 
                 }
                 var tempD12 = tempResource["KeyTimeD12"];
-                if (tempD12 is KeyTime time6p2)
+                if (tempD12 is KeyTime timeD12)
                 {
                     if (IsZero)
                     {
@@ -568,12 +568,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD12 = time6p2;
+                        KeyTimeD12 = timeD12;
                     }
 
                 }
                 var temp9d6 = tempResource["KeyTime9D6"];
-                if (temp9d6 is KeyTime time9d6)
+                if (temp9d6 is KeyTime time9D6)
                 {
                     if (IsZero)
                     {
@@ -581,11 +581,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime9D6 = time9d6;
+                        KeyTime9D6 = time9D6;
                     }
                 }
                 var tempD19 = tempResource["KeyTimeD19"];
-                if (tempD19 is KeyTime time11p2)
+                if (tempD19 is KeyTime timeD19)
                 {
                     if (IsZero)
                     {
@@ -593,7 +593,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD19 = time11p2;
+                        KeyTimeD19 = timeD19;
                     }
                 }
                 var temp17= tempResource["KeyTime17"];
@@ -609,7 +609,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                 }
                 var key2 = tempResource["KeyTime2"];
-                if (key2 is KeyTime timept1)
+                if (key2 is KeyTime time2)
                 {
                     if (IsZero)
                     {
@@ -617,11 +617,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime2 = timept1;
+                        KeyTime2 = time2;
                     }
                 }
                 var key15 = tempResource["KeyTime15"];
-                if (key15 is KeyTime time16p1)
+                if (key15 is KeyTime time15)
                 {
                     if (IsZero)
                     {
@@ -629,12 +629,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime15 = time16p1;
+                        KeyTime15 = time15;
                     }
 
                 }
                 var key14 = tempResource["KeyTime14"];
-                if (key14 is KeyTime time8p2)
+                if (key14 is KeyTime time14)
                 {
                     if (IsZero)
                     {
@@ -642,7 +642,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime14 = time8p2;
+                        KeyTime14 = time14;
                     }
                 }
                 var tempzero = tempResource["KeyTimeZero"];
@@ -673,7 +673,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                 }
                 var key11 = tempResource["KeyTime11"];
-                if (key11 is KeyTime timept5)
+                if (key11 is KeyTime time11)
                 {
                     if (IsZero)
                     {
@@ -681,12 +681,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime11 = timept5;
+                        KeyTime11 = time11;
                     }
 
                 }
                 var key10 = tempResource["KeyTime10"];
-                if (key10 is KeyTime timept1p5)
+                if (key10 is KeyTime time10)
                 {
                     if (IsZero)
                     {
@@ -694,11 +694,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime10 = timept1p5;
+                        KeyTime10 = time10;
                     }
                 }
                 var tempD8 = tempResource["KeyTimeD8"];
-                if (tempD8 is KeyTime time76)
+                if (tempD8 is KeyTime timeD8)
                 {
                     if (IsZero)
                     {
@@ -706,11 +706,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD8 = time76;
+                        KeyTimeD8 = timeD8;
                     }
                 }
                 var key8 = tempResource["KeyTime8"];
-                if (key8 is KeyTime timept8)
+                if (key8 is KeyTime time8)
                 {
                     if (IsZero)
                     {
@@ -718,12 +718,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime8 = timept8;
+                        KeyTime8 = time8;
                     }
 
                 }
                 var tempD17= tempResource["KeyTimeD17"];
-                if (tempD17 is KeyTime time15p2)
+                if (tempD17 is KeyTime timeD17)
                 {
                     if (IsZero)
                     {
@@ -731,7 +731,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD17 = time15p2;
+                        KeyTimeD17 = timeD17;
                     }
                 }
                 var key19 = tempResource["KeyTime19"];
@@ -748,7 +748,7 @@ public class KeyTimeUnit : DependencyObject
 
                 }
                 var key18 = tempResource["KeyTime18"];
-                if (key18 is KeyTime time14p5)
+                if (key18 is KeyTime time18)
                 {
                     if (IsZero)
                     {
@@ -756,12 +756,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime18 = time14p5;
+                        KeyTime18 = time18;
                     }
 
                 }
                 var key126 = tempResource["KeyTime12D6"];
-                if (key126 is KeyTime time126)
+                if (key126 is KeyTime time12D6)
                 {
                     if (IsZero)
                     {
@@ -769,11 +769,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime12D6 = time126;
+                        KeyTime12D6 = time12D6;
                     }
                 }
                 var key3 = tempResource["KeyTime3"];
-                if (key3 is KeyTime timept3)
+                if (key3 is KeyTime time3)
                 {
                     if (IsZero)
                     {
@@ -781,12 +781,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime3 = timept3;
+                        KeyTime3 = time3;
                     }
 
                 }
                 var key13 = tempResource["KeyTime13"];
-                if (key13 is KeyTime time2p2)
+                if (key13 is KeyTime time13)
                 {
                     if (IsZero)
                     {
@@ -794,12 +794,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime13 = time2p2;
+                        KeyTime13 = time13;
                     }
 
                 }
                 var key9 = tempResource["KeyTime9"];
-                if (key9 is KeyTime timept0p1)
+                if (key9 is KeyTime time9)
                 {
                     if (IsZero)
                     {
@@ -807,11 +807,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime9 = timept0p1;
+                        KeyTime9 = time9;
                     }
                 }
                 var tempD18 = tempResource["KeyTimeD18"];
-                if (tempD18 is KeyTime time10p5)
+                if (tempD18 is KeyTime timeD18)
                 {
                     if (IsZero)
                     {
@@ -819,11 +819,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD18 = time10p5;
+                        KeyTimeD18 = timeD18;
                     }
                 }
                 var tempD3 = tempResource["KeyTimeD3"];
-                if (tempD3 is KeyTime dept2)
+                if (tempD3 is KeyTime timeD3)
                 {
                     if (IsZero)
                     {
@@ -831,12 +831,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD3 = dept2;
+                        KeyTimeD3 = timeD3;
                     }
 
                 }
                 var key5 = tempResource["KeyTime5"];
-                if (key5 is KeyTime timept34)
+                if (key5 is KeyTime time5)
                 {
                     if (IsZero)
                     {
@@ -844,11 +844,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime5 = timept34;
+                        KeyTime5 = time5;
                     }
                 }
                 var tempD7 = tempResource["KeyTimeD7"];
-                if (tempD7 is KeyTime time4466)
+                if (tempD7 is KeyTime timeD7)
                 {
                     if (IsZero)
                     {
@@ -856,11 +856,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD7 = time4466;
+                        KeyTimeD7 = timeD7;
                     }
                 }
                 var tempD15 = tempResource["KeyTimeD15"];
-                if (tempD15 is KeyTime time57)
+                if (tempD15 is KeyTime timeD15)
                 {
                     if (IsZero)
                     {
@@ -868,12 +868,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD15 = time57;
+                        KeyTimeD15 = timeD15;
                     }
 
                 }
                 var tempD5 = tempResource["KeyTimeD5"];
-                if (tempD5 is KeyTime time56)
+                if (tempD5 is KeyTime timeD5)
                 {
                     if (IsZero)
                     {
@@ -881,12 +881,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD5 = time56;
+                        KeyTimeD5 = timeD5;
                     }
 
                 }
                 var tempD4 = tempResource["KeyTimeD4"];
-                if (tempD4 is KeyTime time4)
+                if (tempD4 is KeyTime timeD4)
                 {
                     if (IsZero)
                     {
@@ -894,11 +894,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD4 = time4;
+                        KeyTimeD4 = timeD4;
                     }
                 }
                 var key105 = tempResource["KeyTime10D5"];
-                if (key105 is KeyTime time105)
+                if (key105 is KeyTime time10D5)
                 {
                     if (IsZero)
                     {
@@ -906,12 +906,12 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTime10D5 = time105;
+                        KeyTime10D5 = time10D5;
                     }
 
                 }
                 var tempD2 = tempResource["KeyTimeD2"];
-                if (tempD2 is KeyTime time3)
+                if (tempD2 is KeyTime timeD2)
                 {
                     if (IsZero)
                     {
@@ -919,11 +919,11 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD2 = time3;
+                        KeyTimeD2 = timeD2;
                     }
                 }
                 var tempD1 = tempResource["KeyTimeD1"];
-                if (tempD1 is KeyTime time)
+                if (tempD1 is KeyTime timeD1)
                 {
                     if (IsZero)
                     {
@@ -931,7 +931,7 @@ public class KeyTimeUnit : DependencyObject
                     }
                     else
                     {
-                        KeyTimeD1 = time;
+                        KeyTimeD1 = timeD1;
                     }
                 }
             }
