@@ -46,16 +46,16 @@ namespace Client.Modules.LoginV2
             this.koKRCommand = new RelayCommand((Action<object>)(async obj => await this.HandleUILang(modelBase, "ko-KR")));
             this.thTHCommand = new RelayCommand((Action<object>)(async obj => await this.HandleUILang(modelBase, "th-TH")));
             this.langsettingCommand = new RelayCommand((Action<object>)(obj => MessageBase.Notify("ShowSelectLangCommand", "")));
-            this.mymemoryCommand = new RelayCommand((Action<object>)(obj => MessageBase.NotifyObject("ShowMemoriesAndFiles", (object)true)));
-            this.historyfileCommand = new RelayCommand((Action<object>)(obj => MessageBase.NotifyObject("ShowMemoriesAndFiles", (object)false)));
+            this.mymemoryCommand = new RelayCommand((Action<object>)(obj => MessageBase.NotifyObject("ShowMemoriesAndFiles", true)));
+            this.historyfileCommand = new RelayCommand((Action<object>)(obj => MessageBase.NotifyObject("ShowMemoriesAndFiles", false)));
             this.setCommand = new RelayCommand((Action<object>)(obj => MessageBase.Notify("ShowSettingCommand", "")));
             this.changepwCommand = new RelayCommand((Action<object>)(obj => MessageBase.Notify("ShowModifyPassCommand", "")));
             this.checkupdateCommand = new RelayCommand((Action<object>)(obj => MessageBase.Notify("ChcekUpdate", "")));
             this.texttranslateCommand = new RelayCommand((Action<object>)(obj =>
             {
-                if (Application.Current.Windows.Cast<Window>().Any<Window>((X => (object)X is TextTranslateView)))
+                if (Application.Current.Windows.Cast<Window>().Any<Window>((X => X is TextTranslateView)))
                 {
-                    if (Application.Current.Windows.Cast<Window>().Single<Window>((X => (object)X is TextTranslateView)).DataContext is TextTranslateViewViewModel viewModel)
+                    if (Application.Current.Windows.Cast<Window>().Single<Window>((X => X is TextTranslateView)).DataContext is TextTranslateViewViewModel viewModel)
                     {
                         viewModel.IsActive = !viewModel.IsActive;
                         viewModel.IsSetSourceLastCaret = !viewModel.IsSetSourceLastCaret;
@@ -71,7 +71,7 @@ namespace Client.Modules.LoginV2
             this.hideCommand = new RelayCommand((Action<object>)(obj =>
             {
                 Log.Info("hideCommand->ShowOrHideFloatWindow", (Exception)null);
-                MessageBase.NotifyObject("ShowOrHideFloatWindow", (object)false);
+                MessageBase.NotifyObject("ShowOrHideFloatWindow", false);
             }));
             this.closedlCommand = new RelayCommand((Action<object>)(obj => this.HandleDoubleLang(DoubleLangEnum.Close, "closedl")));
             this.beforedlCommand = new RelayCommand((Action<object>)(obj => this.HandleDoubleLang(DoubleLangEnum.Before, "beforedl")));
@@ -104,30 +104,30 @@ namespace Client.Modules.LoginV2
         public Task SetMenuCommand()
         {
             return Task.Run((Action)(() => this.LocalClientService.MenusModels2Strings(
-                        this.Menus.ToList().Select(T => MenuInfoMapper.MapVmodelToEntity(T)).ToList<MenuInfo>()).ToList().ForEach((Action<string>)(str =>
+                        this.Menus.ToList().Select(T => MenuInfoMapper.MapVmodelToEntity(T)).ToList<MenuInfo>()).ToList().ForEach(str =>
                 {
                     if (str.Split(',').Count() == 1)
                     {
                         MenuInfoVModel topItem = this.GetTopMenuItem(str);
                         if (topItem != null)
-                            topItem.ActionCommand = (ICommand)this.GetCommand(str);
+                            topItem.ActionCommand = this.GetCommand(str);
                     }
                     else
                     {
-                        str.Split(',').Skip(1).ToList().ForEach((Action<string>)(subStr =>
+                        str.Split(',').Skip(1).ToList().ForEach(subStr =>
                         {
                             MenuInfoVModel subItem = this.GetSecondMenuItem(subStr);
                             if (subItem != null)
-                                subItem.ActionCommand = (ICommand)this.GetCommand(subStr);
-                        }));
+                                subItem.ActionCommand = this.GetCommand(subStr);
+                        });
                     }
-                }))));
+                })));
         }
 
         private void HandleExit(ViewModelBase modelBase)
         {
             if (modelBase.IsTranslating)
-                MessageBase.Confirm(Lang.StringMsg_ConfirmExitTELBEZOWhenTranslating, (Action)(() => MessageBase.Notify("DisposeNotify", "")), (Action)(() => { }), true);
+                MessageBase.Confirm(Lang.StringMsg_ConfirmExitTELBEZOWhenTranslating, () => MessageBase.Notify("DisposeNotify", ""), () => { }, true);
             else
                 MessageBase.Notify("DisposeNotify", "");
         }
@@ -137,11 +137,11 @@ namespace Client.Modules.LoginV2
             var usconfig = this.LocalClientService.GetUserConfiguration(((Y, K) => Y.ToLower() == CacheService.Current.User.UserName.ToLower()));
             usconfig.DoubleLang = DoubleLangEnum;
             CacheService.Current.DoubleLangEnum = DoubleLangEnum;
-            MessageBase.NotifyObject("UpdateUserConfigrations", (object)usconfig);
+            MessageBase.NotifyObject("UpdateUserConfigrations", usconfig);
             this.LocalClientService.UpdateMenuDoubleLang(usconfig, (str => this.GetTopMenuItem(str)), (str => this.GetSecondMenuItem(str)));
 
             var isDoubleLang = DoubleLangEnum == DoubleLangEnum.Close ? false : true;
-            MessageBase.NotifyObject("UpdateIsDoubleLang", (object)isDoubleLang);
+            MessageBase.NotifyObject("UpdateIsDoubleLang", isDoubleLang);
         }
 
         private async Task HandleUILang(ViewModelBase modelBase, string tag)
@@ -151,7 +151,7 @@ namespace Client.Modules.LoginV2
             usconfig.UILang = tag;
             this.LocalClientService.SetUserConfiguration(CacheService.Current.User.UserName.ToLower(), UserConfigurationMapper.MapVmodelToEntity(usconfig));
             this.LocalClientService.UpdateMenuUILang(str => this.GetTopMenuItem(str), str => this.GetSecondMenuItem(str));
-            MessageBase.NotifyObject("UpdateLangMenus", (object)tag);
+            MessageBase.NotifyObject("UpdateLangMenus", tag);
 
             await modelBase.ExecuteRequestAsync(ClientManager.Proxy.SetLanguageAsync(tag.Split('-')[0]), nameof(ClientManager.Proxy.SetLanguageAsync), (Action)(() => { }), false, true);
 
@@ -188,12 +188,12 @@ namespace Client.Modules.LoginV2
         public MenuInfoVModel GetSecondMenuItem(string key)
         {
             return this.Menus.Where(X => X.Items != null && X.Items.Count != 0).SelectMany(X => X.Items)
-                .Where((T => ((object)T.Tag).ToString() == key)).ToList().FirstOrDefault();
+                .Where((T => T.Tag.ToString() == key)).ToList().FirstOrDefault();
         }
 
         public MenuInfoVModel GetTopMenuItem(string key)
         {
-            return Enumerable.Where<MenuInfoVModel>((IEnumerable<MenuInfoVModel>)Menus, T => ((object)T.Tag).ToString() == key).ToList().FirstOrDefault();
+            return Enumerable.Where<MenuInfoVModel>(Menus, T => T.Tag.ToString() == key).ToList().FirstOrDefault();
         }
 
         public UserConfigurationVModel InitContextMenusValue(ObservableCollection<MenuInfoVModel> Menus)
@@ -276,31 +276,31 @@ namespace Client.Modules.LoginV2
             try
             {
                 commandName = commandName.Replace("-", "") + "Command";
-                return this.GetType().GetProperty(commandName) == (PropertyInfo)null ? (RelayCommand)null : (RelayCommand)this.GetType().GetProperty(commandName).GetValue((object)this);
+                return this.GetType().GetProperty(commandName) == null ? null : (RelayCommand)this.GetType().GetProperty(commandName).GetValue(this);
             }
             catch (Exception ex)
             {
                 Log.Error(ex.Message, ex);
             }
-            return (RelayCommand)null;
+            return null;
         }
         public void ShowTextTranslateView()
         {
-            if (Application.Current.Windows.Cast<Window>().Any<Window>((X => (object)X is TextTranslateView)))
+            if (Application.Current.Windows.Cast<Window>().Any<Window>((X => X is TextTranslateView)))
                 return;
             Application.Current.Dispatcher.Invoke((Action)(() =>
             {
                 TextTranslateView window = new TextTranslateView();
                 TextTranslateViewViewModel textTranslateViewViewModel = new TextTranslateViewViewModel();
-                window.DataContext = (object)textTranslateViewViewModel;
+                window.DataContext = textTranslateViewViewModel;
                 window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 textTranslateViewViewModel.LoadedAction();
                 EventHandler closedHandler = null;
-                closedHandler = (EventHandler)((sender, e) =>
+                closedHandler = (sender, e) =>
                 {
-                    window.DataContext = (object)null;
+                    window.DataContext = null;
                     window.Closed -= closedHandler;
-                });
+                };
                 window.Closed += closedHandler;
                 window.Show();
             }));
