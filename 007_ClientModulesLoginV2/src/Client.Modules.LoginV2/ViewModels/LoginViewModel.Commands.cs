@@ -491,7 +491,7 @@ namespace Client.Modules.LoginV2.ViewModels
                {
                    r.Confirmed.TrueAction(() =>
                    {
-                       FlagLists = r.CallBackItems == null ? FlagLists : new ObservableCollection<FlagInfoVModel>((r.CallBackItems as IEnumerable<object>).Cast<FlagInfoVModel>().ToList());
+                       FlagLists = r.CallBackItems == null ? FlagLists : new ObservableCollection<FlagInfoVModel>(r.CallBackItems.Cast<FlagInfoVModel>().ToList());
                        HandleLRFlag();
                    });
                });

@@ -71,9 +71,9 @@ namespace Client.Modules.LoginV2.ViewModels
                     isNull = false;
                     if (typeof(T) == typeof(TranslateMode))
                     {
-                        return (T)(Enum.Parse(typeof(TranslateMode), ((JValue)(data as JValue)).Value.ToString()));
+                        return (T)(Enum.Parse(typeof(TranslateMode), (data as JValue).Value.ToString()));
                     }
-                    return (T)(((JValue)(data as JValue)).Value);
+                    return (T)((data as JValue).Value);
                 }
 
             }

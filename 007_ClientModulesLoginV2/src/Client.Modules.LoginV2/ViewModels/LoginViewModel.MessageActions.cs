@@ -216,7 +216,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     {
                         FlagLists =
                             r.CallBackItems != null ? new ObservableCollection<FlagInfoVModel>(
-                                ((IEnumerable<object>)r.CallBackItems).Cast<FlagInfoVModel>().ToList().ToList()) : FlagLists;
+                                r.CallBackItems.Cast<FlagInfoVModel>().ToList()) : FlagLists;
                         Arg.Action(r);
                     });
                 });

@@ -447,7 +447,7 @@ namespace Client.Modules.LoginV2.ViewModels
             string targetPath = null;
             Func<int, Task> splitCount = (dob) =>
             {
-                this.SplitCount = int.Parse(dob.ToString());
+                this.SplitCount = dob;
                 Lib.Log.Log.Info($"splitCount->{SplitCount}");
                 if (!StaticService.CacheService.Current.SplitPages.HasValue && this.SplitCount > 1)
                 {

@@ -152,7 +152,7 @@ namespace Client.Modules.LoginV2.Views
             MessageReceiver.MessageReceive(ViewModel, "Restart", Arg =>
             {
                 Application.Current.Windows.Cast<Window>().ToList().Where(window => window != Application.Current.MainWindow).ToList()
-                .Where(T => ((Window)T) is Prism.Interactivity.DefaultPopupWindows.DefaultWindow).ToList().ForEach(W => ((Window)W).Close());
+                .Where(T => T is Prism.Interactivity.DefaultPopupWindows.DefaultWindow).ToList().ForEach(W => W.Close());
                 Restart();
             });
 
