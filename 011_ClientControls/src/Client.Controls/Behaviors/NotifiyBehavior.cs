@@ -282,14 +282,13 @@ namespace Client.Controls.Behaviors
 
         private void NotifyIcon_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            var e1 = e as System.Windows.Forms.MouseEventArgs;
-            if (e1 != null && e1.Button == System.Windows.Forms.MouseButtons.Left)
+            if (e != null && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 Log.Info("NotifyIcon_MouseClick->ShowOrHideFloatWindow");
                 MessageBase.NotifyObject("ShowOrHideFloatWindow", true);
             }
 
-            if (e1 != null && e1.Button == System.Windows.Forms.MouseButtons.Right)
+            if (e != null && e.Button == System.Windows.Forms.MouseButtons.Right)
             {
                 ContextMenu s = NotifyMenus;
                 if (s != null)
