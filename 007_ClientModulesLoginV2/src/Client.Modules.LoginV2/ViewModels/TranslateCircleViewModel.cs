@@ -315,7 +315,7 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 this.IsStartTrans = false;
                 this.IsHasFile = true;
-                this.UIModel = obj is TransFileType type ? new UILogedMenuModel() { FileType = type } : new UILogedMenuModel();
+                this.UIModel = new UILogedMenuModel() { FileType = obj as TransFileType? };
             });
             this.ToMenuCommand = new RelayCommand(() =>
             {
