@@ -120,6 +120,9 @@ namespace Client.Tests
             Assert.Equal("False", _service.GetAdditional("alice", "IsAutoLogin"));
             Assert.Equal("False", _service.GetAdditional("Alice", "IsShowExportPath"));
             Assert.Equal("IsAutoLogin:False,IsShowExportPath:False", _service.GetAdditional("Alice"));
+            _service.SetAdditional("LastFolder", @"C:\Files");
+            _service.SetAdditional("IsShowExportPath", "False");
+            Assert.Equal(@"C:\Files", _service.GetAdditional("Alice", "LastFolder"));
             Assert.Null(_service.GetAdditional("Alice", "Missing"));
             Assert.False(_service.GetIsAutoLogin("Alice"));
             Assert.Equal(@"C:\Files", LocalClientService.GetDicStrsTableData("TranslatePath"));
@@ -144,6 +147,13 @@ namespace Client.Tests
 
             _service.UpdateMenuDoubleLang(new UserConfigurationVModel { DoubleLang = DoubleLangEnum.AfterSentence }, null, find);
             Assert.Equal(new[] { "aftersentence" }, items.Values.Where(T => T.IsChecked).Select(T => T.Tag));
+
+            _service.UpdateMenuDoubleLang(new UserConfigurationVModel { DoubleLang = DoubleLangEnum.AfterParagraph }, find);
+            Assert.Equal(new[] { "afterparagraph" }, items.Values.Where(T => T.IsChecked).Select(T => T.Tag));
+
+            // the beforeparagraph menu command stores DoubleLangEnum.Before
+            _service.UpdateMenuDoubleLang(new UserConfigurationVModel { DoubleLang = DoubleLangEnum.Before }, find);
+            Assert.Equal(new[] { "beforeparagraph" }, items.Values.Where(T => T.IsChecked).Select(T => T.Tag));
         }
 
         [Fact]
@@ -182,6 +192,19 @@ namespace Client.Tests
             Assert.True(_service.DeleteData<long, LocalEventModel>(table, 1));
             Assert.True(_service.DeleteDatas<long, LocalEventModel>(table, new long[] { 2, 3 }));
             Assert.Equal(new long[] { 4, 5 }, _service.FindDatas<long, LocalEventModel>(table).Select(T => T.Index).OrderBy(T => T));
+        }
+
+        [Fact]
+        public async Task CustomColorNamesByNewDB_AreReadFromTheGivenDatabase()
+        {
+            var oldDataBase = Path.Combine(_folder.Dir, "old.dbl");
+            var brushes = new List<BrushModel> { new BrushModel { Name = "ESMainColor", Value = "#FF336699" } };
+            STSHelper.SetRowByNewDB(oldDataBase, "CustomThemeColor", "alice_" + CacheService.Current.ThemeName, new Dictionary<string, List<BrushModel>> { ["Mine"] = brushes });
+
+            var colors = await _service.GetCustomColorNamesByNewDB(oldDataBase, "alice", new List<PaletteModelVModel>());
+
+            Assert.Equal(new[] { "Mine #FF336699" }, colors.Select(T => T.Name + " " + T.CoreColor));
+            Assert.Empty(await _service.GetCustomColorNames("alice", new List<PaletteModelVModel>()));
         }
 
         [Fact]

@@ -130,9 +130,9 @@ namespace Client.Service.WcfService
                     case DoubleLangEnum.CloseDL:
                         return T.Tag.ToString() == "closedl";
                     case DoubleLangEnum.AfterParagraph:
-                        return T.Tag.ToString() == "beforeparagraph";
-                    case DoubleLangEnum.BeforeParagraph:
                         return T.Tag.ToString() == "afterparagraph";
+                    case DoubleLangEnum.BeforeParagraph:
+                        return T.Tag.ToString() == "beforeparagraph";
                     case DoubleLangEnum.AfterSentence:
                         return T.Tag.ToString() == "aftersentence";
                     case DoubleLangEnum.BeforeSentence:

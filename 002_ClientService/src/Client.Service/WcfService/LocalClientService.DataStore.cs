@@ -197,7 +197,7 @@ namespace Client.Service.WcfService
                 string[] strieds = value.Split(',');
                 if (strieds.Any())
                 {
-                    Dictionary<string, string> dic = strieds.Select(X => new { key = X.Split(':')[0], value = X.Split(':')[1] })
+                    Dictionary<string, string> dic = strieds.Select(X => new { key = X.Split(':')[0], value = X.Split(new[] { ':' }, 2)[1] })
                     .ToDictionary(X => X.key, X => X.value);
 
                     return dic.Keys.Any(T => T == key) ? dic[key] : null;
@@ -219,7 +219,7 @@ namespace Client.Service.WcfService
             {
                 var strieds = oldAdditional.Split(',');
 
-                dic = strieds.Select(X => new { key = X.Split(':')[0], value = X.Split(':')[1] })
+                dic = strieds.Select(X => new { key = X.Split(':')[0], value = X.Split(new[] { ':' }, 2)[1] })
                  .ToDictionary(X => X.key, X => X.value);
             }
 

@@ -227,7 +227,7 @@ namespace Client.Service.WcfService
         {
             return Task.Run(() =>
             {
-                var names = GetCustomColorNamesToString(userName, CacheService.Current.ThemeName);
+                var names = STSHelper.FindRecordByNewDB<string, Dictionary<string, List<BrushModel>>>(dataBase, "CustomThemeColor", (key, record) => key == userName + "_" + CacheService.Current.ThemeName)?.Keys.ToList();
                 if (names == null)
                 {
                     return source;
@@ -241,7 +241,7 @@ namespace Client.Service.WcfService
                 }
                 names.ForEach(name =>
                 {
-                    source.Add(new PaletteModelVModel { Name = name, IsCustom = true, CoreColor = GetCustomBrushes(userName, CacheService.Current.ThemeName, name).First(T => T.Name == "ESMainColor").Value, IsChecked = name == CacheService.Current.ColorName });
+                    source.Add(new PaletteModelVModel { Name = name, IsCustom = true, CoreColor = GetCustomBrushesByNewDB(dataBase, userName, CacheService.Current.ThemeName, name).First(T => T.Name == "ESMainColor").Value, IsChecked = name == CacheService.Current.ColorName });
                 });
                 return source;
             });
