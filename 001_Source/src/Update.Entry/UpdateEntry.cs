@@ -191,6 +191,7 @@ namespace Update.Entry
                    Arguments = string.Join(" ", ArgList.Select(T => $"\"{T}\""));
                     updateToolPath = updateFileName;
                     break;
+                case UpdateType.DrariniaConverter:
                 case UpdateType.SandGlass:
                     var sandGlassArgList = new List<string>() { ArgList[0], ArgList[5], ArgList[6], ArgList[7], ArgList[8], ArgList[9] };
                     Arguments = string.Join(" ", sandGlassArgList.Select(T => $"\"{T}\""));

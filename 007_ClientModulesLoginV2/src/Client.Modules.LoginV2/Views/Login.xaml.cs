@@ -1365,8 +1365,14 @@ namespace Client.Modules.LoginV2.Views
 
         private void ShowGuideDemoRepeat()
         {
+            stopRepeatGiude = false;
+            if (Containers != null && GRLocation.Children.Count == 0)
+            {
+                Containers.ForEach(T => GRLocation.Children.Add(T));
+                Elements.ForEach(T => GRFile.Children.Add(T));
+            }
             var Storyboard = this.Resources["ShowDemoGuide"] as Storyboard;
-            Storyboard.Completed += (SS, EE) =>
+            StoryBoardHelper.CompletedAction(Storyboard, () =>
             {
                 if ((CacheService.Current.SepicalLang.ToLower()).StartsWith("ko"))
                 {
@@ -1375,7 +1381,7 @@ namespace Client.Modules.LoginV2.Views
                 maskGuide.Visibility = Visibility.Visible;
                 (this.Resources["CallOutSb"] as Storyboard).Begin();
                 RepeatMove();
-            };
+            });
             Storyboard.Begin();
 
         }
